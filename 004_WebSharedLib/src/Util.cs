@@ -28,8 +28,7 @@ namespace WebSharedLib
                 return string.Empty;
             }
 
-            // Calls NPCrypt.Encrypt, not a decrypt routine.
-            return NPCommonLib.NPCrypt.Encrypt(encryptedData, key, seed);
+            return NPCommonLib.NPCrypt.Decrypt(encryptedData, key, seed);
         }
     }
 }
