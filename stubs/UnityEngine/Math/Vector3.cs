@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine (UnityEngine): Vector3. Written from the project's callers; not Unity's code.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Vector3
+	{
+		public float x, y, z;
+
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+
+		public static Vector3 zero => new Vector3(0f, 0f, 0f);
+		public static Vector3 one => new Vector3(1f, 1f, 1f);
+		public static Vector3 up => new Vector3(0f, 1f, 0f);
+		public static Vector3 right => new Vector3(1f, 0f, 0f);
+		public static Vector3 forward => new Vector3(0f, 0f, 1f);
+
+		public float sqrMagnitude => x * x + y * y + z * z;
+		public float magnitude => (float)Math.Sqrt(sqrMagnitude);
+		public Vector3 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
+
+		public void Set(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+
+		public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
+		public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
+
+		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+		{
+			Vector3 d = target - current;
+			float m = d.magnitude;
+			if (m <= maxDistanceDelta || m == 0f)
+				return target;
+			return current + d / m * maxDistanceDelta;
+		}
+
+		public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+		public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+		public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+		public static Vector3 operator *(float d, Vector3 a) => a * d;
+		public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+		// Equal when closer than 1e-5, so positions that went through float maths still compare.
+		public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
+		public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+
+		public override string ToString() => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
+	}
+}
