@@ -419,7 +419,7 @@ public class Ball : MonoBehaviour {
 			if( i > 2 && m_fenceHitFrame == BALL_MAX_FRAME - 1 && m_fenceOverFrame == BALL_MAX_FRAME - 1){
 				//塀の当たり判定
 				int fenceId = BallPark.Fence_check( m_position[i-1], new Vector3( posX, posY, posZ) );
-				if( fenceId > 0 ){
+				if( fenceId >= 0 ){
                     m_bFenceTrigger = true;
 					//塀を越えた
 					if(fenceId >= 100) {

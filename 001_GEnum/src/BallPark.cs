@@ -1,15 +1,6 @@
 using UnityEngine;
 
 
-public enum Base
-{
-    BaseHome = 0,
-    Base1 = 1,
-    Base2 = 2,
-    Base3 = 3,
-};
-
-
 /// <summary>
 /// Ballpark geometry on the XZ plane with home near the origin and centre field toward +Z. Base
 /// positions, mound and fence points are static, so SetBallPark must run before any lookup or fence
@@ -26,8 +17,8 @@ public class BallPark
     public static readonly float BALLPARK_BOTTOM_H           = 0f; // 라인에 맞거나 페어,파울 체크 높이
 
     /// <summary>
-    /// Index order is 0 home, 1 third, 2 second, 3 first, which does not match the Base enum (Base1
-    /// = 1 reads index 1, the third-base slot). Use BasePos1B/2B/3B when the physical base matters.
+    /// Index order is 0 home, 1 third, 2 second, 3 first, as the Base enum numbers them. Use
+    /// BasePos1B/2B/3B when the physical base matters.
     /// </summary>
     public static Vector2[] m_basePosition                      = new Vector2[4];//0 홈, 1 3루, 2 2루, 3 1루
 

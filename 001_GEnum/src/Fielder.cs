@@ -3114,7 +3114,7 @@ public class Fielder
 		{
 			flag = false;
 		}
-		else if (result == InGameCatchTimmingUI.Result.Normal || result == InGameCatchTimmingUI.Result.Perfect)
+		else if (result == InGameCatchTimmingUI.Result.Good || result == InGameCatchTimmingUI.Result.Perfect)
 		{
 			flag = true;
 		}
@@ -4300,7 +4300,7 @@ public class Fielder
 		int num3 = (int)this.init_pos[2 * part + 1 + num];
 		if (part == 7 || part == 6 || part == 8)
 		{
-			if (GameManager.GetInstance().m_defenceFormation[(int)GameManager.GetInstance().GetHomeAwayDefence()] == GEnum.FORMATION.NORMAL)
+			if (GameManager.GetInstance().m_defenceFormation[(int)GameManager.GetInstance().GetHomeAwayDefence()] == GEnum.DEFENCEFORMATION.NORMAL)
 			{
 				if (GameManager.GetInstance().GetNowHitterPosition() == GEnum.HITTERPOSITION.LEFT)
 				{

@@ -83,12 +83,16 @@ public class HitterControl : PlayerCtrl
 	}
 
 	/// <summary>
-	/// Registers the home-run effect pool with one instance and caches the bat bone; call before
-	/// any swing so hitterBatTrans is set.
+	/// Registers the home-run and power-swing effect pools with one instance each and caches the
+	/// bat bone; call before any swing so hitterBatTrans is set.
 	/// </summary>
 	public void SetData()
 	{
 		JPoolManager.AddPool("hrEff", BaseSingleton<LoadingManager>.GetInstance().LoadAtPath("EffectPrefabs/InGame/Effect_UI/fxp_Common_Homerun_uifx") as GameObject, 1);
+		JPoolManager.AddPool("mataCastEff", BaseSingleton<LoadingManager>.GetInstance().LoadAtPath("EffectPrefabs/InGame/Effect_Character/fxp_mata_casting_01") as GameObject, 1);
+		JPoolManager.AddPool("mataUIBaseEff", BaseSingleton<LoadingManager>.GetInstance().LoadAtPath("EffectPrefabs/InGame/Effect_UI/fxp_mata_uibase") as GameObject, 1);
+		JPoolManager.AddPool("mataCutInEff", BaseSingleton<LoadingManager>.GetInstance().LoadAtPath("EffectPrefabs/InGame/Effect_UI/fxp_mata_cutin") as GameObject, 1);
+		JPoolManager.AddPool("mataSkillName", BaseSingleton<LoadingManager>.GetInstance().LoadAtPath("EffectPrefabs/InGame/Effect_UI/fxp_mata_skillname") as GameObject, 1);
 		// GetBatterBatHand always returns true, so only the left-hand bone path is ever used.
 		if (this.GetBatterBatHand())
 		{

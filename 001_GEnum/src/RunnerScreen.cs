@@ -49,7 +49,7 @@ public class RunnerScreen : MonoBehaviour {
                 targetRunner = runner.GetRunnerNextBase(fielder.m_throwBase);
                 if (targetRunner == -1)
                 {
-                    targetRunner = runner.GetRunnerNextBase((int)BaseManager.BaseStatus.HOME);
+                    targetRunner = runner.GetRunnerNextBase((int)Base.Home);
                     if (targetRunner == -1)
                     {
                         // With zero or one runner this gives -1 or 0, so with no runners the
@@ -78,9 +78,9 @@ public class RunnerScreen : MonoBehaviour {
                     }
                 }
             }
-            else if (fielder.m_state == Fielder.State.ReturnPitcher)
+            else if (fielder.m_state == Fielder.State.SceneChange)
             {
-                targetRunner = runner.GetRunnerNextBase((int)BaseManager.BaseStatus.HOME);
+                targetRunner = runner.GetRunnerNextBase((int)Base.Home);
                 if (targetRunner == -1)
                 {
                     if (runner.m_runnerNum <= 1)

@@ -134,8 +134,8 @@ public class TootaUIManager : UIMainContainer
 		}
 
 		// 인게임스탯UI와 토타가 연계되는 부분을 예외로 설정함.
-		if(this.m_tootaMgr.nowState > TootaManager.TOOTA_STATE.TOOTA_STATE_OPENING && 
-		   this.m_tootaMgr.nowState <= TootaManager.TOOTA_STATE.TOOTA_STATE_PITSWING)
+		if(this.m_tootaMgr.nowState > GEnum.TOOTA_STATE.TS_PLAYER_INTRO && 
+		   this.m_tootaMgr.nowState <= GEnum.TOOTA_STATE.TS_HITTING)
 		{
 			if(PlayManager.GetInstance().m_state == PlayManager.State.HitterView || PlayManager.GetInstance().m_state == PlayManager.State.PitcherView) {
 				this.m_skillGaugeObj.SetActive(true);
@@ -185,7 +185,7 @@ public class TootaUIManager : UIMainContainer
         }
 
         // 현재 상태가 게임 시작 전일경우
-		if (this.m_tootaMgr.m_playMgr.m_state == PlayManager.State.NotStart) {
+		if (this.m_tootaMgr.m_playMgr.m_state == PlayManager.State.TeamPreview) {
 			this.m_btn_HitterMode.SetActive(false);
 			this.m_btn_PitcherMode.SetActive(false);
 

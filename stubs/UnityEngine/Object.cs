@@ -90,7 +90,7 @@ namespace UnityEngine
 			if (value is Array array)
 			{
 				var a = (Array)array.Clone();
-				if (!a.GetType().GetElementType().IsPrimitive)
+				if (a.Rank == 1 && !a.GetType().GetElementType().IsPrimitive)
 					for (int i = 0; i < a.Length; i++)
 						a.SetValue(RemapValue(a.GetValue(i), map, depth), i);
 				return a;

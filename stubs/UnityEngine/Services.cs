@@ -160,6 +160,8 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		public static float shadowDistance { get; set; } = 150f;
+		public static int qualityLevel { get; private set; }
+		public static void SetQualityLevel(int index) { qualityLevel = index; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
