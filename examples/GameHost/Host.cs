@@ -15,6 +15,8 @@ namespace GameHost
 		static readonly Dictionary<Component, string> s_shown = new Dictionary<Component, string>();
 		static readonly Dictionary<Component, float> s_level = new Dictionary<Component, float>();
 		static List<UIContainer> s_open = new List<UIContainer>();
+		// The home-run replay's camera angle last printed.
+		static IngameEffect.HOMERUNEFFECTCAMERA s_angle;
 		// Frames stepped since the boot: each line starts with that clock (seconds).
 		static int s_frames;
 
@@ -38,6 +40,7 @@ namespace GameHost
 			s_shown.Clear();
 			s_level.Clear();
 			s_open.Clear();
+			s_angle = IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_NONE;
 			s_frames = 0;
 		}
 
@@ -129,6 +132,13 @@ namespace GameHost
 				if (!s_open.Contains(ui))
 					Print("[UI] " + ui.name.Replace("(Clone)", "") + " opened");
 			s_open = open;
+			IngameEffect effect = IngameEffect.GetInstance();
+			if (effect != null && effect.GetCameraType() != s_angle)
+			{
+				s_angle = effect.GetCameraType();
+				if (s_angle != IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_NONE)
+					Print("[camera] " + s_angle.ToString().Replace("HOMERUNEFFECTCAMERA_", "replay ") + " at " + Camera.main.transform.position);
+			}
 			var visible = new HashSet<Component>();
 			foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
 				if (visible.Add(label))
