@@ -28,6 +28,7 @@ public class PowerTests : AtBatTestBase
         Assert.Equal(0f, gauge.m_angerGauge_ValueNumber);
         foreach (string line in new[] { "[sound] Effect_MataHit", "[sound] Effect_MataBomb", "[sound] Effect_MataFinish", "[UI] TootaUIManager closed", "[UI] TootaUIManager opened" })
             Assert.Contains(line, shown);
+        Assert.DoesNotContain("HitterControl/PowerSwingButton", shown);
         Assert.Equal(homeruns + 1, Gm.m_homerunCount);
         Assert.Equal(combo + 1, Gm.m_combo);
         Assert.True(Gm.m_jum >= jum + Gm.m_combo * 100);

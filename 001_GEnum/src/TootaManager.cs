@@ -334,6 +334,8 @@ public class TootaManager : MonoBehaviour
 		yield return new WaitForSeconds(MATA_CUTIN_TIME);
 
 		m_mainCamTrans.gameObject.SetActive(true);
+		// The spent gauge shows the power swing button again only when it is full again.
+		m_tootaUIMgr.NoneActiveGaugeForMata();
 		BaseSingleton<UIManager>.GetInstance().uiparent.gameObject.SetActive(true);
 		m_bHitTypePower = false;
 		m_defenceMgr.m_hittingBall.SetBall(90f, 30f, 50f, hitPos, true, true);
