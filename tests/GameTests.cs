@@ -210,17 +210,34 @@ public class GameTests : AtBatTestBase
         Assert.True(Vector3.Distance(expected[3], cam.position) > 1f);
     }
 
-    // Ball.cs: Fence_check numbers the segments from 0, so a ball over the first one is judged there.
+    // Ball.cs: Fence_check numbers the segments from 0, so a ball over the first one is judged there;
+    // the fence runs back to the right foul line, so the mirrored ball goes over its last segment.
     [Fact]
-    public void BallOverTheFirstFenceSegmentIsJudged()
+    public void BallOverTheFirstOrLastFenceSegmentIsJudged()
     {
         Start("btn1");
         Ball ball = Toota.m_defenceMgr.m_hittingBall;
-        ball.SetBall(170f, 30f, 25f, new Vector3(0f, 1f, 0f), true, true);
-        Assert.Equal(Ball.FENCERELSULT.FoulOver, ball.m_ballCheckResult);
-        Vector3 over = ball.m_position[ball.m_fenceOverFrame];
-        Assert.Equal(0, BallPark.Fence_check(ball.m_position[ball.m_fenceOverFrame - 1], over) - 100);
-        Assert.InRange(over.x, BallPark.m_fencePoint[1].x, BallPark.m_fencePoint[0].x);
+        int last = BallPark.m_fencePoint.Length - 2;
+        foreach ((float angle, int segment) in new[] { (170f, 0), (10f, last) })
+        {
+            ball.SetBall(angle, 30f, 25f, new Vector3(0f, 1f, 0f), true, true);
+            Assert.Equal(Ball.FENCERELSULT.FoulOver, ball.m_ballCheckResult);
+            Vector3 over = ball.m_position[ball.m_fenceOverFrame];
+            Assert.Equal(segment, BallPark.Fence_check(ball.m_position[ball.m_fenceOverFrame - 1], over) - 100);
+            float x0 = BallPark.m_fencePoint[segment].x, x1 = BallPark.m_fencePoint[segment + 1].x;
+            Assert.InRange(over.x, Math.Min(x0, x1), Math.Max(x0, x1));
+        }
+    }
+
+    [Fact]
+    public void FieldCameraTurnsTheShortWayAcross180Degrees()
+    {
+        Start("btn1");
+        FieldViewCameraControl cam = Toota.m_defenceMgr.m_fieldViewCameraCtl;
+        cam.SetCamera(Vector3.zero, new Vector3(0f, 170f, 0f), 45);
+        // The target's yaw is -60 (300): halfway the short way round is 235, the long way 55.
+        cam.RotateTarget(new Vector3(-0.866f, 0f, 0.5f), 0.5f);
+        Assert.Equal(235f, cam.transform.eulerAngles.y, 1);
     }
 
     [Fact]

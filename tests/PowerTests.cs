@@ -62,6 +62,14 @@ public class PowerTests : AtBatTestBase
         Pitch(0.09f);
         Assert.Equal(24f, gauge.m_angerGauge_ValueNumber);
 
+        // A second change while the first still fills adds to where the first ends.
+        gauge.AddGauge(50);
+        Run("wait 0.04");
+        gauge.AddGauge(50);
+        Run("wait 0.3");
+        Assert.Equal(144f, gauge.m_angerGauge_ValueNumber);
+        Assert.Equal(0.72f, gauge.m_skillGaugeSprite.fillAmount, 3);
+
         gauge.AddGauge(200);
         Assert.Contains("SkillGauge/current: 200", Run("wait 0.3"));
         Assert.Equal(200f, gauge.m_angerGauge_ValueNumber);

@@ -144,9 +144,11 @@ public class AngerGaugeUI : MonoBehaviour
 			m_angerGauge_bIsAdd = false;
 		}
 
+		// A change still animating counts in full: the new end value builds on its end value.
+		var from = m_bAngerGaugeProgressActive ? m_angerGauge_EndofValue : (int)m_angerGauge_ValueNumber;
 		m_bAngerGaugeProgressActive = true;
 		// Clamped to 0..max so the final snap never leaves the gauge range.
-		m_angerGauge_EndofValue = (int)m_angerGauge_ValueNumber + (_toValue * _double);
+		m_angerGauge_EndofValue = from + (_toValue * _double);
 		if (m_angerGauge_EndofValue > (int)m_angerGauge_ValueNumberMax)
 		{
 			m_angerGauge_EndofValue = (int)m_angerGauge_ValueNumberMax;
@@ -228,6 +230,7 @@ public class AngerGaugeUI : MonoBehaviour
 		{
 			m_bAngerGaugeProgressActive = false;
 			m_angerGauge_ValueNumber = m_angerGauge_EndofValue;
+			m_skillGaugeSprite.fillAmount = m_angerGauge_EndofValue / m_angerGauge_ValueNumberMax;
 			m_skillGaugeCurrentLabel.text = string.Format("{0}", (int)m_angerGauge_ValueNumber);
 		}
 	}

@@ -43,9 +43,8 @@ public class BackScoreBoardAni : MonoBehaviour
 					}
 				}
 			} else {
-				// Alpha rises from 0 at step 60 to 0.75 at step 90, then is set back to 1 when the
-				// cycle ends.
-				gameObject.GetComponent<Renderer>().sharedMaterial.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, ((aniFrame-60)*0.025f)));
+				// Alpha rises from 0 at step 60 to 1 at step 90.
+				gameObject.GetComponent<Renderer>().sharedMaterial.SetColor("_Color", new Color(0.5f, 0.5f, 0.5f, ((aniFrame-60)/30f)));
 			}
 
 			if(++aniFrame > 90) {

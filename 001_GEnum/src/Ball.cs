@@ -207,10 +207,9 @@ public class Ball : MonoBehaviour {
 			if( (m_frame > m_boundFrame) || (m_frame > m_fenceHitFrame) ){
 				//ボールの回転
 				if( m_frame == m_boundFrame + 1 || m_frame == m_fenceHitFrame + 1) {
-					// vZ uses the y change, not z; the angle sets the facing once on the first
-					// frame after a bounce or fence hit.
+					// The angle sets the facing once on the first frame after a bounce or fence hit.
 					float vX = ( m_position[m_frame].x - m_position[m_frame - 1].x );
-					float	vZ = ( m_position[m_frame].y - m_position[m_frame - 1].y );
+					float	vZ = ( m_position[m_frame].z - m_position[m_frame - 1].z );
 					float		angle = ( Common.Angle( vX, vZ ) - 90f) * -1f;
 					m_ballObj.localRotation = Quaternion.Euler(0f, angle, 0f);
 				}
@@ -321,6 +320,7 @@ public class Ball : MonoBehaviour {
 		m_startAngleX					= angleX;
 		m_startAngleY					= angleY;
 		m_startV						= v;
+		m_rotation						= rotation;
 
 
 		//初期位置

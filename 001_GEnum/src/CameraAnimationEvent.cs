@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -45,8 +46,8 @@ public class CameraAnimationEvent : MonoBehaviour {
     if(splitedTextArr.Length < 3)
       return;
     
-    m_shakeAmount     = float.Parse(splitedTextArr[0]);
-    m_shakeDuration   = float.Parse(splitedTextArr[1]);
+    m_shakeAmount     = float.Parse(splitedTextArr[0], CultureInfo.InvariantCulture);
+    m_shakeDuration   = float.Parse(splitedTextArr[1], CultureInfo.InvariantCulture);
     m_shakeType       = byte.Parse(splitedTextArr[2]);
     
     m_shake.ShakeStart(m_shakeAmount, m_shakeDuration, m_shakeType);

@@ -93,11 +93,14 @@ public class DefenceManager : MonoBehaviour
     }
     public void Init()
     {
-        // Only assigns m_fieldViewCameraCtl when the component is being added. If the main camera
-        // already has one, the field stays whatever was set beforehand.
+        // Adds the main camera's FieldViewCameraControl when it has none, else takes the one it has.
         if ( UnityEngine.Camera.main.gameObject.GetComponent<FieldViewCameraControl>() == null )
         {
             m_fieldViewCameraCtl = UnityEngine.Camera.main.gameObject.AddComponent<FieldViewCameraControl>();
+        }
+        else
+        {
+            m_fieldViewCameraCtl = UnityEngine.Camera.main.gameObject.GetComponent<FieldViewCameraControl>();
         }
 
         if ( m_fielder == null )

@@ -89,7 +89,7 @@ public class FieldViewCameraControl : MonoBehaviour
 			{
 				math_x += 360;
 			}
-			if(math_x > 0)
+			else if(math_x > 0)
 			{
 				math_x -= 360;
 			}

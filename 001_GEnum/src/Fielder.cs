@@ -685,14 +685,13 @@ public class Fielder
 							if (num7 > 10f)
 							{
 								// Fast balls need a margin: the fielder must arrive early by 0.2 *
-								// speed * cos³(launch angle); the cap to 5 applies to num6 after
-								// num5 was already set from it, so num5 itself is not capped.
+								// speed * cos³(launch angle), capped at 5.
 								num6 = num7 * 0.2f * Common.Cos(this.ball.m_startAngleY) * Common.Cos(this.ball.m_startAngleY) * Common.Cos(this.ball.m_startAngleY);
-								num5 = -num6;
 								if (num6 > 5f)
 								{
 									num6 = 5f;
 								}
+								num5 = -num6;
 								// A fielder already within 2 units only needs a 1-unit margin.
 								if (num2 < 2f)
 								{
@@ -1069,13 +1068,12 @@ public class Fielder
 				this.SetJob(GEnum.DEFENCEPOSION.CF, Fielder.Job.BallFollower);
 			}
 		}
-		// For balls hit toward angle over 180 the catcher follows; the home-run branch assigns the
-		// CF enum rather than C.
+		// For balls hit toward angle over 180 the catcher follows.
 		if (this.m_stFielder[1].job == Fielder.Job.None && this.ball.m_startAngleX > 180f)
 		{
 			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && num13 > 35f)
 			{
-				this.SetJob(GEnum.DEFENCEPOSION.CF, Fielder.Job.BallFollowerSlow);
+				this.SetJob(GEnum.DEFENCEPOSION.C, Fielder.Job.BallFollowerSlow);
 			}
 			else
 			{
@@ -3291,7 +3289,6 @@ public class Fielder
 			if (catchAniStep == Fielder.CatchAniStep.None && this.m_ballWho != part)
 			{
 				RunStep runStep = RunStep.None;
-				runStep = this.RunningProc(part, this.m_stFielder[part].cInfo.caPos, true);
 				if (this.m_stFielder[part].fam.CurrentAniType() == FielderAniType.Run)
 				{
 					runStep = this.RunningProc(part, this.m_stFielder[part].cInfo.caPos, true);
@@ -3903,8 +3900,8 @@ public class Fielder
 	}
 
 	/// <summary>
-	/// Makes the throw: the thrower gets the Thrower job and a type by distance. Under 6 a toss is
-	/// set but then overwritten by Infielder, so the toss type is never kept.
+	/// Makes the throw: the thrower gets the Thrower job, the target and a type by distance: a toss
+	/// under 6, an infielder's throw under 30, else an outfielder's.
 	/// </summary>
 	public void SetThrowBall(UnityEngine.Vector3 startPos, UnityEngine.Vector3 targetPos, int ballThrower_, int ballTaker_, FielderCatchingType type, float catchAngle)
 	{
@@ -3921,6 +3918,7 @@ public class Fielder
 			targetPos.x = -num * 0.015f;
 			targetPos.z = num * 0.015f;
 		}
+		this.m_stFielder[ballThrower_].tInfo.throwTargetPos = targetPos;
 		this.m_bPress = false;
 		this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.None;
 		this.m_stFielder[ballThrower_].tInfo.throwRunningAngleX = catchAngle;
@@ -3929,7 +3927,7 @@ public class Fielder
 		{
 			this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.Toss;
 		}
-		if (num < 30f)
+		else if (num < 30f)
 		{
 			this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.Infielder;
 		}

@@ -137,6 +137,10 @@ public class FielderAniManager : MonoBehaviour
 			else
 			{
 				m_lookAtWeight -= 0.02f;
+				if (m_lookAtWeight > 0)
+				{
+					m_anim.SetLookAtWeight(m_lookAtWeight);
+				}
 				if (m_lookAtWeight < 0)
 					m_lookAtWeight = 0;
 			}

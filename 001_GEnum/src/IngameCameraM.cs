@@ -58,6 +58,7 @@ public class IngameCameraM : BaseContainer
     base.Quit();
     StopAllCoroutines();
     Destroy(_fadeUIObject);
+    Destroy(_renderTex);
   }
   
   
@@ -121,7 +122,9 @@ public class IngameCameraM : BaseContainer
   public void ShakeStart(float amount, float duration, byte shakeType, bool bLoop = false)
   {
     m_ParentObject.SetActive(true);
-    m_OriginalPos = m_ParentObject.transform.localPosition;
+    // A shake still running keeps its rest pose; its offset position is not one.
+    if (!m_ShakeStart)
+      m_OriginalPos = m_ParentObject.transform.localPosition;
     m_ShakeAmount = amount;
     m_ShakeTime = duration;
     m_PreShakeTime = 0f;

@@ -60,8 +60,8 @@ public class IngameEffect : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each angle lasts 20 fixed steps, or 40 with _double. Reaching END stops the replay instead
-	/// of setting a camera.
+	/// Each angle lasts 20 fixed steps, or 40 with _double. Reaching END gives the game camera angle
+	/// back and stops the replay.
 	/// </summary>
 	private void StartHomerunEffect(bool _double = false)
 	{
@@ -71,9 +71,10 @@ public class IngameEffect : MonoBehaviour
 		{
 			this.m_maxFrame = 40;
 		}
-		// Must run before SetEffectMaterials so END never reaches the camera setup.
+		// Must run before SetEffectMaterials, which sets up only the replay angles.
 		if (this.m_cameraType >= IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_END)
 		{
+			this.SetCameraPosition(this.m_cameraType);
 			this.EndHomerunEffect();
 			return;
 		}

@@ -27,6 +27,7 @@ public class NextPlayerUI : MonoBehaviour {
 			m_arrHitters = new GameObject[3];			
 			for (int i = 0; i < 3; ++i)
 			{
+				m_arrHitters[i] = m_Hitters.GetChild(i).gameObject;
 				m_arrHitters[i].transform.localPosition = new Vector3(-17 + i * 115, -18, 0);
 			}
 			m_Hitters.localScale = new Vector3(0.8f, 0.8f, 1);

@@ -123,7 +123,7 @@ public class PlayManager : MonoBehaviour
 
 		gotarget = (GameObject)Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(45f, 7f, 110f);
-		gotarget.transform.localRotation = Quaternion.Euler(90f, -140f, 0f);
+		gotarget.transform.localRotation = Quaternion.Euler(90f, -150f, 0f);
 
 		gotarget = (GameObject)Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(60f, 7f, 95f);

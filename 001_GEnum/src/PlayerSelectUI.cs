@@ -34,6 +34,7 @@ public class PlayerSelectUI : MonoBehaviour {
 		for(i = 0;i<pitcherBtn.Length;i++){
 			pitcherBtn[i].color = new Color(0.5f, 0.5f, 0.5f, 1f);
 		}
+		pitcherBtn[selectPitcher].color = new Color(1f, 1f, 1f, 1f);
 		selectInning = 0;
 		for(i = 0;i<inningBtn.Length;i++){
 			inningBtn[i].color = new Color(0.5f, 0.5f, 0.5f, 1f);

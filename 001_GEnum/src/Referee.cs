@@ -67,7 +67,6 @@ public class Referee : MonoBehaviour {
 				SetAngle (angle);
 			}
 
-			m_lookAtWeight = 1;
 			m_anim.SetLookAtWeight(m_lookAtWeight);
 			m_anim.SetLookAtPosition (m_target.position);
 			m_lookAtWeight += 0.05f;

@@ -212,7 +212,7 @@ public class Runner
             case State.FlyOutBaseLeading:
                 {
                     RunStep step = RunningProc(r, m_stRunner[r].baseLeadingPos, true);
-					if(step == RunStep.Standing)
+					if(step == RunStep.StandPlay || step == RunStep.Standing)
                     {
 						Fielder.stCatchAniInfo info = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
                         SetTargetAngle(info.cbPos, r);
@@ -780,7 +780,7 @@ public class Runner
     {
         for (int i = 0; i < m_runnerNum; i++)
         {
-            m_stRunner[i].keyBase = 4;    
+            m_stRunner[i].keyBase = b;    
         }        
     }
 
@@ -1152,7 +1152,7 @@ public class Runner
                 DefenceManager.GetInstance().m_fielder.m_tempState == Fielder.State.None)
             {
                 max = m_stRunner[n].startBase - 1;
-                for (int i = m_stRunner[n].startBase - 1; i < 0; i--)
+                for (int i = m_stRunner[n].startBase - 1; i >= 0; i--)
                 {
                     if (m_stRunner[n].baseArriveRemindFrame[i] > -30 && 
                         DefenceManager.GetInstance().m_fielder.m_baseArriveFrame[i] > 60)
@@ -2122,7 +2122,7 @@ public class Runner
     }
     public bool IsHitRun()
     {
-		Fielder.stCatchAniInfo info = new Fielder.stCatchAniInfo();
+		Fielder.stCatchAniInfo info = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
         if ((ball.m_bFoulAngle &&
             info.cbFrame <= ball.m_foulCheckFrame &&
             ball.m_startHitAngleX >= 40.0f && ball.m_startHitAngleX <= 140.0f) ||

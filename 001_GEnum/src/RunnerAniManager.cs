@@ -55,16 +55,15 @@ public class RunnerAniManager : MonoBehaviour {
                 m_anim.Play(type.ToString());
                 m_aniFrame = 0;
             }
+
+            // Recorded only once played, so a call before the Animator is ready is tried again.
+            for (int i = 0; i < currentAni.Length; ++i)
+            {
+                currentAni[i] = -1;
+            }
+
+            currentAni[(int)type] = ani;
         }
-
-        // This reset runs even when the Animator is not initialized, so the requested type is
-        // recorded as current without having played.
-        for (int i = 0; i < currentAni.Length; ++i)
-		{
-			currentAni[i] = -1;
-		}
-
-		currentAni[(int)type] = ani;
 	}
 
 	/// <summary>
@@ -75,6 +74,10 @@ public class RunnerAniManager : MonoBehaviour {
 	void Awake()
 	{
 		m_anim = GetComponent<Animator>();
+		for (int i = 0; i < currentAni.Length; ++i)
+		{
+			currentAni[i] = -1;
+		}
 	}
 
 	public void SetParameter(string parm, float value)

@@ -34,9 +34,8 @@ public class ScoreboardUI : MonoBehaviour {
 
         if (m_AwayAttackOn != null && m_HomeAttackOn != null)
         {
-            // The highlighted team is the one at bat; the defence is AWAY only when the rotation
-            // count is odd.
-            if (GameManager.GetInstance().GetHomeAwayDefence() == GEnum.HOMEAWAY.AWAY)
+            // The highlighted team is the one at bat; AWAY bats when the rotation count is even.
+            if (GameManager.GetInstance().GetHomeAwayAttack() == GEnum.HOMEAWAY.AWAY)
             {
                 m_AwayAttackOn.SetActive(true);
                 m_HomeAttackOn.SetActive(false);

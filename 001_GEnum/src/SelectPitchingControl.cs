@@ -244,11 +244,12 @@ public class SelectPitchingControl : UIButtonEvent
 			gameObject.SetActive(true);
 		}
 
-		// Count 0 means SetButtons has not run, so Open is called after setting cursors; with no
-		// cursor entries CursorSetting would index out of range.
+		// Count 0 means SetButtons has not run, so the cursors are made before CursorSetting uses
+		// them, and Open is called after setting cursors.
 		if( m_SelectPitchingCursorInfo == null ||  m_SelectPitchingCursorInfo.Count <= 0 )
 		{
 			m_SelectPitchingCursorInfo.Clear();
+			SetButtons();
 			CursorSetting();
 			Open();
 		}

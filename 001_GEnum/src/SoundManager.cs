@@ -42,15 +42,14 @@ public class SoundManager : MonoBehaviour
     /// 사운드 종료
     /// </summary>
     /// <param name="fadeLength">페이드 시간은 카테고리로만 사용됨</param>
-    public void StopSound(eSOUND_CATEGORY category, float fadeLength = 0f)
+    public void StopSound(eSOUND_CATEGORY category, float fadeLength = 0.1f)
     {
         switch (category)
         {
-            case eSOUND_CATEGORY.BGM: AudioController.StopCategory("Bgm", 0.1f); break;
-            case eSOUND_CATEGORY.EFFECT: AudioController.StopCategory("Effect", 0.1f); break;
-            case eSOUND_CATEGORY.VOICE: AudioController.StopCategory("Voice", 0.1f); break;
-            // Any value other than the three categories stops everything, with the same 0.1 s
-            // fade.
+            case eSOUND_CATEGORY.BGM: AudioController.StopCategory("Bgm", fadeLength); break;
+            case eSOUND_CATEGORY.EFFECT: AudioController.StopCategory("Effect", fadeLength); break;
+            case eSOUND_CATEGORY.VOICE: AudioController.StopCategory("Voice", fadeLength); break;
+            // Any value other than the three categories stops everything, with a 0.1 s fade.
             default: AudioController.StopAll(0.1f); break;
         }
     }
@@ -121,7 +120,7 @@ public class SoundManager : MonoBehaviour
         {
             StopSound(category);
 
-            for (int i = 0; i < audioCategory.AudioItems.Length; i++)
+            for (int i = 0, count = audioCategory.AudioItems.Length; i < count; i++)
                 AudioController.RemoveAudioItem(audioCategory.AudioItems[0].Name);
         }
 

@@ -52,6 +52,11 @@ public class StadiumFence : MonoBehaviour {
         nodes.Add(new Vector3(52.4f, 4f, 94.5f));
         nodes.Add(new Vector3(68.8f, 4f, 68.64f));
         nodes.Add(new Vector3(59.45f, 2.3f, 52.3f));
+        nodes.Add(new Vector3(59.2f, 6.2f, 52.1f));
+        nodes.Add(new Vector3(44.6f, 6.17f, 33.0f));
+        nodes.Add(new Vector3(27.4f, 6.17f, 11.0f));
+        nodes.Add(new Vector3(27.2f, 0.9f, 10.5f));
+        nodes.Add(new Vector3(23.5f,0.9f,0.0f));
 
         this.nodes = nodes;
         // -1 means no fence node is selected.

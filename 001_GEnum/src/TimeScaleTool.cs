@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -31,7 +32,7 @@ public class TimeScaleTool : MonoBehaviour {
         var str = _val.Split(',');
 
         var idx = int.Parse(str[0]);
-        var time = float.Parse(str[1]);
+        var time = float.Parse(str[1], CultureInfo.InvariantCulture);
 
         if (curve.Length - 1 < idx)
         {

@@ -316,7 +316,6 @@ public class TootaManager : MonoBehaviour
 		}
 		HideEffect_Hit();
 		m_tootaBallTrans.gameObject.SetActive(false);
-		Set_TootaMainCameraAngle(m_cameraAngleType, false);
 		m_defenceMgr.HittingBall();
 	}
 
