@@ -34,7 +34,7 @@ public class WebPacketTests
     }
 
     [Fact]
-    public void W1_ClientEncryptsBodyWithItsKeyAndSeed()
+    public void ClientEncryptsBodyWithItsKeyAndSeed()
     {
         WebReqLogin login = Login();
         String data = login.SerializeContent(client);
@@ -43,7 +43,7 @@ public class WebPacketTests
     }
 
     [Fact]
-    public void W2_ServerReadsHeaderAndBody()
+    public void ServerReadsHeaderAndBody()
     {
         WebReqLogin login = Login();
         NPWebRequest request = new NPWebRequest { Header = login.SerializeHeader(client), Data = login.SerializeContent(client) };
@@ -55,7 +55,7 @@ public class WebPacketTests
     }
 
     [Fact]
-    public void W3_ResponseRoundTripsGenericAndByType()
+    public void ResponseRoundTripsGenericAndByType()
     {
         WebResLogin res = new WebResLogin { Result = NPWebResPacket.FailLogin, Token = "t" };
         String text = res.Serialize(client.CreeperID, client.SlotFiller);

@@ -10,14 +10,14 @@ namespace NPWebPacketLib
         {
             try
             {
-                String x = NPCommonLib.Json.NPJson.ToString(contentObject);
+                String json = NPCommonLib.Json.NPJson.ToString(contentObject);
                 if (isCrypt)
                 {
-                    return NPCommonLib.NPCrypt.Encrypt(x, key, seed);
+                    return NPCommonLib.NPCrypt.Encrypt(json, key, seed);
                 }
                 else
                 {
-                    return x;
+                    return json;
                 }
             }
             catch (Exception e)
@@ -35,16 +35,16 @@ namespace NPWebPacketLib
         {
             try
             {
-                String x;
+                String json;
                 if (isCrypt)
                 {
-                    x = NPCommonLib.NPCrypt.Decrypt(txt, key, seed);
+                    json = NPCommonLib.NPCrypt.Decrypt(txt, key, seed);
                 }
                 else
                 {
-                    x = txt;
+                    json = txt;
                 }
-                return (T)NPCommonLib.Json.NPJson.ToObject<T>(x, true);
+                return NPCommonLib.Json.NPJson.ToObject<T>(json, true);
             }
             catch (Exception e)
             {
@@ -61,16 +61,16 @@ namespace NPWebPacketLib
         {
             try
             {
-                String x;
+                String json;
                 if (isCrypt)
                 {
-                    x = NPCommonLib.NPCrypt.Decrypt(txt, key, seed);
+                    json = NPCommonLib.NPCrypt.Decrypt(txt, key, seed);
                 }
                 else
                 {
-                    x = txt;
+                    json = txt;
                 }
-                return NPCommonLib.Json.NPJson.ToObject(x, type, true);
+                return NPCommonLib.Json.NPJson.ToObject(json, type, true);
             }
             catch (Exception e)
             {

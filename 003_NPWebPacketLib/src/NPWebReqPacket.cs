@@ -42,13 +42,13 @@ namespace NPWebPacketLib
         }
         public String SerializeContent(INPWebClient webClient)
         {
-            object Content = GetContentObject();
+            object content = GetContentObject();
             // A null body yields an empty string rather than encrypting a JSON null.
-            if (Content == null)
+            if (content == null)
             {
                 return String.Empty;
             }
-            return NPWebPacketSerialization.Serialize(webClient.CreeperID, webClient.SlotFiller, Content);
+            return NPWebPacketSerialization.Serialize(webClient.CreeperID, webClient.SlotFiller, content);
         }
         public abstract object GetContentObject();
        
