@@ -66,7 +66,7 @@ public class WebPacketTests
     }
 
     [Fact]
-    public void W4_ProfileUrlRoundTripsAndEmptyStaysEmpty()
+    public void ProfileUrlRoundTripsAndEmptyStaysEmpty()
     {
         String url = "http://host/p.png";
         String enc = Util.EncrypProfileUrl(url, client.CreeperID, client.SlotFiller);
