@@ -77,7 +77,7 @@ public class WebPacketTests
     }
 
     [Fact]
-    public void W5_ErrorPrintsCodeAndMessage()
+    public void ErrorPrintsCodeAndMessage()
     {
         Assert.Equal("Code:101, Message:old", new NPError(ResponseKey.ERROR_VERSION, "old").ToString());
     }
