@@ -48,7 +48,7 @@ public abstract class AtBatTestBase : GameTestBase
 public class GameTests : AtBatTestBase
 {
     [Fact]
-    public void G6_EachModeStartsFromItsPanelInTheBattingView()
+    public void EachModeStartsFromItsPanelInTheBattingView()
     {
         string[] panels = { "btn1", "btn2", "btn6" };
         for (int mode = 0; mode < panels.Length; mode++)
@@ -67,7 +67,7 @@ public class GameTests : AtBatTestBase
     }
 
     [Fact]
-    public void G7_TakeMissHitFoulAndHomeRunsInARow()
+    public void TakeMissHitFoulAndHomeRunsInARow()
     {
         Start("btn1");
         Assert.Contains("ingame_text_ball", Pitch(-1f));
@@ -101,7 +101,7 @@ public class GameTests : AtBatTestBase
     }
 
     [Fact]
-    public void G9_SpeedClockPausesWhileThePitcherWaitsAndEndsTheGame()
+    public void SpeedClockPausesWhileThePitcherWaitsAndEndsTheGame()
     {
         Start("btn2");
         Run("wait 0.1");
@@ -127,7 +127,7 @@ public class GameTests : AtBatTestBase
     }
 
     [Fact]
-    public void G10_NineBoardsStandAndABallThroughOneAddsItsPoints()
+    public void NineBoardsStandAndABallThroughOneAddsItsPoints()
     {
         Start("btn6");
         CheckTarget[] boards = UnityEngine.Object.FindObjectsOfType<CheckTarget>();
@@ -142,7 +142,7 @@ public class GameTests : AtBatTestBase
     }
 
     [Fact]
-    public void G11_TenCountedPitchesEndTheGameWithGoldRankingAndSave()
+    public void TenCountedPitchesEndTheGameWithGoldRankingAndSave()
     {
         Start("btn1");
         Pitch(0.09f);
@@ -168,7 +168,7 @@ public class GameTests : AtBatTestBase
     }
 
     [Fact]
-    public void G12_HomeRunReplayCirclesFourAnglesThenGivesTheCameraBack()
+    public void HomeRunReplayCirclesFourAnglesThenGivesTheCameraBack()
     {
         Start("btn1");
         for (int i = 0; i < 3; i++)

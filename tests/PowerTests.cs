@@ -4,7 +4,7 @@ using Xunit;
 public class PowerTests : AtBatTestBase
 {
     [Fact]
-    public void G8_HitsFillTheGaugeAndAPowerSwingSpendsItOnAHomeRun()
+    public void HitsFillTheGaugeAndAPowerSwingSpendsItOnAHomeRun()
     {
         Start("btn1");
         AngerGaugeUI gauge = Toota.m_tootaUIMgr.m_skillGauegeUI;
@@ -37,7 +37,7 @@ public class PowerTests : AtBatTestBase
 
     // The computer only pitches to the player here; the power pitch is what a pitching player's full gauge would throw.
     [Fact]
-    public void G8_PowerPitchPlaysItsSoundAndCarriesItsEffect()
+    public void PowerPitchPlaysItsSoundAndCarriesItsEffect()
     {
         Start("btn1");
         WaitFor(() => Toota.nowState == GEnum.TOOTA_STATE.TS_PITCHING);
