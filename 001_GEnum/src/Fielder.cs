@@ -466,45 +466,45 @@ public class Fielder
 	/// </summary>
 	private void SetBackUpCatcher()
 	{
-		int num = this.m_normalCatch.cbFrame + 15;
-		int num2 = -1;
+		int startFrame = this.m_normalCatch.cbFrame + 15;
+		int catcherPart = -1;
 		// Later checks overwrite earlier ones, so the slot priority is diving > sliding > dynamic
 		// > normal when several are set.
 		if (this.m_normalCatch.part != 10)
 		{
-			num = this.m_normalCatch.cbFrame + 15;
-			num2 = this.m_normalCatch.part;
+			startFrame = this.m_normalCatch.cbFrame + 15;
+			catcherPart = this.m_normalCatch.part;
 		}
 		if (this.m_dynamicCatch.part != 10)
 		{
-			num = this.m_dynamicCatch.cbFrame + 15;
-			num2 = this.m_dynamicCatch.part;
+			startFrame = this.m_dynamicCatch.cbFrame + 15;
+			catcherPart = this.m_dynamicCatch.part;
 		}
 		if (this.m_slidingCatch.part != 10)
 		{
-			num = this.m_slidingCatch.cbFrame + 15;
-			num2 = this.m_slidingCatch.part;
+			startFrame = this.m_slidingCatch.cbFrame + 15;
+			catcherPart = this.m_slidingCatch.part;
 		}
 		if (this.m_divingCatch.part != 10)
 		{
-			num = this.m_divingCatch.cbFrame + 15;
-			num2 = this.m_divingCatch.part;
+			startFrame = this.m_divingCatch.cbFrame + 15;
+			catcherPart = this.m_divingCatch.part;
 		}
 		// Only runs when the primary catcher is one of fielders 0..5; outfield catches get no
 		// backup.
-		if (num2 < 6 && num2 != -1)
+		if (catcherPart < 6 && catcherPart != -1)
 		{
-			if (num <= this.ball.m_boundFrame)
+			if (startFrame <= this.ball.m_boundFrame)
 			{
-				num = this.ball.m_boundFrame;
+				startFrame = this.ball.m_boundFrame;
 			}
-			if (num > this.ball.m_checkTotalFrame)
+			if (startFrame > this.ball.m_checkTotalFrame)
 			{
-				num = this.ball.m_checkTotalFrame;
+				startFrame = this.ball.m_checkTotalFrame;
 			}
-			for (int i = num; i <= this.ball.m_checkTotalFrame; i++)
+			for (int i = startFrame; i <= this.ball.m_checkTotalFrame; i++)
 			{
-				if (this.ball.m_position[i].y <= 1.3f)
+				if (this.ball.m_position[i].y <= CATCH_HEIGHT)
 				{
 					for (int j = 0; j < 9; j++)
 					{
@@ -512,23 +512,21 @@ public class Fielder
 						{
 							if (j >= 4)
 							{
-								float num3 = Common.DistanceXZ(this.m_stFielder[j].pos, this.ball.m_position[i]);
+								float distance = Common.DistanceXZ(this.m_stFielder[j].pos, this.ball.m_position[i]);
 								float distanceRun = this.GetDistanceRun(i - this.m_stFielder[j].waitFrame, j);
-								float num4 = num3 - distanceRun;
+								float remainDis = distance - distanceRun;
 								// A fielder qualifies if, after running from its wait frame, it is
 								// within 2 units of the ball at this frame.
-								float num5 = 2f;
-								if (num4 <= num5)
+								if (remainDis <= 2f)
 								{
 									this.m_backUpCatch.bSuc = false;
 									this.m_backUpCatch.part = j;
 									this.m_backUpCatch.cbPos.Set(this.ball.m_position[i].x, this.ball.m_position[i].y, this.ball.m_position[i].z);
 									this.m_backUpCatch.caPos.Set(this.ball.m_position[i].x, this.ball.m_position[i].y, this.ball.m_position[i].z);
 									this.m_backUpCatch.cbFrame = i;
-									this.m_backUpCatch.dis = num4;
+									this.m_backUpCatch.dis = remainDis;
 									this.m_backUpCatch.runningSpeed = this.GetFielderSpeed(j);
-									float num6 = Common.Angle(this.ball.m_position[i].x - this.m_stFielder[j].pos.x, this.ball.m_position[i].z - this.m_stFielder[j].pos.z);
-									this.m_backUpCatch.angle = num6;
+									this.m_backUpCatch.angle = Common.Angle(this.ball.m_position[i].x - this.m_stFielder[j].pos.x, this.ball.m_position[i].z - this.m_stFielder[j].pos.z);
 									this.SetJob(j, Fielder.Job.BackUpCatcher);
 									// Only the first qualifying fielder at the earliest qualifying
 									// frame is taken.
@@ -554,14 +552,14 @@ public class Fielder
 	private void SetCatcher()
 	{
 		int checkTotalFrame = this.ball.m_checkTotalFrame;
-		float num = 10000f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num4 = 0f;
-		float num5 = 0f;
+		float nearestDis = 10000f;
+		float distance = 0f;
+		float distanceRun = 0f;
+		float remainDis = 0f;
+		float reachLimit = 0f;
 		// Cleared once a normal catcher is found; after that no new special-catch candidate is
 		// searched for.
-		bool flag = true;
+		bool searchSpecial = true;
 		this.m_normalCatch.cbFrame = 10000;
 		this.m_dynamicCatch.cbFrame = 10000;
 		this.m_divingCatch.cbFrame = 10000;
@@ -576,17 +574,17 @@ public class Fielder
 		this.m_slidingCatch.part = 10;
 		bool[] array = new bool[9];
 		int[] array2 = new int[9];
-		int[] array3 = new int[9];
+		int[] catchBonus = new int[9];
 		for (int i = 0; i < 9; i++)
 		{
 			array2[i] = 100;
-			array3[i] = 100;
+			catchBonus[i] = 100;
 		}
 		// Frames before 5 are skipped, and only frames where the ball is no higher than the
 		// jump-catch maximum of 3.67 are considered.
 		for (int j = 5; j <= checkTotalFrame; j++)
 		{
-			if (this.ball.m_position[j].y <= 3.67f)
+			if (this.ball.m_position[j].y <= JUMPCATCH_HEIGHT_MAX)
 			{
 				for (int k = 0; k < 9; k++)
 				{
@@ -667,7 +665,7 @@ public class Fielder
 				}
 				// Reset per frame so the normal catcher is the closest eligible fielder at the
 				// earliest reachable frame.
-				num = 10000f;
+				nearestDis = 10000f;
 				for (int l = 0; l < 9; l++)
 				{
 					// A fielder cannot be considered before its reaction wait frame has passed.
@@ -675,40 +673,40 @@ public class Fielder
 					{
 						if (array[l])
 						{
-							num2 = Common.DistanceXZ(this.m_stFielder[l].pos, this.ball.m_position[j]);
-							num3 = this.GetDistanceRun(j - this.m_stFielder[l].waitFrame, l);
+							distance = Common.DistanceXZ(this.m_stFielder[l].pos, this.ball.m_position[j]);
+							distanceRun = this.GetDistanceRun(j - this.m_stFielder[l].waitFrame, l);
 							// Negative values mean the fielder arrives with distance to spare;
 							// e.g. 10 units away with 12 units of run gives -2.
-							num4 = num2 - num3;
-							float num6 = 0f;
-							float num7 = this.ball.m_velocity[j - 1];
-							if (num7 > 10f)
+							remainDis = distance - distanceRun;
+							float margin = 0f;
+							float ballSpeed = this.ball.m_velocity[j - 1];
+							if (ballSpeed > 10f)
 							{
 								// Fast balls need a margin: the fielder must arrive early by 0.2 *
 								// speed * cos³(launch angle), capped at 5.
-								num6 = num7 * 0.2f * Common.Cos(this.ball.m_startAngleY) * Common.Cos(this.ball.m_startAngleY) * Common.Cos(this.ball.m_startAngleY);
-								if (num6 > 5f)
+								margin = ballSpeed * 0.2f * Common.Cos(this.ball.m_startAngleY) * Common.Cos(this.ball.m_startAngleY) * Common.Cos(this.ball.m_startAngleY);
+								if (margin > 5f)
 								{
-									num6 = 5f;
+									margin = 5f;
 								}
-								num5 = -num6;
+								reachLimit = -margin;
 								// A fielder already within 2 units only needs a 1-unit margin.
-								if (num2 < 2f)
+								if (distance < 2f)
 								{
-									num5 = -1f;
+									reachLimit = -1f;
 								}
 							}
 							else
 							{
-								num5 = 0f;
+								reachLimit = 0f;
 							}
 							// Special catches are only considered during live hitting and for
 							// balls faster than 10.
 							if (DefenceManager.GetInstance().m_status == DefenceManager.Status.Hitting)
 							{
-								if (num7 > 10f)
+								if (ballSpeed > 10f)
 								{
-									if (this.m_slidingCatch.part == 10 && flag)
+									if (this.m_slidingCatch.part == 10 && searchSpecial)
 									{
 										// A special catch needs at least half the normal-catch
 										// wind-up frames of running time after the wait.
@@ -717,12 +715,12 @@ public class Fielder
 											// A jump catch: fielder within 2 units and on time,
 											// ball above 2.42 (the jump minimum), low launch
 											// angle, and only infielders 2..5 or the pitcher.
-											if (num2 < 2f && num4 <= 0f && this.ball.m_position[j].y > 2.42f && this.ball.m_startAngleY < 20f && (l == 2 || l == 4 || l == 3 || l == 5 || l == 0))
+											if (distance < 2f && remainDis <= 0f && this.ball.m_position[j].y > JUMPCATCH_HEIGHT_MIN && this.ball.m_startAngleY < 20f && (l == 2 || l == 4 || l == 3 || l == 5 || l == 0))
 											{
 												this.m_slidingCatch.part = l;
 												this.m_slidingCatch.cbFrame = j;
-												this.m_slidingCatch.dis = num4;
-												this.m_slidingCatch.moveDis = num2;
+												this.m_slidingCatch.dis = remainDis;
+												this.m_slidingCatch.moveDis = distance;
 												this.m_slidingCatch.type = FielderCatchingType.JumpCatch;
 											}
 											else if (j <= this.ball.m_boundFrame && l != 0)
@@ -731,20 +729,20 @@ public class Fielder
 												{
 													// Sliding needs a ball under 0.6 high, reach within
 													// 1.5 + bonus/200, and a launch angle above 20.
-													if (this.ball.m_position[j].y <= 0.6f && num4 <= 1.5f + (float)array3[l] / 200f && this.ball.m_startAngleY > 20f)
+													if (this.ball.m_position[j].y <= SLIDINGCATCH_HEIGHT && remainDis <= SLIDINGCATCH_DISTANCE + catchBonus[l] / 200f && this.ball.m_startAngleY > SLIDINGCATCH_ANGLEY)
 													{
-														float num8 = Common.Angle(this.ball.m_position[j].x - this.m_stFielder[l].pos.x, this.ball.m_position[j].z - this.m_stFielder[l].pos.z);
+														float angle = Common.Angle(this.ball.m_position[j].x - this.m_stFielder[l].pos.x, this.ball.m_position[j].z - this.m_stFielder[l].pos.z);
 														this.m_slidingCatch.part = l;
 														this.m_slidingCatch.cbFrame = j;
-														this.m_slidingCatch.dis = num4;
-														this.m_slidingCatch.moveDis = num2;
+														this.m_slidingCatch.dis = remainDis;
+														this.m_slidingCatch.moveDis = distance;
 														this.m_slidingCatch.type = FielderCatchingType.SlidingCatch;
 													}
 												}
 											}
 										}
 									}
-									if (this.m_divingCatch.part == 10 && flag && this.ball.m_position[j].y <= 1.25f)
+									if (this.m_divingCatch.part == 10 && searchSpecial && this.ball.m_position[j].y <= DIVINGCATCH_HEIGHT)
 									{
 										if (j - this.m_stFielder[l].waitFrame > this.m_stFielder[l].fam.GetAniPreFrame(FielderCatchingType.DivingCatch) / 2)
 										{
@@ -752,33 +750,33 @@ public class Fielder
 											// before the bounce.
 											if (l == 2 || l == 4 || l == 3 || l == 5 || (j <= this.ball.m_boundFrame && (l == 7 || l == 6 || l == 8)))
 											{
-												if (num4 <= 2f + (float)array3[l] / 150f && num4 > 0f && this.ball.m_startAngleY <= 30f)
+												if (remainDis <= DIVINGCATCH_DISTANCE + catchBonus[l] / 150f && remainDis > 0f && this.ball.m_startAngleY <= DIVINGCATCH_ANGLEY)
 												{
-													float num9 = Common.Angle(this.ball.m_position[j].x - this.m_stFielder[l].pos.x, this.ball.m_position[j].z - this.m_stFielder[l].pos.z);
+													float angle = Common.Angle(this.ball.m_position[j].x - this.m_stFielder[l].pos.x, this.ball.m_position[j].z - this.m_stFielder[l].pos.z);
 													// The dive only counts when the ball comes roughly
 													// straight at (within 30°) or straight away from
 													// (beyond 150°) the fielder; the two branches fill
 													// the slot identically.
-													if (UnityEngine.Mathf.Abs(num9) < 30f)
+													if (UnityEngine.Mathf.Abs(angle) < 30f)
 													{
 														this.m_divingCatch.part = l;
 														this.m_divingCatch.cbPos.Set(this.ball.m_position[j].x, this.ball.m_position[j].y, this.ball.m_position[j].z);
 														this.m_divingCatch.cbFrame = j;
-														this.m_divingCatch.dis = num4;
-														this.m_divingCatch.moveDis = num2;
+														this.m_divingCatch.dis = remainDis;
+														this.m_divingCatch.moveDis = distance;
 														this.m_divingCatch.bSuc = true;
-														this.m_divingCatch.angle = num9;
+														this.m_divingCatch.angle = angle;
 														this.m_divingCatch.type = FielderCatchingType.DivingCatch;
 													}
-													else if (UnityEngine.Mathf.Abs(num9) > 150f)
+													else if (UnityEngine.Mathf.Abs(angle) > 150f)
 													{
 														this.m_divingCatch.part = l;
 														this.m_divingCatch.cbPos.Set(this.ball.m_position[j].x, this.ball.m_position[j].y, this.ball.m_position[j].z);
 														this.m_divingCatch.cbFrame = j;
-														this.m_divingCatch.dis = num4;
-														this.m_divingCatch.moveDis = num2;
+														this.m_divingCatch.dis = remainDis;
+														this.m_divingCatch.moveDis = distance;
 														this.m_divingCatch.bSuc = true;
-														this.m_divingCatch.angle = num9;
+														this.m_divingCatch.angle = angle;
 														this.m_divingCatch.type = FielderCatchingType.DivingCatch;
 													}
 												}
@@ -789,9 +787,9 @@ public class Fielder
 									// for a post-bounce slide or dive, and needs the fielder to
 									// run more than 1.5 units but arrive within 0.5 + bonus/150 of
 									// the ball.
-									if (this.m_dynamicCatch.part == 10 && flag && this.ball.m_position[j].y < 1.3f && (l != this.m_slidingCatch.part || j <= this.ball.m_boundFrame || this.m_slidingCatch.cbFrame > this.ball.m_boundFrame) && (l != this.m_divingCatch.part || j <= this.ball.m_boundFrame || this.m_divingCatch.cbFrame > this.ball.m_boundFrame) && 
+									if (this.m_dynamicCatch.part == 10 && searchSpecial && this.ball.m_position[j].y < CATCH_HEIGHT && (l != this.m_slidingCatch.part || j <= this.ball.m_boundFrame || this.m_slidingCatch.cbFrame > this.ball.m_boundFrame) && (l != this.m_divingCatch.part || j <= this.ball.m_boundFrame || this.m_divingCatch.cbFrame > this.ball.m_boundFrame) && 
 										j - this.m_stFielder[l].waitFrame > this.m_stFielder[l].fam.GetAniPreFrame(FielderCatchingType.NormalCatch) / 2 && 
-										num4 <= 0.5f + (float)array3[l] / 150f && num2 > 1.5f && this.ball.m_position[j].y < 1.3f)
+										remainDis <= 0.5f + catchBonus[l] / 150f && distance > 1.5f && this.ball.m_position[j].y < CATCH_HEIGHT)
 									{
 										// A running catch replaces that same fielder's slide or
 										// dive only when those were planned after the bounce.
@@ -805,14 +803,14 @@ public class Fielder
 										}
 										this.m_dynamicCatch.part = l;
 										this.m_dynamicCatch.cbFrame = j;
-										this.m_dynamicCatch.dis = num4;
-										this.m_dynamicCatch.moveDis = num2;
+										this.m_dynamicCatch.dis = remainDis;
+										this.m_dynamicCatch.moveDis = distance;
 									}
 								}
 							}
 							// Normal catch: the fielder reaches the ball below catch height with
 							// the required margin, closer than the best so far this frame.
-							if (num4 <= num5 && num2 < num && this.ball.m_position[j].y <= 1.3f)
+							if (remainDis <= reachLimit && distance < nearestDis && this.ball.m_position[j].y <= CATCH_HEIGHT)
 							{
 								// A normal catch before the bounce wins outright, so all special
 								// catches are dropped.
@@ -844,38 +842,38 @@ public class Fielder
 										// An existing normal catcher is only replaced for a later
 										// catch, or for a fly catch when this fielder is closer by
 										// up to 5 units.
-										if (this.m_normalCatch.cbFrame > this.ball.m_boundFrame || (this.m_normalCatch.cbFrame <= this.ball.m_boundFrame && j <= this.ball.m_boundFrame && num2 - 5f < this.m_normalCatch.moveDis))
+										if (this.m_normalCatch.cbFrame > this.ball.m_boundFrame || (this.m_normalCatch.cbFrame <= this.ball.m_boundFrame && j <= this.ball.m_boundFrame && distance - 5f < this.m_normalCatch.moveDis))
 										{
 											// Fixed handoffs: the 2 yields to the 4, the 3 to the
 											// 5, and the pitcher yields to any of 2..5.
 											if ((this.m_normalCatch.part == 2 && l == 4) || (this.m_normalCatch.part == 3 && l == 5) || (this.m_normalCatch.part == 0 && l == 2) || (this.m_normalCatch.part == 0 && l == 3) || (this.m_normalCatch.part == 0 && l == 5) || (this.m_normalCatch.part == 0 && l == 4))
 											{
-												flag = false;
+												searchSpecial = false;
 												this.m_normalCatch.part = l;
 												this.m_normalCatch.cbFrame = j;
-												this.m_normalCatch.dis = num4;
-												this.m_normalCatch.moveDis = num2;
-												num = num2;
+												this.m_normalCatch.dis = remainDis;
+												this.m_normalCatch.moveDis = distance;
+												nearestDis = distance;
 											}
-											else if (this.m_normalCatch.moveDis > num2)
+											else if (this.m_normalCatch.moveDis > distance)
 											{
-												flag = false;
+												searchSpecial = false;
 												this.m_normalCatch.part = l;
 												this.m_normalCatch.cbFrame = j;
-												this.m_normalCatch.dis = num4;
-												this.m_normalCatch.moveDis = num2;
-												num = num2;
+												this.m_normalCatch.dis = remainDis;
+												this.m_normalCatch.moveDis = distance;
+												nearestDis = distance;
 											}
 										}
 									}
 									else
 									{
-										flag = false;
+										searchSpecial = false;
 										this.m_normalCatch.part = l;
 										this.m_normalCatch.cbFrame = j;
-										this.m_normalCatch.dis = num4;
-										this.m_normalCatch.moveDis = num2;
-										num = num2;
+										this.m_normalCatch.dis = remainDis;
+										this.m_normalCatch.moveDis = distance;
+										nearestDis = distance;
 									}
 								}
 							}
@@ -962,15 +960,15 @@ public class Fielder
 			this.m_normalCatch.bSuc = true;
 			// Catch frames can lie past the recorded path, so the index is clamped to the last
 			// checked frame.
-			int num10 = this.m_normalCatch.cbFrame;
-			if (num10 > this.ball.m_checkTotalFrame)
+			int catchFrame = this.m_normalCatch.cbFrame;
+			if (catchFrame > this.ball.m_checkTotalFrame)
 			{
-				num10 = this.ball.m_checkTotalFrame;
+				catchFrame = this.ball.m_checkTotalFrame;
 			}
-			float num11 = Common.Angle(this.ball.m_position[num10].x - this.m_stFielder[this.m_normalCatch.part].pos.x, this.ball.m_position[num10].z - this.m_stFielder[this.m_normalCatch.part].pos.z);
-			this.m_normalCatch.cbPos.Set(this.ball.m_position[num10].x, this.ball.m_position[num10].y, this.ball.m_position[num10].z);
-			this.m_normalCatch.caPos.Set(this.ball.m_position[num10].x, this.ball.m_position[num10].y, this.ball.m_position[num10].z);
-			this.m_normalCatch.angle = num11;
+			float angle = Common.Angle(this.ball.m_position[catchFrame].x - this.m_stFielder[this.m_normalCatch.part].pos.x, this.ball.m_position[catchFrame].z - this.m_stFielder[this.m_normalCatch.part].pos.z);
+			this.m_normalCatch.cbPos.Set(this.ball.m_position[catchFrame].x, this.ball.m_position[catchFrame].y, this.ball.m_position[catchFrame].z);
+			this.m_normalCatch.caPos.Set(this.ball.m_position[catchFrame].x, this.ball.m_position[catchFrame].y, this.ball.m_position[catchFrame].z);
+			this.m_normalCatch.angle = angle;
 		}
 		if (this.m_dynamicCatch.part != 10)
 		{
@@ -978,10 +976,10 @@ public class Fielder
 			// fixed odds.
 			int ability = 100;
 			this.m_dynamicCatch.bSuc = this.GetDynamicCatchRate(ability, this.m_dynamicCatch.part);
-			float num12 = Common.Angle(this.ball.m_position[this.m_dynamicCatch.cbFrame].x - this.m_stFielder[this.m_dynamicCatch.part].pos.x, this.ball.m_position[this.m_dynamicCatch.cbFrame].z - this.m_stFielder[this.m_dynamicCatch.part].pos.z);
+			float angle = Common.Angle(this.ball.m_position[this.m_dynamicCatch.cbFrame].x - this.m_stFielder[this.m_dynamicCatch.part].pos.x, this.ball.m_position[this.m_dynamicCatch.cbFrame].z - this.m_stFielder[this.m_dynamicCatch.part].pos.z);
 			this.m_dynamicCatch.cbPos.Set(this.ball.m_position[this.m_dynamicCatch.cbFrame].x, this.ball.m_position[this.m_dynamicCatch.cbFrame].y, this.ball.m_position[this.m_dynamicCatch.cbFrame].z);
 			this.m_dynamicCatch.caPos.Set(this.ball.m_position[this.m_dynamicCatch.cbFrame].x, this.ball.m_position[this.m_dynamicCatch.cbFrame].y, this.ball.m_position[this.m_dynamicCatch.cbFrame].z);
-			this.m_dynamicCatch.angle = num12;
+			this.m_dynamicCatch.angle = angle;
 		}
 		if (this.m_slidingCatch.part != 10)
 		{
@@ -1005,20 +1003,20 @@ public class Fielder
 		{
 			this.m_normalCatch.cbPos.Set(this.ball.m_position[this.ball.m_checkTotalFrame].x, this.ball.m_position[this.ball.m_checkTotalFrame].y, this.ball.m_position[this.ball.m_checkTotalFrame].z);
 			this.m_normalCatch.part = 0;
-			num = 10000f;
+			nearestDis = 10000f;
 			for (int m = 0; m < 9; m++)
 			{
 				if (this.m_stFielder[m].job == Fielder.Job.None)
 				{
-					num4 = Common.DistanceXZ(this.m_normalCatch.cbPos, this.m_stFielder[m].pos);
-					if (num4 < num)
+					remainDis = Common.DistanceXZ(this.m_normalCatch.cbPos, this.m_stFielder[m].pos);
+					if (remainDis < nearestDis)
 					{
-						num = num4;
+						nearestDis = remainDis;
 						float angle = Common.Angle(this.m_normalCatch.cbPos.x - this.m_stFielder[m].pos.x, this.m_normalCatch.cbPos.z - this.m_stFielder[m].pos.z);
 						this.m_normalCatch.bSuc = true;
 						this.m_normalCatch.part = m;
-						this.m_normalCatch.dis = num4;
-						this.m_normalCatch.moveDis = num4;
+						this.m_normalCatch.dis = remainDis;
+						this.m_normalCatch.moveDis = remainDis;
 						this.m_normalCatch.angle = angle;
 						this.m_normalCatch.type = FielderCatchingType.HandCatch;
 					}
@@ -1034,10 +1032,10 @@ public class Fielder
 		}
 		// Distance of the bounce point from home; home runs landing beyond 130 send outfielders at
 		// the slow follow pace.
-		float num13 = Common.DistanceXZ(UnityEngine.Vector3.zero, this.ball.m_position[this.ball.m_boundFrame]);
+		float boundDis = Common.DistanceXZ(UnityEngine.Vector3.zero, this.ball.m_position[this.ball.m_boundFrame]);
 		if (this.m_stFielder[6].job == Fielder.Job.None)
 		{
-			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && num13 > 130f)
+			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && boundDis > 130f)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.LF, Fielder.Job.BallFollowerSlow);
 			}
@@ -1048,7 +1046,7 @@ public class Fielder
 		}
 		if (this.m_stFielder[8].job == Fielder.Job.None)
 		{
-			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && num13 > 130f)
+			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && boundDis > 130f)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.RF, Fielder.Job.BallFollowerSlow);
 			}
@@ -1059,7 +1057,7 @@ public class Fielder
 		}
 		if (this.m_stFielder[7].job == Fielder.Job.None)
 		{
-			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && num13 > 130f)
+			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && boundDis > 130f)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.CF, Fielder.Job.BallFollowerSlow);
 			}
@@ -1071,7 +1069,7 @@ public class Fielder
 		// For balls hit toward angle over 180 the catcher follows.
 		if (this.m_stFielder[1].job == Fielder.Job.None && this.ball.m_startAngleX > 180f)
 		{
-			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && num13 > 35f)
+			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun && boundDis > 35f)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.C, Fielder.Job.BallFollowerSlow);
 			}
@@ -1129,7 +1127,7 @@ public class Fielder
 		{
 			this.m_stFielder[part].cInfo.type = FielderCatchingType.HandCatch;
 		}
-		else if (this.m_stFielder[part].cInfo.cbPos.y < 1.3f)
+		else if (this.m_stFielder[part].cInfo.cbPos.y < CATCH_HEIGHT)
 		{
 			this.m_stFielder[part].cInfo.type = FielderCatchingType.NormalCatch;
 		}
@@ -1149,18 +1147,18 @@ public class Fielder
 		{
 			// Low balls after the bounce get ground-ball variants; slow rollers under 0.3 high
 			// become hand pickups.
-			if ((double)this.m_normalCatch.cbPos.y < 0.5 && this.m_normalCatch.cbFrame > this.ball.m_boundFrame)
+			if (this.m_normalCatch.cbPos.y < 0.5 && this.m_normalCatch.cbFrame > this.ball.m_boundFrame)
 			{
-				float num = 0f;
+				float ballSpeed = 0f;
 				if (this.m_normalCatch.cbFrame > this.ball.m_checkTotalFrame)
 				{
-					num = this.ball.m_velocity[this.ball.m_checkTotalFrame];
+					ballSpeed = this.ball.m_velocity[this.ball.m_checkTotalFrame];
 				}
 				else
 				{
-					num = this.ball.m_velocity[this.m_normalCatch.cbFrame];
+					ballSpeed = this.ball.m_velocity[this.m_normalCatch.cbFrame];
 				}
-				if (this.m_normalCatch.cbPos.y < 0.3f && num < 5f)
+				if (this.m_normalCatch.cbPos.y < 0.3f && ballSpeed < 5f)
 				{
 					this.m_normalCatch.type = FielderCatchingType.HandCatch;
 				}
@@ -1219,7 +1217,7 @@ public class Fielder
 		if (this.m_dynamicCatch.part != 10)
 		{
 			this.m_dynamicCatch.type = FielderCatchingType.NormalCatch;
-			if ((double)this.m_dynamicCatch.cbPos.y < 0.5 && this.m_dynamicCatch.cbFrame > this.ball.m_boundFrame)
+			if (this.m_dynamicCatch.cbPos.y < 0.5 && this.m_dynamicCatch.cbFrame > this.ball.m_boundFrame)
 			{
 				float num2 = 0f;
 				if (this.m_dynamicCatch.cbFrame > this.ball.m_checkTotalFrame)
@@ -1269,8 +1267,8 @@ public class Fielder
 			// Shortens the jump catcher's wait by the frames of slack it has, never below 0.
 			if (this.m_slidingCatch.dis > -(float)this.m_stFielder[this.m_slidingCatch.part].fam.GetAniPreFrame(FielderCatchingType.JumpCatch) * this.GetFielderSpeed(this.m_slidingCatch.part))
 			{
-				int num3 = (int)(((float)this.m_stFielder[this.m_slidingCatch.part].fam.GetAniPreFrame(FielderCatchingType.JumpCatch) * this.GetFielderSpeed(this.m_slidingCatch.part) + this.m_slidingCatch.dis) / this.GetFielderSpeed(this.m_slidingCatch.part));
-				this.m_stFielder[this.m_slidingCatch.part].waitFrame -= num3;
+				int slackFrame = (int)((this.m_stFielder[this.m_slidingCatch.part].fam.GetAniPreFrame(FielderCatchingType.JumpCatch) * this.GetFielderSpeed(this.m_slidingCatch.part) + this.m_slidingCatch.dis) / this.GetFielderSpeed(this.m_slidingCatch.part));
+				this.m_stFielder[this.m_slidingCatch.part].waitFrame -= slackFrame;
 				if (this.m_stFielder[this.m_slidingCatch.part].waitFrame < 0)
 				{
 					this.m_stFielder[this.m_slidingCatch.part].waitFrame = 0;
@@ -1290,16 +1288,16 @@ public class Fielder
 	/// </summary>
 	private int GetCatchAniWaitFrame(Fielder.stCatchAniInfo info)
 	{
-		int num = this.m_stFielder[info.part].waitFrame;
-		if ((float)this.m_stFielder[info.part].fam.GetAniPreFrame(info.type) + info.moveDis / this.m_stFielder[info.part].speed + (float)num > (float)info.cbFrame)
+		int waitFrame = this.m_stFielder[info.part].waitFrame;
+		if (this.m_stFielder[info.part].fam.GetAniPreFrame(info.type) + info.moveDis / this.m_stFielder[info.part].speed + waitFrame > info.cbFrame)
 		{
-			num -= (int)((float)this.m_stFielder[info.part].fam.GetAniPreFrame(info.type) + info.moveDis / this.m_stFielder[info.part].speed + (float)num) - info.cbFrame;
+			waitFrame -= (int)(this.m_stFielder[info.part].fam.GetAniPreFrame(info.type) + info.moveDis / this.m_stFielder[info.part].speed + waitFrame) - info.cbFrame;
 		}
-		if (num < 0)
+		if (waitFrame < 0)
 		{
-			num = 0;
+			waitFrame = 0;
 		}
-		return num;
+		return waitFrame;
 	}
 
 	/// <summary>
@@ -1307,52 +1305,52 @@ public class Fielder
 	/// per catch type, and the run speed needed to get there in time. The divisor cbFrame - ball
 	/// frame - wait - wind-up can be zero or negative.
 	/// </summary>
-	private Fielder.stCatchAniInfo SetCatchAniPos(Fielder.stCatchAniInfo info, UnityEngine.Vector3 sFPos, int wf)
+	private Fielder.stCatchAniInfo SetCatchAniPos(Fielder.stCatchAniInfo info, UnityEngine.Vector3 startPos, int waitFrame)
 	{
 		info.runningSpeed = this.GetFielderSpeed(info.part);
 		info.caPos.x = info.cbPos.x;
 		info.caPos.z = info.cbPos.z;
-		wf += this.m_stFielder[info.part].fam.GetAniPreFrame(info.type);
+		waitFrame += this.m_stFielder[info.part].fam.GetAniPreFrame(info.type);
 		switch (info.type)
 		{
 		case FielderCatchingType.JumpCatch:
-			info.runningSpeed = Common.DistanceXZ(sFPos, info.caPos) / (float)(info.cbFrame - this.ball.m_frame - wf);
+			info.runningSpeed = Common.DistanceXZ(startPos, info.caPos) / (info.cbFrame - this.ball.m_frame - waitFrame);
 			break;
 		case FielderCatchingType.DivingCatch:
 			info.caPos.x = info.cbPos.x - Common.Cos(info.angle) * 3f;
 			info.caPos.z = info.cbPos.z - Common.Sin(info.angle) * 3f;
-			info.runningSpeed = Common.DistanceXZ(sFPos, info.caPos) / (float)(info.cbFrame - this.ball.m_frame - wf);
+			info.runningSpeed = Common.DistanceXZ(startPos, info.caPos) / (info.cbFrame - this.ball.m_frame - waitFrame);
 			break;
 		case FielderCatchingType.SlidingCatch:
 			info.caPos.x = info.cbPos.x - Common.Cos(info.angle) * 2.5f;
 			info.caPos.z = info.cbPos.z - Common.Sin(info.angle) * 2.5f;
-			info.runningSpeed = Common.DistanceXZ(sFPos, info.caPos) / (float)(info.cbFrame - this.ball.m_frame - wf);
+			info.runningSpeed = Common.DistanceXZ(startPos, info.caPos) / (info.cbFrame - this.ball.m_frame - waitFrame);
 			break;
 		case FielderCatchingType.GroundBallCatch_R:
 		case FielderCatchingType.GroundBallCatch_L:
 		case FielderCatchingType.HandCatch:
 			info.caPos.x = info.cbPos.x - Common.Cos(info.angle) * 0.4f;
 			info.caPos.z = info.cbPos.z - Common.Sin(info.angle) * 0.4f;
-			info.runningSpeed = Common.DistanceXZ(sFPos, info.caPos) / (float)(info.cbFrame - this.ball.m_frame - wf);
+			info.runningSpeed = Common.DistanceXZ(startPos, info.caPos) / (info.cbFrame - this.ball.m_frame - waitFrame);
 			break;
 		case FielderCatchingType.GroundBallCatch_Run_F:
 		case FielderCatchingType.GroundBallCatch_Run_R:
 		case FielderCatchingType.GroundBallCatch_Run_L:
 			info.caPos.x = info.cbPos.x - Common.Cos(info.angle) * 1.5f;
 			info.caPos.z = info.cbPos.z - Common.Sin(info.angle) * 1.5f;
-			info.runningSpeed = Common.DistanceXZ(sFPos, info.caPos) / (float)(info.cbFrame - this.ball.m_frame - wf);
+			info.runningSpeed = Common.DistanceXZ(startPos, info.caPos) / (info.cbFrame - this.ball.m_frame - waitFrame);
 			break;
 		default:
 		{
 			// For the default type the offset is taken against the ball's next-frame direction,
 			// and the speed is only ever raised.
-			float a = Common.Angle(this.ball.m_position[info.cbFrame + 1].x - info.cbPos.x, this.ball.m_position[info.cbFrame + 1].z - info.cbPos.z);
-			info.caPos.x = info.cbPos.x - Common.Cos(a) * 0.2f;
-			info.caPos.z = info.cbPos.z - Common.Sin(a) * 0.2f;
-			float num = Common.DistanceXZ(sFPos, info.caPos) / (float)(info.cbFrame - this.ball.m_frame - wf);
-			if (num > info.runningSpeed)
+			float angle = Common.Angle(this.ball.m_position[info.cbFrame + 1].x - info.cbPos.x, this.ball.m_position[info.cbFrame + 1].z - info.cbPos.z);
+			info.caPos.x = info.cbPos.x - Common.Cos(angle) * 0.2f;
+			info.caPos.z = info.cbPos.z - Common.Sin(angle) * 0.2f;
+			float speed = Common.DistanceXZ(startPos, info.caPos) / (info.cbFrame - this.ball.m_frame - waitFrame);
+			if (speed > info.runningSpeed)
 			{
-				info.runningSpeed = num;
+				info.runningSpeed = speed;
 			}
 			break;
 		}
@@ -1367,17 +1365,17 @@ public class Fielder
 	private UnityEngine.Vector3 GetAniEndPos(int part)
 	{
 		UnityEngine.Vector3 pos = this.m_stFielder[part].pos;
-		if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == 11)
+		if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == (int)FielderCatchingType.DivingCatch)
 		{
 			pos.x += Common.Cos(this.m_stFielder[part].angle) * 3f;
 			pos.z += Common.Sin(this.m_stFielder[part].angle) * 3f;
 		}
-		if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == 9)
+		if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == (int)FielderCatchingType.SlidingCatch)
 		{
 			pos.x += Common.Cos(this.m_stFielder[part].angle) * 2.5f;
 			pos.z += Common.Sin(this.m_stFielder[part].angle) * 2.5f;
 		}
-		if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == 5 || (int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == 7 || (int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == 6)
+		if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == (int)FielderCatchingType.GroundBallCatch_Run_F || (int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == (int)FielderCatchingType.GroundBallCatch_Run_L || (int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.CatchError) == (int)FielderCatchingType.GroundBallCatch_Run_R)
 		{
 			pos = this.m_dynamicCatch.caPos;
 			pos.x += Common.Cos(this.m_stFielder[part].angle) * 0.5f;
@@ -1409,64 +1407,63 @@ public class Fielder
 				this.SetJob(i, Fielder.Job.None);
 			}
 		}
-		float num = 1000f;
-		int num2 = this.ball.m_frame;
-		if (num2 < this.ball.m_boundFrame)
+		float nearestDis = 1000f;
+		int startFrame = this.ball.m_frame;
+		if (startFrame < this.ball.m_boundFrame)
 		{
-			num2 = this.ball.m_boundFrame + 1;
+			startFrame = this.ball.m_boundFrame + 1;
 		}
-		UnityEngine.Vector3[] array = new UnityEngine.Vector3[9];
-		int[] array2 = new int[9];
+		UnityEngine.Vector3[] startPos = new UnityEngine.Vector3[9];
+		int[] waitFrames = new int[9];
 		for (int j = 0; j < 9; j++)
 		{
-			array[j] = this.GetAniEndPos(j);
-			array2[j] = this.m_stFielder[j].waitFrame;
+			startPos[j] = this.GetAniEndPos(j);
+			waitFrames[j] = this.m_stFielder[j].waitFrame;
 		}
-		for (int k = num2; k <= this.ball.m_checkTotalFrame; k++)
+		for (int k = startFrame; k <= this.ball.m_checkTotalFrame; k++)
 		{
 			for (int l = 0; l < 9; l++)
 			{
-				if (k - this.ball.m_frame > array2[l])
+				if (k - this.ball.m_frame > waitFrames[l])
 				{
-					float num3 = Common.DistanceXZ(array[l], this.ball.m_position[k]);
+					float distance = Common.DistanceXZ(startPos[l], this.ball.m_position[k]);
 					// Ten extra frames of recovery are subtracted from each fielder's run time.
-					float distanceRun = this.GetDistanceRun(k - this.ball.m_frame - (array2[l] + 10), l);
-					float num4 = num3 - distanceRun;
-					float b;
+					float distanceRun = this.GetDistanceRun(k - this.ball.m_frame - (waitFrames[l] + 10), l);
+					float remainDis = distance - distanceRun;
+					float reachLimit;
 					if (this.ball.m_velocity[k] > 5f)
 					{
 						if (k > this.ball.m_boundFrame)
 						{
-							b = (90f - UnityEngine.Mathf.Abs(this.ball.m_startAngleY)) / 0.0111f * (this.ball.m_velocity[k] * 0.5f);
+							reachLimit = (90f - UnityEngine.Mathf.Abs(this.ball.m_startAngleY)) / 0.0111f * (this.ball.m_velocity[k] * 0.5f);
 						}
 						else
 						{
-							b = (90f - UnityEngine.Mathf.Abs(this.ball.m_startAngleY)) / 0.0111f * (this.ball.m_velocity[k] * 0.5f);
+							reachLimit = (90f - UnityEngine.Mathf.Abs(this.ball.m_startAngleY)) / 0.0111f * (this.ball.m_velocity[k] * 0.5f);
 						}
-						if (b > 6f)
+						if (reachLimit > 6f)
 						{
-							b = 6f;
+							reachLimit = 6f;
 						}
-						b *= -0.5f;
+						reachLimit *= -0.5f;
 					}
 					else
 					{
-						b = 0.5f;
+						reachLimit = 0.5f;
 					}
 					// Later fielders in the same frame replace earlier ones only when closer, and
 					// the scan stops at the first frame that yields a catcher.
-					if (num4 <= b && num3 < num && this.ball.m_position[k].y <= 1.3f)
+					if (remainDis <= reachLimit && distance < nearestDis && this.ball.m_position[k].y <= CATCH_HEIGHT)
 					{
 						this.m_normalCatch.bSuc = true;
 						this.m_normalCatch.part = l;
 						this.m_normalCatch.cbPos.Set(this.ball.m_position[k].x, this.ball.m_position[k].y, this.ball.m_position[k].z);
 						this.m_normalCatch.caPos.Set(this.ball.m_position[k].x, this.ball.m_position[k].y, this.ball.m_position[k].z);
 						this.m_normalCatch.cbFrame = k;
-						this.m_normalCatch.dis = num4;
-						this.m_normalCatch.moveDis = num3;
-						num = num3;
-						float num5 = Common.Angle(this.ball.m_position[k].x - array[l].x, this.ball.m_position[k].z - array[l].z);
-						this.m_normalCatch.angle = num5;
+						this.m_normalCatch.dis = remainDis;
+						this.m_normalCatch.moveDis = distance;
+						nearestDis = distance;
+						this.m_normalCatch.angle = Common.Angle(this.ball.m_position[k].x - startPos[l].x, this.ball.m_position[k].z - startPos[l].z);
 						this.SetCatchAni();
 					}
 				}
@@ -1483,21 +1480,21 @@ public class Fielder
 			this.m_normalCatch.cbPos.Set(this.ball.m_position[this.ball.m_checkTotalFrame].x, this.ball.m_position[this.ball.m_checkTotalFrame].y, this.ball.m_position[this.ball.m_checkTotalFrame].z);
 			this.m_normalCatch.caPos.Set(this.ball.m_position[this.ball.m_checkTotalFrame].x, this.ball.m_position[this.ball.m_checkTotalFrame].y, this.ball.m_position[this.ball.m_checkTotalFrame].z);
 			this.m_normalCatch.part = 0;
-			float d = 10000f;
-			float num6;
+			float minMoveDis = 10000f;
+			float moveDis;
 			for (int m = 0; m < 9; m++)
 			{
 				if (this.m_stFielder[m].job == Fielder.Job.None || this.m_stFielder[m].job == Fielder.Job.BallFollower || this.m_stFielder[m].job == Fielder.Job.BallFollowerSlow)
 				{
-					num6 = Common.DistanceXZ(this.m_normalCatch.cbPos, array[m]) + (float)array2[m] * this.GetFielderSpeed(m);
-					if (num6 < d)
+					moveDis = Common.DistanceXZ(this.m_normalCatch.cbPos, startPos[m]) + waitFrames[m] * this.GetFielderSpeed(m);
+					if (moveDis < minMoveDis)
 					{
-						d = num6;
-						float angle = Common.Angle(this.m_normalCatch.cbPos.x - array[m].x, this.m_normalCatch.cbPos.z - array[m].z);
+						minMoveDis = moveDis;
+						float angle = Common.Angle(this.m_normalCatch.cbPos.x - startPos[m].x, this.m_normalCatch.cbPos.z - startPos[m].z);
 						this.m_normalCatch.bSuc = true;
 						this.m_normalCatch.part = m;
 						this.m_normalCatch.dis = 0f;
-						this.m_normalCatch.moveDis = num6;
+						this.m_normalCatch.moveDis = moveDis;
 						this.m_normalCatch.angle = angle;
 						this.m_normalCatch.type = FielderCatchingType.HandCatch;
 					}
@@ -1510,7 +1507,7 @@ public class Fielder
 		if (this.m_normalCatch.part != 10)
 		{
 			this.m_stFielder[this.m_normalCatch.part].job = Fielder.Job.NormalCatcher;
-			this.m_normalCatch = this.SetCatchAniPos(this.m_normalCatch, array[this.m_normalCatch.part], array2[this.m_normalCatch.part]);
+			this.m_normalCatch = this.SetCatchAniPos(this.m_normalCatch, startPos[this.m_normalCatch.part], waitFrames[this.m_normalCatch.part]);
 			// The fielder who just missed keeps facing as is; anyone else turns toward the ball.
 			if (missInfo.part != this.m_normalCatch.part)
 			{
@@ -1530,7 +1527,7 @@ public class Fielder
 	/// </summary>
 	public void UpdateFielder()
 	{
-		if ((double)UnityEngine.Time.timeScale < 1.0)
+		if (UnityEngine.Time.timeScale < 1.0)
 		{
 			this.t -= UnityEngine.Time.deltaTime;
 			if (this.t > 0f)
@@ -1612,16 +1609,16 @@ public class Fielder
 				if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.GroundRuleDouble && this.ball.m_frame >= this.ball.m_fenceOverFrame)
 				{
 					this.SetSceneChange(Fielder.SceneChangeType.GroundRuleDouble, 30);
-					float distance2 = Common.DistanceXZ(UnityEngine.Vector3.zero, DefenceManager.GetInstance().m_hittingBall.transform.Find("Ball").transform.position);
-					GameManager.GetInstance().SetDistance(distance2);
+					float distance = Common.DistanceXZ(UnityEngine.Vector3.zero, DefenceManager.GetInstance().m_hittingBall.transform.Find("Ball").transform.position);
+					GameManager.GetInstance().SetDistance(distance);
 					GameManager.GetInstance().AddGameCount();
 					TootaManager.GetInstance().m_tootaUIMgr.m_skillGauegeUI.AddGauge(50);
 					return;
 				}
 				if (this.ball.m_frame > this.ball.m_boundFrame || this.ball.m_frame > this.ball.m_fenceHitFrame)
 				{
-					float distance3 = Common.DistanceXZ(UnityEngine.Vector3.zero, DefenceManager.GetInstance().m_hittingBall.transform.Find("Ball").transform.position);
-					GameManager.GetInstance().SetDistance(distance3);
+					float distance = Common.DistanceXZ(UnityEngine.Vector3.zero, DefenceManager.GetInstance().m_hittingBall.transform.Find("Ball").transform.position);
+					GameManager.GetInstance().SetDistance(distance);
 					GameManager.GetInstance().AddGameCount();
 					TootaManager.GetInstance().m_tootaUIMgr.m_skillGauegeUI.AddGauge(20);
 					this.SetSceneChange(Fielder.SceneChangeType.TrainMode, 70);
@@ -1632,8 +1629,8 @@ public class Fielder
 			{
 				if (this.ball.m_frame > this.ball.m_boundFrame || this.ball.m_frame > this.ball.m_fenceHitFrame)
 				{
-					float distance4 = Common.DistanceXZ(UnityEngine.Vector3.zero, DefenceManager.GetInstance().m_hittingBall.transform.Find("Ball").transform.position);
-					GameManager.GetInstance().SetDistance(distance4);
+					float distance = Common.DistanceXZ(UnityEngine.Vector3.zero, DefenceManager.GetInstance().m_hittingBall.transform.Find("Ball").transform.position);
+					GameManager.GetInstance().SetDistance(distance);
 					GameManager.GetInstance().AddGameCount();
 					TootaManager.GetInstance().m_tootaUIMgr.m_skillGauegeUI.AddGauge(20);
 					this.SetSceneChange(Fielder.SceneChangeType.TrainMode, 70);
@@ -1643,44 +1640,44 @@ public class Fielder
 		}
 		else if (this.m_state == Fielder.State.SceneChange && --this.m_tootaChangeFrame < 0)
 		{
-			bool flag = true;
+			bool endScene = true;
 			if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun)
 			{
-				// Score here is fixed at 0, so the add-score branch does not run and flag stays
+				// Score here is fixed at 0, so the add-score branch does not run and endScene stays
 				// true.
-				int num = 0;
-				if (num > 0)
+				int score = 0;
+				if (score > 0)
 				{
-					DefenceManager.GetInstance().AddScore(num);
+					DefenceManager.GetInstance().AddScore(score);
 					this.m_tootaChangeFrame = 50;
-					flag = false;
+					endScene = false;
 				}
 				this.m_tootaChangeFrame = 50;
 				GameManager.GetInstance().AddHomeRun();
 			}
 			else if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.GroundRuleDouble)
 			{
-				int num2 = 0;
-				if (num2 > 0)
+				int score = 0;
+				if (score > 0)
 				{
-					DefenceManager.GetInstance().AddScore(num2);
+					DefenceManager.GetInstance().AddScore(score);
 					this.m_tootaChangeFrame = 50;
-					flag = false;
+					endScene = false;
 				}
 				this.m_tootaChangeFrame = 50;
 				GameManager.GetInstance().AddHomeRun();
 			}
 			else if (DefenceManager.GetInstance().m_status == DefenceManager.Status.HitByPitched || DefenceManager.GetInstance().m_status == DefenceManager.Status.FourBalls)
 			{
-				flag = true;
+				endScene = true;
 				this.m_tootaChangeFrame = 50;
 			}
 			else if (this.m_sceneChangeType == Fielder.SceneChangeType.TrainMode)
 			{
-				flag = true;
+				endScene = true;
 				this.m_tootaChangeFrame = 50;
 			}
-			if (flag)
+			if (endScene)
 			{
 				// A foul bunt with three strikes advances the batter and may rotate sides instead
 				// of changing scene.
@@ -2467,16 +2464,16 @@ public class Fielder
 	{
 		this.SetCheckBaseFrame();
 		int baseCover;
-		float num = 0;
-		float num2 = 0f;
-		bool[] array = new bool[4];
-		UnityEngine.Vector3[] array2 = new UnityEngine.Vector3[4];
-		UnityEngine.Vector3[] array3 = new UnityEngine.Vector3[4];
-		short[] array4 = new short[4];
-		short[] array5 = new short[4];
-		short[] array6 = new short[4];
-		bool[] array7 = new bool[4];
-		bool[] array8 = new bool[4];
+		float throwDis = 0;
+		float coverDis = 0f;
+		bool[] selfTag = new bool[4];
+		UnityEngine.Vector3[] tagPositions = new UnityEngine.Vector3[4];
+		UnityEngine.Vector3[] relayPositions = new UnityEngine.Vector3[4];
+		short[] tagFrames = new short[4];
+		short[] throwWaitFrames = new short[4];
+		short[] relayFrames = new short[4];
+		bool[] baseTags = new bool[4];
+		bool[] skipRelay = new bool[4];
 		int num3 = 100;
 		if (this.throwKeyBase != 4)
 		{
@@ -2489,80 +2486,80 @@ public class Fielder
 		for (int b = 0; b <= 3; b++)
 		{
 			baseCover = this.GetBaseCover2(b);
-			num = Common.DistanceXZ(this.m_stFielder[info.part].pos, this.FielderBasePos(b));
+			throwDis = Common.DistanceXZ(this.m_stFielder[info.part].pos, this.FielderBasePos(b));
 			if (baseCover != 10)
 			{
-				num2 = Common.DistanceXZ(this.m_stFielder[baseCover].pos, this.FielderBasePos(b));
+				coverDis = Common.DistanceXZ(this.m_stFielder[baseCover].pos, this.FielderBasePos(b));
 			}
 			else
 			{
-				num2 = 0f;
+				coverDis = 0f;
 			}
-			float num4 = num / this.GetFielderSpeed(info.part);
-			float num5 = 0f;
+			float holderRunFrame = throwDis / this.GetFielderSpeed(info.part);
+			float coverRunFrame = 0f;
 			if (baseCover != 10)
             {
-				num5 = num2 / this.GetFielderSpeed(baseCover);
+				coverRunFrame = coverDis / this.GetFielderSpeed(baseCover);
 			}
 			// The holder handles the base itself when it gets there first, is within 5 units, no
 			// cover exists or it is the cover; outfielders never do.
-			if (num4 < num5 || num < 5f || baseCover == 10 || info.part == baseCover)
+			if (holderRunFrame < coverRunFrame || throwDis < 5f || baseCover == 10 || info.part == baseCover)
 			{
 				if (info.part != 7 && info.part != 8 && info.part != 6)
 				{
 					this.SetTagTargetPos(info.part, b);
 					this.m_baseArriveFrame[b] = this.m_tagFrame;
-					array[b] = true;
-					array2[b] = this.m_tagPos;
-					array4[b] = this.m_tagFrame;
-					array7[b] = this.m_bBaseTag;
+					selfTag[b] = true;
+					tagPositions[b] = this.m_tagPos;
+					tagFrames[b] = this.m_tagFrame;
+					baseTags[b] = this.m_bBaseTag;
 					continue;
 				}
 			}
 			if (this.m_relayerWho != 10)
 			{
-                array5[b] = 0;
-                int num6 = this.GetBallFrame(Common.DistanceXZ(this.m_stFielder[info.part].pos, this.m_relayerPos), info.part, -1) - 20;
-				if (num6 < 0)
+                throwWaitFrames[b] = 0;
+                int relayFrame = this.GetBallFrame(Common.DistanceXZ(this.m_stFielder[info.part].pos, this.m_relayerPos), info.part, -1) - 20;
+				if (relayFrame < 0)
 				{
-					num6 = 0;
+					relayFrame = 0;
 				}
-				array6[b] = (short)num6;
-				array3[b] = Common.GetMoveTargetFrame(this.m_stFielder[this.m_relayerWho].pos, this.m_relayerPos, this.GetFielderSpeed(this.m_relayerWho) * (float)num6);
-				float num7 = Common.DistanceXZ(this.m_stFielder[info.part].pos, array3[b]);
-				float num8 = Common.DistanceXZ(array3[b], this.FielderBasePos(b));
+				relayFrames[b] = (short)relayFrame;
+				relayPositions[b] = Common.GetMoveTargetFrame(this.m_stFielder[this.m_relayerWho].pos, this.m_relayerPos, this.GetFielderSpeed(this.m_relayerWho) * relayFrame);
+				float toRelayDis = Common.DistanceXZ(this.m_stFielder[info.part].pos, relayPositions[b]);
+				float relayToBaseDis = Common.DistanceXZ(relayPositions[b], this.FielderBasePos(b));
 				// Random threshold 60 plus up to 12 units.
-				float num9 = (float)(60 + DefenceManager.GetRandomValue(0, num3 / 50 + 10));
+				float relayMinDis = (float)(60 + DefenceManager.GetRandomValue(0, num3 / 50 + 10));
 				// The relay is skipped when it is near the base, the holder is close, or the
 				// detour exceeds 20% over the direct distance.
-				if (num8 < 20f || num < num9 || num7 + num8 > num * 1.2f)
+				if (relayToBaseDis < 20f || throwDis < relayMinDis || toRelayDis + relayToBaseDis > throwDis * 1.2f)
 				{
-					array8[b] = true;
+					skipRelay[b] = true;
 				}
 				else
 				{
-					this.m_baseArriveFrame[b] = (short)this.GetBallFrame(num7, info.part, -1);
-					this.m_baseArriveFrame[b] += (short)this.GetBallFrame(num8, this.m_relayerWho, -1);
+					this.m_baseArriveFrame[b] = (short)this.GetBallFrame(toRelayDis, info.part, -1);
+					this.m_baseArriveFrame[b] += (short)this.GetBallFrame(relayToBaseDis, this.m_relayerWho, -1);
 					this.m_baseArriveFrame[b] += (short)this.m_stFielder[info.part].fam.GetAniPreFrame(FielderThrowType.Infielder);
 					this.m_baseArriveFrame[b] += (short)this.m_stFielder[this.m_relayerWho].fam.GetAniAfterFrame(FielderCatchingType.NormalCatch);
 					this.m_baseArriveFrame[b] += (short)this.m_stFielder[this.m_relayerWho].fam.GetAniPreFrame(FielderThrowType.Infielder);
 				}
 			}
-			if (array8[b] || this.m_relayerWho == 10)
+			if (skipRelay[b] || this.m_relayerWho == 10)
 			{
 				int waitThrowBaseCoverFrame = this.GetWaitThrowBaseCoverFrame(info.part, b, baseCover);
-				this.m_baseArriveFrame[b] = (short)(waitThrowBaseCoverFrame + this.GetBallFrame(num - this.GetFielderSpeed(info.part) * (float)waitThrowBaseCoverFrame, info.part, -1) + this.CalcThrowAniBeforeFrame(FielderThrowType.Infielder, info.part));
-				array5[b] = (short)waitThrowBaseCoverFrame;
-				if (num < 15f)
+				this.m_baseArriveFrame[b] = (short)(waitThrowBaseCoverFrame + this.GetBallFrame(throwDis - this.GetFielderSpeed(info.part) * waitThrowBaseCoverFrame, info.part, -1) + this.CalcThrowAniBeforeFrame(FielderThrowType.Infielder, info.part));
+				throwWaitFrames[b] = (short)waitThrowBaseCoverFrame;
+				if (throwDis < 15f)
 				{
 					this.SetTagTargetPos(info.part, b);
-					if ((float)this.m_baseArriveFrame[b] > (float)this.m_tagFrame + 10f || num - (float)waitThrowBaseCoverFrame * this.GetFielderSpeed(info.part) < 4f)
+					if (this.m_baseArriveFrame[b] > this.m_tagFrame + 10f || throwDis - waitThrowBaseCoverFrame * this.GetFielderSpeed(info.part) < 4f)
 					{
 						this.m_baseArriveFrame[b] = this.m_tagFrame;
-						array[b] = true;
-						array2[b] = this.m_tagPos;
-						array4[b] = this.m_tagFrame;
-						array7[b] = this.m_bBaseTag;
+						selfTag[b] = true;
+						tagPositions[b] = this.m_tagPos;
+						tagFrames[b] = this.m_tagFrame;
+						baseTags[b] = this.m_bBaseTag;
 					}
 				}
 			}
@@ -2611,11 +2608,11 @@ public class Fielder
 				this.SetThrowBall(this.m_stFielder[info.part].pos, this.m_relayerPos, info.part, this.m_relayerWho, info.type, info.angle);
 			}
 		}
-		else if (array[this.m_throwBase])
+		else if (selfTag[this.m_throwBase])
 		{
-			this.m_tagPos = array2[this.m_throwBase];
-			this.m_tagFrame = array4[this.m_throwBase];
-			this.m_bBaseTag = array7[this.m_throwBase];
+			this.m_tagPos = tagPositions[this.m_throwBase];
+			this.m_tagFrame = tagFrames[this.m_throwBase];
+			this.m_bBaseTag = baseTags[this.m_throwBase];
 			this.m_tagAngle = (short)Common.Angle(this.m_tagPos.x - this.m_stFielder[info.part].pos.x, this.m_tagPos.z - this.m_stFielder[info.part].pos.z);
 			if (this.m_tagAngle < 0)
 			{
@@ -2651,7 +2648,7 @@ public class Fielder
 		}
 		else
 		{
-			if (array8[this.m_throwBase])
+			if (skipRelay[this.m_throwBase])
 			{
 				this.m_relayerWho = 10;
 			}
@@ -2669,8 +2666,8 @@ public class Fielder
 				}
 				else
 				{
-					this.m_relayerPos = array3[this.m_throwBase];
-					this.SetThrowBall(this.m_stFielder[info.part].pos, array3[this.m_throwBase], info.part, this.m_relayerWho, FielderCatchingType.NormalCatch, info.angle);
+					this.m_relayerPos = relayPositions[this.m_throwBase];
+					this.SetThrowBall(this.m_stFielder[info.part].pos, relayPositions[this.m_throwBase], info.part, this.m_relayerWho, FielderCatchingType.NormalCatch, info.angle);
 				}
 			}
 			else
@@ -2681,18 +2678,18 @@ public class Fielder
 					this.SetBaseCoverJob2(this.m_throwBase);
 					baseCover = this.GetBaseCover(this.m_throwBase);
 				}
-				this.m_stFielder[info.part].tInfo.throwWaitFrame = array5[this.m_throwBase];
+				this.m_stFielder[info.part].tInfo.throwWaitFrame = throwWaitFrames[this.m_throwBase];
 				UnityEngine.Vector3 targetPos = this.FielderBasePos(this.m_throwBase);
-				num = Common.DistanceXZ(this.m_stFielder[info.part].pos, this.m_stFielder[baseCover].pos);
+				throwDis = Common.DistanceXZ(this.m_stFielder[info.part].pos, this.m_stFielder[baseCover].pos);
 				// Half the time, a close infield throw with a long wait goes early, leading the
 				// cover toward the base.
-				if ((int)this.m_stFielder[info.part].tInfo.throwWaitFrame > 20 && num < 8f && info.part < 6 && DefenceManager.GetRandomValue(0, 100) < 50)
+				if (this.m_stFielder[info.part].tInfo.throwWaitFrame > 20 && throwDis < 8f && info.part < 6 && DefenceManager.GetRandomValue(0, 100) < 50)
 				{
 					this.m_stFielder[info.part].tInfo.throwWaitFrame = 0;
-					int num10 = (int)((float)this.GetBallFrame(num, info.part, -1) * 1.5f);
-					targetPos = Common.GetMoveTargetFrame(this.m_stFielder[baseCover].pos, this.FielderBasePos(this.m_throwBase), (float)num10 * this.GetFielderSpeed(baseCover));
+					int leadFrame = (int)(this.GetBallFrame(throwDis, info.part, -1) * 1.5f);
+					targetPos = Common.GetMoveTargetFrame(this.m_stFielder[baseCover].pos, this.FielderBasePos(this.m_throwBase), leadFrame * this.GetFielderSpeed(baseCover));
 				}
-				UnityEngine.Vector3 raceStartPos = Common.GetMoveTargetFrame(this.m_stFielder[info.part].pos, this.FielderBasePos(this.m_throwBase), (float)this.m_stFielder[info.part].tInfo.throwWaitFrame * this.GetFielderSpeed(info.part));
+				UnityEngine.Vector3 raceStartPos = Common.GetMoveTargetFrame(this.m_stFielder[info.part].pos, this.FielderBasePos(this.m_throwBase), this.m_stFielder[info.part].tInfo.throwWaitFrame * this.GetFielderSpeed(info.part));
 				this.SetThrowBall(raceStartPos, targetPos, info.part, baseCover, info.type, info.angle);
 				this.SetBaseCoverBackUpJob(info.cbPos, this.m_throwBase);
 			}
@@ -2707,12 +2704,12 @@ public class Fielder
 	{
 		this.SetCheckBaseFrame();
 		int baseCover;
-		float num = 0;
-		float num2 = 0;
-		bool[] array = new bool[4];
-		UnityEngine.Vector3[] raceStartPos = new UnityEngine.Vector3[4];
-		short[] array3 = new short[4];
-		bool[] array4 = new bool[4];
+		float fielderDistance = 0;
+		float coverDistance = 0;
+		bool[] canTag = new bool[4];
+		UnityEngine.Vector3[] tagPositions = new UnityEngine.Vector3[4];
+		short[] tagFrames = new short[4];
+		bool[] baseTags = new bool[4];
 		if (this.throwKeyBase != 4)
 		{
 			this.SetBaseCoverJob2(this.throwKeyBase);
@@ -2720,29 +2717,29 @@ public class Fielder
 		for (int i = 0; i <= 3; i++)
 		{
 			baseCover = this.GetBaseCover2(i);
-			num = Common.DistanceXZ(this.m_stFielder[part].pos, this.FielderBasePos(i));
+			fielderDistance = Common.DistanceXZ(this.m_stFielder[part].pos, this.FielderBasePos(i));
 			if (baseCover != 10)
 			{
-				num2 = Common.DistanceXZ(this.m_stFielder[baseCover].pos, this.FielderBasePos(i));
+				coverDistance = Common.DistanceXZ(this.m_stFielder[baseCover].pos, this.FielderBasePos(i));
 			}
 			else
 			{
-				num2 = 0f;
+				coverDistance = 0f;
 			}
-			float num3 = num / this.GetFielderSpeed(part);
-			float num4 = 0f;
+			float fielderFrames = fielderDistance / this.GetFielderSpeed(part);
+			float coverFrames = 0f;
 			if (baseCover != 10)
 			{
-				num4 = num2 / this.GetFielderSpeed(baseCover);
+				coverFrames = coverDistance / this.GetFielderSpeed(baseCover);
 			}
-			if ((baseCover == part || num3 < num4) || num < 5f)
+			if ((baseCover == part || fielderFrames < coverFrames) || fielderDistance < 5f)
             {
 				this.SetTagTargetPos(part, i);
 				this.m_baseArriveFrame[i] = this.m_tagFrame;
-				array[i] = true;
-				raceStartPos[i] = this.m_tagPos;
-				array3[i] = this.m_tagFrame;
-				array4[i] = this.m_bBaseTag;
+				canTag[i] = true;
+				tagPositions[i] = this.m_tagPos;
+				tagFrames[i] = this.m_tagFrame;
+				baseTags[i] = this.m_bBaseTag;
 			}
 		}
 		this.SetThrowBase();
@@ -2766,15 +2763,15 @@ public class Fielder
 				}
 			}
 		}
-		else if (array[this.m_throwBase])
+		else if (canTag[this.m_throwBase])
 		{
 			if (baseCover != 10)
 			{
 				this.m_stFielder[baseCover].job = Fielder.Job.None;
 			}
-			this.m_tagPos = raceStartPos[this.m_throwBase];
-			this.m_tagFrame = array3[this.m_throwBase];
-			this.m_bBaseTag = array4[this.m_throwBase];
+			this.m_tagPos = tagPositions[this.m_throwBase];
+			this.m_tagFrame = tagFrames[this.m_throwBase];
+			this.m_bBaseTag = baseTags[this.m_throwBase];
 			if (this.m_throwBase == 3 && !this.m_bBaseTag && Common.DistanceXZ(this.m_stFielder[part].pos, this.m_tagPos) > Common.DistanceXZ(this.m_stFielder[part].pos, this.FielderBasePos(this.m_throwBase)))
 			{
 				this.m_bBaseTag = true;
@@ -2819,7 +2816,7 @@ public class Fielder
 				this.SetBaseCoverJob2(this.m_throwBase);
 				baseCover = this.GetBaseCover(this.m_throwBase);
 			}
-			num = Common.DistanceXZ(this.m_stFielder[part].pos, this.FielderBasePos(this.m_throwBase));
+			fielderDistance = Common.DistanceXZ(this.m_stFielder[part].pos, this.FielderBasePos(this.m_throwBase));
 			this.m_stFielder[part].tInfo.throwWaitFrame = (short)this.GetWaitThrowBaseCoverFrame(part, this.m_throwBase, baseCover);
 			this.SetThrowBall(this.m_stFielder[part].pos, this.FielderBasePos(this.m_throwBase), part, baseCover, FielderCatchingType.NormalCatch, 0f);
 			this.SetBaseCoverBackUpJob(this.m_stFielder[part].pos, this.m_throwBase);
@@ -2830,20 +2827,19 @@ public class Fielder
 	/// Frames the thrower should hold so the cover reaches the base when the ball arrives, never
 	/// negative; 0 when the cover is already within 0.5.
 	/// </summary>
-	private int GetWaitThrowBaseCoverFrame(int catcher, int b, int bc)
+	private int GetWaitThrowBaseCoverFrame(int catcher, int b, int baseCover)
 	{
-		float num = Common.DistanceXZ(this.m_stFielder[catcher].pos, this.FielderBasePos(b));
-		float num2 = Common.DistanceXZ(this.m_stFielder[bc].pos, this.FielderBasePos(b));
-		if (num2 > 0.5f)
+		float throwDistance = Common.DistanceXZ(this.m_stFielder[catcher].pos, this.FielderBasePos(b));
+		float coverDistance = Common.DistanceXZ(this.m_stFielder[baseCover].pos, this.FielderBasePos(b));
+		if (coverDistance > 0.5f)
 		{
-			int num3 = this.GetBallFrame(num, catcher, -1);
-			float fielderSpeed = this.GetFielderSpeed(bc);
-			int num4 = (int)(num2 / fielderSpeed - (float)num3) + this.m_stFielder[bc].waitFrame + this.m_stFielder[bc].fam.GetAniPreFrame(FielderCatchingType.NormalCatch);
-			if (num4 < 0)
+			int ballFrames = this.GetBallFrame(throwDistance, catcher, -1);
+			int waitFrame = (int)(coverDistance / this.GetFielderSpeed(baseCover) - ballFrames) + this.m_stFielder[baseCover].waitFrame + this.m_stFielder[baseCover].fam.GetAniPreFrame(FielderCatchingType.NormalCatch);
+			if (waitFrame < 0)
 			{
-				num4 = 0;
+				waitFrame = 0;
 			}
-			return num4;
+			return waitFrame;
 		}
 		return 0;
 	}
@@ -2900,8 +2896,8 @@ public class Fielder
 				{
 					this.SetJob(info.part, Fielder.Job.None);
 					info.stopFlag = true;
-					RunStep runStep2 = this.BreakingProc(info.part);
-					if (runStep2 == RunStep.StandPlay || runStep2 == RunStep.Standing)
+					RunStep runStep = this.BreakingProc(info.part);
+					if (runStep == RunStep.StandPlay || runStep == RunStep.Standing)
                     {
 						this.SecondJobSetting(info.part);
 					}
@@ -2925,8 +2921,8 @@ public class Fielder
 				}
 				else
 				{
-					RunStep runStep3 = this.RunningProc(info.part, info.caPos, info.runningSpeed, true);
-					if (runStep3 == RunStep.Standing || runStep3 == RunStep.StandPlay)
+					RunStep runStep = this.RunningProc(info.part, info.caPos, info.runningSpeed, true);
+					if (runStep == RunStep.Standing || runStep == RunStep.StandPlay)
 					{
 						this.SetTargetAngle(this.ball.GetCurrPos3(), info.part);
 					}
@@ -2983,36 +2979,36 @@ public class Fielder
 					}
 					// A re-plan is skipped when another catcher will reach the ball within 15
 					// frames.
-					bool flag = true;
+					bool replan = true;
 					if (!this.missBallModifyFlag)
 					{
 						if (info.part != this.m_normalCatch.part && this.m_normalCatch.part != 10)
 						{
 							if (this.m_normalCatch.cbFrame > this.ball.m_frame && this.m_normalCatch.cbFrame < this.ball.m_frame + 15)
 							{
-								flag = false;
+								replan = false;
 							}
 						}
 						else if (info.part != this.m_dynamicCatch.part && this.m_dynamicCatch.part != 10)
 						{
 							if (this.m_dynamicCatch.cbFrame > this.ball.m_frame && this.m_dynamicCatch.cbFrame < this.ball.m_frame + 15)
 							{
-								flag = false;
+								replan = false;
 							}
 						}
 						else if (info.part != this.m_divingCatch.part && this.m_divingCatch.part != 10)
 						{
 							if (this.m_divingCatch.cbFrame > this.ball.m_frame && this.m_divingCatch.cbFrame < this.ball.m_frame + 15)
 							{
-								flag = false;
+								replan = false;
 							}
 						}
 						else if (info.part != this.m_slidingCatch.part && this.m_slidingCatch.part != 10 && this.m_slidingCatch.cbFrame > this.ball.m_frame && this.m_slidingCatch.cbFrame < this.ball.m_frame + 15)
 						{
-							flag = false;
+							replan = false;
 						}
 					}
-					if (flag)
+					if (replan)
 					{
 						this.ReSetCatcher(info);
 						this.SetCheckBaseFrame();
@@ -3107,30 +3103,30 @@ public class Fielder
 	/// </summary>
 	private void CatchTimmingResult(InGameCatchTimmingUI.Result result)
 	{
-		bool flag = false;
+		bool success = false;
 		if (result == InGameCatchTimmingUI.Result.Bad || result == InGameCatchTimmingUI.Result.TimeOver)
 		{
-			flag = false;
+			success = false;
 		}
 		else if (result == InGameCatchTimmingUI.Result.Good || result == InGameCatchTimmingUI.Result.Perfect)
 		{
-			flag = true;
+			success = true;
 		}
 		if (this.catchtimmingInfo.Equals(this.m_divingCatch))
 		{
-			this.m_divingCatch.bSuc = flag;
+			this.m_divingCatch.bSuc = success;
 		}
 		else if (this.catchtimmingInfo.Equals(this.m_dynamicCatch))
 		{
-			this.m_dynamicCatch.bSuc = flag;
+			this.m_dynamicCatch.bSuc = success;
 		}
 		else if (this.catchtimmingInfo.Equals(this.m_slidingCatch))
 		{
-			this.m_slidingCatch.bSuc = flag;
+			this.m_slidingCatch.bSuc = success;
 		}
 		else if (this.catchtimmingInfo.Equals(this.m_normalCatch))
 		{
-			this.m_normalCatch.bSuc = flag;
+			this.m_normalCatch.bSuc = success;
 		}
 		TimeScaleManager.EndTimeScaleType(TimeScaleManager.SCALETYPE.DEFENCECAMERA, null);
 	}
@@ -3176,9 +3172,9 @@ public class Fielder
 			this.SetJob(i, Fielder.Job.None);
 			if (this.m_stFielder[i].fam.CurrentAniType() == FielderAniType.CatchBefore)
 			{
-				int aniCnt = (int)this.m_stFielder[i].fam.CurrentAni(FielderAniType.CatchBefore);
-				int num = this.m_stFielder[i].fam.GetAniTotFrame((FielderCatchingType)aniCnt) - this.m_stFielder[i].fam.m_aniFrame;
-				if (this.m_stFielder[i].waitFrame > num)
+				int catchType = (int)this.m_stFielder[i].fam.CurrentAni(FielderAniType.CatchBefore);
+				int framesLeft = this.m_stFielder[i].fam.GetAniTotFrame((FielderCatchingType)catchType) - this.m_stFielder[i].fam.m_aniFrame;
+				if (this.m_stFielder[i].waitFrame > framesLeft)
 				{
 					this.m_stFielder[i].waitFrame += 10;
 				}
@@ -3268,8 +3264,8 @@ public class Fielder
 			}
 			else
 			{
-				RunStep runStep2 = this.RunningProc(part, this.m_relayerPos, false);
-				if (runStep2 == RunStep.Standing || runStep2 == RunStep.StandPlay)
+				RunStep runStep = this.RunningProc(part, this.m_relayerPos, false);
+				if (runStep == RunStep.Standing || runStep == RunStep.StandPlay)
 				{
 					this.SetAngleBall(part);
 				}
@@ -3349,12 +3345,12 @@ public class Fielder
 		}
 		else
 		{
-			RunStep runStep2 = this.RunningProc(part, this.FielderBasePos(b), true);
-			if (runStep2 == RunStep.StandPlay || runStep2 == RunStep.Standing)
+			RunStep runStep = this.RunningProc(part, this.FielderBasePos(b), true);
+			if (runStep == RunStep.StandPlay || runStep == RunStep.Standing)
 			{
 				this.SetAngleBall(part);
 			}
-			else if (runStep2 == RunStep.None)
+			else if (runStep == RunStep.None)
 			{
 				this.SetTargetAngle(this.FielderBasePos(b), part);
 			}
@@ -3367,9 +3363,9 @@ public class Fielder
 	/// </summary>
 	private void ThrowerProc(int part)
 	{
-		ref Fielder.stThrowAniInfo ptr = ref this.m_stFielder[part].tInfo;
-        short throwWaitFrame = (short)(ptr.throwWaitFrame - 1);
-		ptr.throwWaitFrame = throwWaitFrame;
+		ref Fielder.stThrowAniInfo throwInfo = ref this.m_stFielder[part].tInfo;
+        short throwWaitFrame = (short)(throwInfo.throwWaitFrame - 1);
+		throwInfo.throwWaitFrame = throwWaitFrame;
         if (throwWaitFrame >= 0)
         {
 			if (Common.DistanceXZ(this.m_stFielder[part].pos, this.FielderBasePos(this.m_throwBase)) > 3f)
@@ -3410,18 +3406,18 @@ public class Fielder
 		}
 		else if (this.m_stFielder[part].fam.GetAniPreFrame(this.m_stFielder[part].tInfo.type) == this.m_stFielder[part].tInfo.throwAniFrame)
 		{
-			UnityEngine.Vector3 a;
+			UnityEngine.Vector3 releasePos;
 			if (this.m_stFielder[part].tInfo.type == FielderThrowType.Toss)
 			{
-				a = this.m_stFielder[part].fam.GetCatchGloveTransform().position;
+				releasePos = this.m_stFielder[part].fam.GetCatchGloveTransform().position;
 			}
 			else
 			{
-				a = this.m_stFielder[part].fam.GetThrowHandTransform().position;
+				releasePos = this.m_stFielder[part].fam.GetThrowHandTransform().position;
 			}
-			this.m_stFielder[part].tInfo.throwDis = Common.DistanceXZ(a, this.m_stFielder[part].tInfo.throwTargetPos);
+			this.m_stFielder[part].tInfo.throwDis = Common.DistanceXZ(releasePos, this.m_stFielder[part].tInfo.throwTargetPos);
 			this.m_stFielder[part].tInfo.throwAngleY = this.GetThrowBallAngleY(this.m_stFielder[part].tInfo.throwDis, part);
-			this.m_stFielder[part].tInfo.throwAngleX = Common.Angle(this.m_stFielder[part].tInfo.throwTargetPos.x - a.x, this.m_stFielder[part].tInfo.throwTargetPos.z - a.z);
+			this.m_stFielder[part].tInfo.throwAngleX = Common.Angle(this.m_stFielder[part].tInfo.throwTargetPos.x - releasePos.x, this.m_stFielder[part].tInfo.throwTargetPos.z - releasePos.z);
 			if (this.m_stFielder[this.m_ballTakerTemp].job == Fielder.Job.Relayer)
 			{
 				this.m_stFielder[part].tInfo.luckFlag = false;
@@ -3436,15 +3432,15 @@ public class Fielder
 			{
 				this.m_stFielder[part].tInfo.throwDis = 1f;
 			}
-			this.m_stFielder[part].tInfo.throwV0 = Common.GetArcV0(this.m_stFielder[part].tInfo.throwDis, this.m_stFielder[part].tInfo.throwAngleY, 9.8f);
+			this.m_stFielder[part].tInfo.throwV0 = Common.GetArcV0(this.m_stFielder[part].tInfo.throwDis, this.m_stFielder[part].tInfo.throwAngleY, Ball.GRAVITY);
 			if (this.m_stFielder[part].tInfo.luckFlag && this.m_stFielder[part].tInfo.throwV0 > 45f)
 			{
 				this.m_stFielder[part].tInfo.throwV0 = 45f;
 			}
-			this.ball.SetBall(this.m_stFielder[part].tInfo.throwAngleX, this.m_stFielder[part].tInfo.throwAngleY, this.m_stFielder[part].tInfo.throwV0, a, false, this.m_stFielder[part].tInfo.luckFlag, false);
+			this.ball.SetBall(this.m_stFielder[part].tInfo.throwAngleX, this.m_stFielder[part].tInfo.throwAngleY, this.m_stFielder[part].tInfo.throwV0, releasePos, false, this.m_stFielder[part].tInfo.luckFlag, false);
 			this.ball.CreateBall(0,1);
 			this.m_stFielder[part].tInfo.luckFlag = false;
-			this.SetBallTake(a, part, this.m_ballTakerTemp);
+			this.SetBallTake(releasePos, part, this.m_ballTakerTemp);
 			this.m_ballWho = 10;
 			DefenceManager.GetInstance().m_fieldViewCameraCtl.SetTarget(this.ball.m_ballObj.transform, UnityEngine.Vector3.zero, -1f);
 			if (DefenceManager.GetInstance().m_fieldViewCameraCtl.m_viewType == FieldViewCameraControl.VIEW_TYPE.EFFECT_ZOOMTARGET)
@@ -3458,7 +3454,7 @@ public class Fielder
 			// it is freed.
 			this.SecondJobSetting(part);
 		}
-		else if ((float)aniTotFrame + 15f < (float)this.m_stFielder[part].tInfo.throwAniFrame && this.m_stFielder[part].job == Fielder.Job.Thrower)
+		else if (aniTotFrame + 15f < this.m_stFielder[part].tInfo.throwAniFrame && this.m_stFielder[part].job == Fielder.Job.Thrower)
 		{
 			this.SetJob(part, Fielder.Job.None);
 		}
@@ -3466,9 +3462,9 @@ public class Fielder
 		{
 			if (this.m_stFielder[part].tInfo.throwAniFrame < 15)
 			{
-				float num = Common.Angle(this.m_stFielder[part].tInfo.throwTargetPos.x - this.m_stFielder[part].pos.x, this.m_stFielder[part].tInfo.throwTargetPos.z - this.m_stFielder[part].pos.z);
-				num = UnityEngine.Mathf.LerpAngle(this.m_stFielder[part].angle, num, 0.1f);
-				this.SetAngle(num, part);
+				float targetAngle = Common.Angle(this.m_stFielder[part].tInfo.throwTargetPos.x - this.m_stFielder[part].pos.x, this.m_stFielder[part].tInfo.throwTargetPos.z - this.m_stFielder[part].pos.z);
+				targetAngle = UnityEngine.Mathf.LerpAngle(this.m_stFielder[part].angle, targetAngle, 0.1f);
+				this.SetAngle(targetAngle, part);
 			}
 		}
         else if (this.m_stFielder[part].tInfo.type == FielderThrowType.Running || this.m_stFielder[part].tInfo.type == FielderThrowType.RunningFast)
@@ -3486,50 +3482,50 @@ public class Fielder
 	private void SetBallTake(UnityEngine.Vector3 stPos, int thrower, int taker)
 	{
 		this.m_ballTaker = this.m_ballTakerTemp;
-		float num = this.m_stFielder[thrower].tInfo.throwTargetPos.x - stPos.x;
-		float num2 = this.m_stFielder[thrower].tInfo.throwTargetPos.z - stPos.z;
-		float x;
-		if (num == 0f)
+		float dx = this.m_stFielder[thrower].tInfo.throwTargetPos.x - stPos.x;
+		float dz = this.m_stFielder[thrower].tInfo.throwTargetPos.z - stPos.z;
+		float throwSlope;
+		if (dx == 0f)
 		{
-			x = 9999f;
+			throwSlope = 9999f;
 		}
 		else
 		{
-			x = num2 / num;
+			throwSlope = dz / dx;
 		}
-		float num3;
-		if (num2 == 0f)
+		float takeSlope;
+		if (dz == 0f)
 		{
-			num3 = -9999f;
+			takeSlope = -9999f;
 		}
 		else
 		{
-			num3 = num / num2 * -1f;
+			takeSlope = dx / dz * -1f;
 		}
 		UnityEngine.Vector2 intersection = UnityEngine.Vector2.zero;
 		if (this.m_throwBase != 4 && taker == this.GetBaseCover(this.m_throwBase))
 		{
 			int frame = Common.GetFrame(this.m_stFielder[thrower].tInfo.throwV0, this.m_stFielder[thrower].tInfo.throwAngleY, this.m_stFielder[thrower].tInfo.throwDis);
-			float num4 = Common.DistanceXZ(this.FielderBasePos(this.m_throwBase), this.m_stFielder[this.m_ballTaker].pos);
-			float num5 = this.GetFielderSpeed(this.m_ballTaker) * (float)frame;
-			if (num5 < num4)
+			float coverDistance = Common.DistanceXZ(this.FielderBasePos(this.m_throwBase), this.m_stFielder[this.m_ballTaker].pos);
+			float coverRun = this.GetFielderSpeed(this.m_ballTaker) * frame;
+			if (coverRun < coverDistance)
 			{
-				num5 -= 1.5f;
-				if (num5 < 0f)
+				coverRun -= 1.5f;
+				if (coverRun < 0f)
 				{
-					num5 = 0f;
+					coverRun = 0f;
 				}
-				UnityEngine.Vector3 moveTargetFrame = Common.GetMoveTargetFrame(this.m_stFielder[this.m_ballTaker].pos, this.FielderBasePos(this.m_throwBase), num5);
-				intersection = Common.GetIntersection(x, new UnityEngine.Vector2(stPos.x, stPos.z), num3, new UnityEngine.Vector2(moveTargetFrame.x, moveTargetFrame.z));
+				UnityEngine.Vector3 coverPos = Common.GetMoveTargetFrame(this.m_stFielder[this.m_ballTaker].pos, this.FielderBasePos(this.m_throwBase), coverRun);
+				intersection = Common.GetIntersection(throwSlope, new UnityEngine.Vector2(stPos.x, stPos.z), takeSlope, new UnityEngine.Vector2(coverPos.x, coverPos.z));
 			}
 			else
 			{
-				intersection = Common.GetIntersection(x, new UnityEngine.Vector2(stPos.x, stPos.z), num3, new UnityEngine.Vector2(this.FielderBasePos(this.m_throwBase).x, this.FielderBasePos(this.m_throwBase).z));
+				intersection = Common.GetIntersection(throwSlope, new UnityEngine.Vector2(stPos.x, stPos.z), takeSlope, new UnityEngine.Vector2(this.FielderBasePos(this.m_throwBase).x, this.FielderBasePos(this.m_throwBase).z));
 			}
 		}
 		else
 		{
-			intersection = Common.GetIntersection(x, new UnityEngine.Vector2(stPos.x, stPos.z), num3, new UnityEngine.Vector2(this.m_stFielder[this.m_ballTaker].pos.x, this.m_stFielder[this.m_ballTaker].pos.z));
+			intersection = Common.GetIntersection(throwSlope, new UnityEngine.Vector2(stPos.x, stPos.z), takeSlope, new UnityEngine.Vector2(this.m_stFielder[this.m_ballTaker].pos.x, this.m_stFielder[this.m_ballTaker].pos.z));
 		}
 		this.m_stFielder[taker].cInfo.cbPos = new UnityEngine.Vector3(intersection.x, 0f, intersection.y);
 		this.m_stFielder[taker].cInfo.caPos = new UnityEngine.Vector3(intersection.x, 0f, intersection.y);
@@ -3541,14 +3537,14 @@ public class Fielder
 			this.SetCatchAniEtc(taker);
 			// Base covers catch about 98.7% of throws, 99.7% at first; after a cover miss catches
 			// always succeed.
-			float num7 = 97f;
+			float catchRate = 97f;
 			if (this.m_stFielder[taker].job == Fielder.Job.Cover_1B)
 			{
-				num7 = 98f;
+				catchRate = 98f;
 			}
-			num7 += 1.6666666f;
+			catchRate += 1.6666666f;
 			int randomValue = DefenceManager.GetRandomValue(0, 10000);
-			if (randomValue < (int)(num7 * 100f) || this.m_baseCoverMissCount > 0)
+			if (randomValue < (int)(catchRate * 100f) || this.m_baseCoverMissCount > 0)
 			{
 				this.m_stFielder[taker].cInfo.bSuc = true;
 				return;
@@ -3569,50 +3565,50 @@ public class Fielder
 	/// </summary>
 	private int GetTakeBallFrame(UnityEngine.Vector3 stPos, UnityEngine.Vector3 tPos, float v0, float aX, float aY, float dis)
 	{
-		int num = Common.GetFrame(v0, aY, dis) - 20;
-		if (num < 0)
+		int startFrame = Common.GetFrame(v0, aY, dis) - 20;
+		if (startFrame < 0)
 		{
-			num = 0;
+			startFrame = 0;
 		}
-		bool flag = false;
-		int num2 = num + 20;
-		for (int i = num; i < num + 100; i++)
+		bool crossed = false;
+		int takeFrame = startFrame + 20;
+		for (int i = startFrame; i < startFrame + 100; i++)
 		{
 			if (UnityEngine.Mathf.Abs(aX) <= 45f)
 			{
 				if (this.ball.m_position[i].x >= tPos.x)
                 {
-					flag = true;
+					crossed = true;
 				}
 			}
 			else if (aX > 45f && aX <= 135f)
             {
 				if (this.ball.m_position[i].z >= tPos.z)
                 {
-					flag = true;
+					crossed = true;
 				}
 			}
 			else if (UnityEngine.Mathf.Abs(aX) > 135f)
             {
 				if (this.ball.m_position[i].x <= tPos.x)
                 {
-					flag = true;
+					crossed = true;
 				}
 			}
 			else if (aX < -45f && aX >= -135f)
             {
 				if (this.ball.m_position[i].z <= tPos.z)
 				{
-					flag = true;
+					crossed = true;
 				}
 			}
-			if (flag)
+			if (crossed)
 			{
-				num2 = i - 1;
+				takeFrame = i - 1;
 				break;
 			}
 		}
-		return num2;
+		return takeFrame;
 	}
 
 	/// <summary>
@@ -3621,15 +3617,13 @@ public class Fielder
 	/// </summary>
 	private void RunnerTagProc(int part)
 	{
-		int num = this.m_throwTargetRunner;
-		if (num != -1)
+		if (this.m_throwTargetRunner != -1)
 		{
 			if (this.m_tagType == 0)
 			{
-				float num2 = 2.5f;
-				float num3 = this.GetDistanceRun(this.m_stFielder[part].fam.GetAniPreFrame(FielderAniTagType.TagRun), part) + num2;
-				float num4 = Common.DistanceXZ(this.m_tagPos, this.m_stFielder[part].pos);
-				if (num4 <= num3 || this.m_stFielder[part].fam.CurrentAniType() == FielderAniType.Tag)
+				float tagRunDistance = this.GetDistanceRun(this.m_stFielder[part].fam.GetAniPreFrame(FielderAniTagType.TagRun), part) + 2.5f;
+				float tagDistance = Common.DistanceXZ(this.m_tagPos, this.m_stFielder[part].pos);
+				if (tagDistance <= tagRunDistance || this.m_stFielder[part].fam.CurrentAniType() == FielderAniType.Tag)
 				{
 					if (this.m_stFielder[part].fam.CurrentAniType() != FielderAniType.Tag)
 					{
@@ -3638,7 +3632,7 @@ public class Fielder
 					}
 					if (this.m_stFielder[part].fam.m_aniFrame == this.m_stFielder[part].fam.GetAniPreFrame(FielderAniTagType.TagRun))
 					{
-						this.m_tagPos = Common.GetMoveAngleFrame(this.m_tagPos, (float)this.m_tagAngle, (float)this.m_stFielder[part].fam.GetAniAfterFrame(FielderAniTagType.TagRun) * 0.13f);
+						this.m_tagPos = Common.GetMoveAngleFrame(this.m_tagPos, this.m_tagAngle, this.m_stFielder[part].fam.GetAniAfterFrame(FielderAniTagType.TagRun) * 0.13f);
 					}
 					else if (this.m_stFielder[part].fam.m_aniFrame >= this.m_stFielder[part].fam.GetAniTotFrame(FielderAniTagType.TagRun))
 					{
@@ -3677,11 +3671,11 @@ public class Fielder
 		this.m_stFielder[part].fam.SetParameter("bStun", true);
 		if (this.m_ballWho == part)
 		{
-			this.m_stunEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/fxp_mata_StealthCreeper_casting_01"), this.m_stFielder[part].fielderPrefab.position, UnityEngine.Quaternion.identity);
+			this.m_stunEffect = UnityEngine.Object.Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/fxp_mata_StealthCreeper_casting_01"), this.m_stFielder[part].fielderPrefab.position, UnityEngine.Quaternion.identity);
 		}
 		else
 		{
-			this.m_stunEffect = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/fxp_mata_SoulCurse_casting_01"), this.m_stFielder[part].fielderPrefab.position, UnityEngine.Quaternion.identity);
+			this.m_stunEffect = UnityEngine.Object.Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/fxp_mata_SoulCurse_casting_01"), this.m_stFielder[part].fielderPrefab.position, UnityEngine.Quaternion.identity);
 		}
 		if (resetFlag)
 		{
@@ -3696,39 +3690,39 @@ public class Fielder
 	/// </summary>
 	public void NoneJobProc(int part)
 	{
-		UnityEngine.Transform transform = null;
+		UnityEngine.Transform lookTarget = null;
 		if (this.m_ballWho == part)
 		{
-			if (transform == null)
+			if (lookTarget == null)
 			{
 				if (part == 0)
 				{
-					transform = this.m_stFielder[1].fielderPrefab;
+					lookTarget = this.m_stFielder[1].fielderPrefab;
 				}
 				else
 				{
-					transform = this.m_stFielder[0].fielderPrefab;
+					lookTarget = this.m_stFielder[0].fielderPrefab;
 				}
 			}
-			if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.Catch) == 0 || (int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.Catch) == 8)
+			if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.Catch) == (int)FielderCatchingType.NormalCatch || (int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.Catch) == (int)FielderCatchingType.HandCatch)
 			{
-				this.SetTargetAngle(transform.position, part);
+				this.SetTargetAngle(lookTarget.position, part);
 			}
 		}
 		else
 		{
-			transform = this.ball.m_ballObj.transform;
+			lookTarget = this.ball.m_ballObj.transform;
 		}
 		if (this.m_frame % 3 == 0)
 		{
-			int a = (int)Common.Angle(transform.position.x - this.m_stFielder[part].pos.x, transform.position.z - this.m_stFielder[part].pos.z);
-			float num = Common.DiffAngle(this.m_stFielder[part].angle, (float)a);
-			if (UnityEngine.Mathf.Abs(num) > 45f)
+			int targetAngle = (int)Common.Angle(lookTarget.position.x - this.m_stFielder[part].pos.x, lookTarget.position.z - this.m_stFielder[part].pos.z);
+			float angleDiff = Common.DiffAngle(this.m_stFielder[part].angle, targetAngle);
+			if (UnityEngine.Mathf.Abs(angleDiff) > 45f)
 			{
-				this.SetAngle((float)a, part);
+				this.SetAngle(targetAngle, part);
 			}
-			this.m_stFielder[part].fam.SetLookAt(true, transform);
-			if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.Throw) == 7)
+			this.m_stFielder[part].fam.SetLookAt(true, lookTarget);
+			if ((int)this.m_stFielder[part].fam.CurrentAni(FielderAniType.Throw) == (int)FielderThrowType.Cancel)
 			{
 				if (this.m_stFielder[part].fam.m_aniFrame >= this.m_stFielder[part].fam.GetAniTotFrame(FielderThrowType.Cancel))
 				{
@@ -3757,17 +3751,17 @@ public class Fielder
 			}
 			if (this.m_stFielder[part].jobFrame > 20 && this.m_stFielder[part].jobFrame < 35)
 			{
-				int num = 10;
+				int taker = 10;
 				if (this.m_stFielder[2].job == Fielder.Job.CatcherBallTaker)
 				{
-					num = 2;
+					taker = 2;
 				}
 				else if (this.m_stFielder[3].job == Fielder.Job.CatcherBallTaker)
 				{
-					num = 3;
+					taker = 3;
 				}
-				this.m_stFielder[part].tInfo.throwTargetPos = this.m_stFielder[num].pos;
-				this.WalkingProc(part, this.m_stFielder[num].pos);
+				this.m_stFielder[part].tInfo.throwTargetPos = this.m_stFielder[taker].pos;
+				this.WalkingProc(part, this.m_stFielder[taker].pos);
 				return;
 			}
 			if (this.m_stFielder[part].jobFrame == 35)
@@ -3780,27 +3774,27 @@ public class Fielder
 			}
 			if (this.m_stFielder[part].fam.m_aniFrame == this.m_stFielder[part].fam.GetAniPreFrame(FielderThrowType.Infielder))
 			{
-				int num2 = 10;
+				int taker = 10;
 				if (this.m_stFielder[2].job == Fielder.Job.CatcherBallTaker)
 				{
-					num2 = 2;
+					taker = 2;
 				}
 				else if (this.m_stFielder[3].job == Fielder.Job.CatcherBallTaker)
 				{
-					num2 = 3;
+					taker = 3;
 				}
-				this.m_ballTakerTemp = num2;
-				UnityEngine.Vector3 position = this.m_stFielder[part].fam.GetThrowHandTransform().position;
+				this.m_ballTakerTemp = taker;
+				UnityEngine.Vector3 releasePos = this.m_stFielder[part].fam.GetThrowHandTransform().position;
 				this.m_stFielder[part].tInfo.throwAniFrame = 0;
 				this.m_stFielder[part].tInfo.throwAngleY = 15f;
-				this.m_stFielder[part].tInfo.throwAngleX = Common.Angle(this.m_stFielder[part].tInfo.throwTargetPos.x - position.x, this.m_stFielder[part].tInfo.throwTargetPos.z - position.z);
-				this.m_stFielder[part].tInfo.throwDis = Common.DistanceXZ(this.m_stFielder[part].tInfo.throwTargetPos, position);
-				this.m_stFielder[part].tInfo.throwV0 = Common.GetArcV0(this.m_stFielder[part].tInfo.throwDis, this.m_stFielder[part].tInfo.throwAngleY, 9.8f);
-				this.ball.SetBall(this.m_stFielder[part].tInfo.throwAngleX, this.m_stFielder[part].tInfo.throwAngleY, this.m_stFielder[part].tInfo.throwV0, position, false, false, false);
+				this.m_stFielder[part].tInfo.throwAngleX = Common.Angle(this.m_stFielder[part].tInfo.throwTargetPos.x - releasePos.x, this.m_stFielder[part].tInfo.throwTargetPos.z - releasePos.z);
+				this.m_stFielder[part].tInfo.throwDis = Common.DistanceXZ(this.m_stFielder[part].tInfo.throwTargetPos, releasePos);
+				this.m_stFielder[part].tInfo.throwV0 = Common.GetArcV0(this.m_stFielder[part].tInfo.throwDis, this.m_stFielder[part].tInfo.throwAngleY, Ball.GRAVITY);
+				this.ball.SetBall(this.m_stFielder[part].tInfo.throwAngleX, this.m_stFielder[part].tInfo.throwAngleY, this.m_stFielder[part].tInfo.throwV0, releasePos, false, false, false);
 				this.ball.CreateBall(0, 1);
 				this.m_stFielder[part].tInfo.luckFlag = false;
 				this.m_ballWho = 10;
-				this.SetBallTake(position, part, num2);
+				this.SetBallTake(releasePos, part, taker);
 				return;
 			}
 			if (this.m_stFielder[part].fam.m_aniFrame == this.m_stFielder[part].fam.GetAniTotFrame(this.m_stFielder[part].tInfo.type))
@@ -3903,37 +3897,37 @@ public class Fielder
 	/// Makes the throw: the thrower gets the Thrower job, the target and a type by distance: a toss
 	/// under 6, an infielder's throw under 30, else an outfielder's.
 	/// </summary>
-	public void SetThrowBall(UnityEngine.Vector3 startPos, UnityEngine.Vector3 targetPos, int ballThrower_, int ballTaker_, FielderCatchingType type, float catchAngle)
+	public void SetThrowBall(UnityEngine.Vector3 startPos, UnityEngine.Vector3 targetPos, int thrower, int taker, FielderCatchingType type, float catchAngle)
 	{
-		this.m_stFielder[ballTaker_].cInfo.cbFrame = 100000;
-		this.m_ballTakerTemp = ballTaker_;
-		this.SetJob(ballThrower_, Fielder.Job.Thrower);
-		float num = 0f;
+		this.m_stFielder[taker].cInfo.cbFrame = 100000;
+		this.m_ballTakerTemp = taker;
+		this.SetJob(thrower, Fielder.Job.Thrower);
+		float distance = 0f;
 		int num2 = -1;
 		float num3 = Common.Angle(targetPos.x - startPos.x, targetPos.z - startPos.z);
-		num = Common.DistanceXZ(startPos, targetPos);
-		if (this.m_stFielder[ballTaker_].job == Fielder.Job.Cover_Home)
+		distance = Common.DistanceXZ(startPos, targetPos);
+		if (this.m_stFielder[taker].job == Fielder.Job.Cover_Home)
 		{
 			// Home throws aim at a point offset from home by 1.5% of the distance.
-			targetPos.x = -num * 0.015f;
-			targetPos.z = num * 0.015f;
+			targetPos.x = -distance * 0.015f;
+			targetPos.z = distance * 0.015f;
 		}
-		this.m_stFielder[ballThrower_].tInfo.throwTargetPos = targetPos;
+		this.m_stFielder[thrower].tInfo.throwTargetPos = targetPos;
 		this.m_bPress = false;
-		this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.None;
-		this.m_stFielder[ballThrower_].tInfo.throwRunningAngleX = catchAngle;
-		this.m_stFielder[ballThrower_].tInfo.throwAniFrame = 0;
-		if (num < 6f)
+		this.m_stFielder[thrower].tInfo.type = FielderThrowType.None;
+		this.m_stFielder[thrower].tInfo.throwRunningAngleX = catchAngle;
+		this.m_stFielder[thrower].tInfo.throwAniFrame = 0;
+		if (distance < 6f)
 		{
-			this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.Toss;
+			this.m_stFielder[thrower].tInfo.type = FielderThrowType.Toss;
 		}
-		else if (num < 30f)
+		else if (distance < 30f)
 		{
-			this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.Infielder;
+			this.m_stFielder[thrower].tInfo.type = FielderThrowType.Infielder;
 		}
 		else
 		{
-			this.m_stFielder[ballThrower_].tInfo.type = FielderThrowType.Outfielder;
+			this.m_stFielder[thrower].tInfo.type = FielderThrowType.Outfielder;
 		}
 	}
 
@@ -3961,8 +3955,8 @@ public class Fielder
 	{
 		int result = 4;
 		this.m_bDoubleTry = false;
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
-		if (this.m_ballWho == 7 || this.m_ballWho == 8 || this.m_ballWho == 6 || (this.m_state == Fielder.State.Catching && (stCatchAniInfo.part == 7 || stCatchAniInfo.part == 8 || stCatchAniInfo.part == 6)) || (this.m_ballWho != 10 && this.m_stFielder[this.m_ballWho].job == Fielder.Job.Relayer))
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
+		if (this.m_ballWho == 7 || this.m_ballWho == 8 || this.m_ballWho == 6 || (this.m_state == Fielder.State.Catching && (catchInfo.part == 7 || catchInfo.part == 8 || catchInfo.part == 6)) || (this.m_ballWho != 10 && this.m_stFielder[this.m_ballWho].job == Fielder.Job.Relayer))
 		{
 			if (result == 3 && this.m_baseCoverMissCount == 0)
 			{
@@ -4013,20 +4007,18 @@ public class Fielder
 					}
 					else if (this.IsRunningCatchAni(type))
 					{
-						float a = Common.Angle(this.ball.m_position[cbFrame].x - this.m_stFielder[part].pos.x, this.ball.m_position[cbFrame].z - this.m_stFielder[part].pos.z);
-						this.SetAngle(a, part);
+						this.SetAngle(Common.Angle(this.ball.m_position[cbFrame].x - this.m_stFielder[part].pos.x, this.ball.m_position[cbFrame].z - this.m_stFielder[part].pos.z), part);
 					}
 					else
 					{
-						int num = cbFrame - 1;
-						// The guard clamps cbFrame, but num was already computed from it, so num
-						// can still be -1.
+						int prevFrame = cbFrame - 1;
+						// The guard clamps cbFrame, but prevFrame was already computed from it, so
+						// prevFrame can still be -1.
 						if (cbFrame < 0)
 						{
 							cbFrame = 0;
 						}
-						float a2 = Common.Angle(this.ball.m_position[num].x - this.ball.m_position[num + 1].x, this.ball.m_position[num].z - this.ball.m_position[num + 1].z);
-						this.SetAngle(a2, part);
+						this.SetAngle(Common.Angle(this.ball.m_position[prevFrame].x - this.ball.m_position[prevFrame + 1].x, this.ball.m_position[prevFrame].z - this.ball.m_position[prevFrame + 1].z), part);
 					}
 					this.m_stFielder[part].fam.SetParameter("bCatchError", false);
 					this.m_stFielder[part].fam.SetCatchPosY(this.ball.m_position[cbFrame].y);
@@ -4293,34 +4285,34 @@ public class Fielder
 	/// </summary>
 	public void InitFielderPos(int part, bool bToota = true)
 	{
-		int num = (int)GameManager.GetInstance().m_defenceFormation[(int)GameManager.GetInstance().GetHomeAwayDefence()] * 18;
-		int num2 = (int)this.init_pos[2 * part + num];
-		int num3 = (int)this.init_pos[2 * part + 1 + num];
+		int formationOffset = (int)GameManager.GetInstance().m_defenceFormation[(int)GameManager.GetInstance().GetHomeAwayDefence()] * 18;
+		int angle = this.init_pos[2 * part + formationOffset];
+		int distance = this.init_pos[2 * part + 1 + formationOffset];
 		if (part == 7 || part == 6 || part == 8)
 		{
 			if (GameManager.GetInstance().m_defenceFormation[(int)GameManager.GetInstance().GetHomeAwayDefence()] == GEnum.DEFENCEFORMATION.NORMAL)
 			{
 				if (GameManager.GetInstance().GetNowHitterPosition() == GEnum.HITTERPOSITION.LEFT)
 				{
-					num2 -= 2;
+					angle -= 2;
 				}
 				else
 				{
-					num2 += 2;
+					angle += 2;
 				}
 			}
 			if (part == 7)
 			{
-				num3 = 120 - num3;
+				distance = 120 - distance;
 			}
 			else
 			{
-				num3 = 110 - num3;
+				distance = 110 - distance;
 			}
 		}
-		this.m_stFielder[part].startPos.x = Common.Cos(num2) * (float)num3;
+		this.m_stFielder[part].startPos.x = Common.Cos(angle) * distance;
 		this.m_stFielder[part].startPos.y = 0f;
-		this.m_stFielder[part].startPos.z = Common.Sin(num2) * (float)num3;
+		this.m_stFielder[part].startPos.z = Common.Sin(angle) * distance;
 		this.m_stFielder[part].pos = this.m_stFielder[part].startPos;
     }
 
@@ -4341,7 +4333,7 @@ public class Fielder
 		this.ball.m_frameTotal = this.m_frame;
 		this.m_ballWho = part;
 		DefenceManager.GetInstance().m_fieldViewCameraCtl.SetTarget(this.m_stFielder[part].fielderPrefab, UnityEngine.Vector3.up, -1f);
-		if (this.m_stFielder[part].fam.CurrentAni(FielderAniType.Catch) == 8f)
+		if (this.m_stFielder[part].fam.CurrentAni(FielderAniType.Catch) == (float)FielderCatchingType.HandCatch)
 		{
 			this.PositionThrowHandBall(part);
 		}
@@ -4419,17 +4411,17 @@ public class Fielder
 	/// </summary>
 	private int CheckBaseFrameCatchAfter(int b)
 	{
-		float num = Common.DistanceXZ(this.m_stFielder[this.m_ballWho].pos, this.FielderBasePos(b));
-		int num2 = 0;
-		if (num >= 60f)
+		float distance = Common.DistanceXZ(this.m_stFielder[this.m_ballWho].pos, this.FielderBasePos(b));
+		int frames = 0;
+		if (distance >= 60f)
 		{
-			num2 += this.CalcThrowAniBeforeFrame(FielderThrowType.Outfielder, this.m_ballWho) + this.GetBallFrame(num, this.m_ballWho, -1);
+			frames += this.CalcThrowAniBeforeFrame(FielderThrowType.Outfielder, this.m_ballWho) + this.GetBallFrame(distance, this.m_ballWho, -1);
 		}
 		else
 		{
-			num2 += this.CalcThrowAniBeforeFrame(FielderThrowType.Infielder, this.m_ballWho) + this.GetBallFrame(num, this.m_ballWho, -1);
+			frames += this.CalcThrowAniBeforeFrame(FielderThrowType.Infielder, this.m_ballWho) + this.GetBallFrame(distance, this.m_ballWho, -1);
 		}
-        return num2;
+        return frames;
 	}
 
 	/// <summary>
@@ -4438,31 +4430,31 @@ public class Fielder
 	/// </summary>
 	private int CheckBaseFrameCatchBefore(int b)
 	{
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
-		int num = 0;
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
+		int frames = 0;
 		if (this.ball.m_ballCheckResult == Ball.FENCERELSULT.HomeRun || this.ball.m_ballCheckResult == Ball.FENCERELSULT.GroundRuleDouble || this.ball.m_ballCheckResult == Ball.FENCERELSULT.FoulOver)
 		{
 			return 500;
 		}
-		num = stCatchAniInfo.cbFrame - this.ball.m_frame;
-		num += this.CalcCatchAniAfterFrame(stCatchAniInfo.type, stCatchAniInfo.part);
-		float num2 = Common.DistanceXZ(stCatchAniInfo.cbPos, this.FielderBasePos(b));
-		if (num2 > 60f)
+		frames = catchInfo.cbFrame - this.ball.m_frame;
+		frames += this.CalcCatchAniAfterFrame(catchInfo.type, catchInfo.part);
+		float distance = Common.DistanceXZ(catchInfo.cbPos, this.FielderBasePos(b));
+		if (distance > 60f)
 		{
-			num += this.CalcThrowAniBeforeFrame(FielderThrowType.Outfielder, stCatchAniInfo.part) + this.GetBallFrame(num2, stCatchAniInfo.part, -1);
+			frames += this.CalcThrowAniBeforeFrame(FielderThrowType.Outfielder, catchInfo.part) + this.GetBallFrame(distance, catchInfo.part, -1);
 		}
 		else
 		{
-			num += this.CalcThrowAniBeforeFrame(FielderThrowType.Infielder, stCatchAniInfo.part) + this.GetBallFrame(num2, stCatchAniInfo.part, -1);
+			frames += this.CalcThrowAniBeforeFrame(FielderThrowType.Infielder, catchInfo.part) + this.GetBallFrame(distance, catchInfo.part, -1);
 		}
-		if (stCatchAniInfo.part == 7 || stCatchAniInfo.part == 6 || stCatchAniInfo.part == 8)
+		if (catchInfo.part == 7 || catchInfo.part == 6 || catchInfo.part == 8)
 		{
-			if (stCatchAniInfo.cbFrame > this.ball.m_fenceHitFrame)
+			if (catchInfo.cbFrame > this.ball.m_fenceHitFrame)
 			{
-				num += 10;
+				frames += 10;
 			}
 		}
-		return num;
+		return frames;
 	}
 
 	private void SetCheckBaseFrame()
@@ -4499,7 +4491,7 @@ public class Fielder
 		this.m_stFielder[part].angle = angle;
 		angle -= 90f;
 		angle *= -1f;
-		if ((bool)(UnityEngine.Object)this.m_stFielder[part].fielderPrefab)
+		if (this.m_stFielder[part].fielderPrefab)
 		{
 			this.m_stFielder[part].fielderPrefab.localRotation = UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(0f, angle, 0f));
 		}
@@ -4544,28 +4536,28 @@ public class Fielder
 	{
         if ((DefenceManager.GetRandomValue(0, (int)this.ball.m_velocity[this.ball.m_frame] / 2) < 10 || UnityEngine.Mathf.Abs(this.m_stFielder[info.part].pos.x - this.ball.GetCurrPosX()) < 1.5f) && info.type != FielderCatchingType.DivingCatch)
         {
-			int num = DefenceManager.GetRandomValue(0, 30) - 15;
+			int angleOffset = DefenceManager.GetRandomValue(0, 30) - 15;
 			float velocity = 0f;
 			float startAngle = 1f;
 			if (info.type == FielderCatchingType.None)
 			{
 				if (baseCover)
 				{
-					num = DefenceManager.GetRandomValue(-30, 30);
+					angleOffset = DefenceManager.GetRandomValue(-30, 30);
 				}
 				else
 				{
-					num = DefenceManager.GetRandomValue(0, 180);
+					angleOffset = DefenceManager.GetRandomValue(0, 180);
 				}
 			}
 			if (this.m_state != Fielder.State.Catching)
 			{
-				velocity = this.ball.m_velocity[this.ball.m_frame] * (float)DefenceManager.GetRandomValue(1, 6) * 0.1f;
+				velocity = this.ball.m_velocity[this.ball.m_frame] * DefenceManager.GetRandomValue(1, 6) * 0.1f;
 				if (velocity < 5f)
 				{
 					velocity = 5f;
 				}
-				startAngle = (float)DefenceManager.GetRandomValue(0, 10);
+				startAngle = DefenceManager.GetRandomValue(0, 10);
 			}
 			else
 			{
@@ -4585,7 +4577,7 @@ public class Fielder
 				this.m_stFielder[info.part].waitFrame += 5;
 			}
 			this.missBallModifyFlag = true;
-			this.ball.SetBall(this.ball.m_startAngleX + (float)num, startAngle, velocity, this.ball.m_position[this.ball.m_frame], false, false, true);
+			this.ball.SetBall(this.ball.m_startAngleX + angleOffset, startAngle, velocity, this.ball.m_position[this.ball.m_frame], false, false, true);
 			this.ball.CreateBall(0,0);
 		}
 		else if (this.m_state != Fielder.State.Catching)
@@ -4608,8 +4600,7 @@ public class Fielder
 
     public int GetThrowBallAngleY(float dis, int part)
     {
-		int aY = GameManager.GetInstance().GetThrowAngleY(GameManager.GetInstance().GetDefenceTeam(), 0, part);
-		return aY;
+		return GameManager.GetInstance().GetThrowAngleY(GameManager.GetInstance().GetDefenceTeam(), 0, part);
     }
 
     /// <summary>
@@ -4619,9 +4610,9 @@ public class Fielder
     {
         if (part != 10)
         {
-			float num = (ay == -1) ? this.GetThrowBallAngleY(dis, part) : ay;
-			float v = Common.GetArcV0(dis, num, 9.8f);
-			return Common.GetFrame(v, num, dis);
+			float angleY = (ay == -1) ? this.GetThrowBallAngleY(dis, part) : ay;
+			float v = Common.GetArcV0(dis, angleY, Ball.GRAVITY);
+			return Common.GetFrame(v, angleY, dis);
 		}
 		return 10000;
     }
@@ -4629,9 +4620,9 @@ public class Fielder
     public int GetBallFrame(UnityEngine.Vector3 stPos, UnityEngine.Vector3 endPos, int part)
 	{
 		float dis = Common.DistanceXZ(stPos, endPos);
-		int thowBallAngleY = this.GetThrowBallAngleY(dis, part);
-		float v = Common.GetArcV0(dis, thowBallAngleY, 9.8f);
-		return Common.GetFrame(v, thowBallAngleY, dis);
+		int angleY = this.GetThrowBallAngleY(dis, part);
+		float v = Common.GetArcV0(dis, angleY, Ball.GRAVITY);
+		return Common.GetFrame(v, angleY, dis);
 	}
 
 	/// <summary>
@@ -4765,7 +4756,7 @@ public class Fielder
         {
 			this.m_tagAngle = (short)(num2 + 90);
         }
-		this.SetAngle((float)this.m_tagAngle, part);
+		this.SetAngle(this.m_tagAngle, part);
 		this.PlayAnimTag(type, part);
 	}
 
@@ -4781,7 +4772,7 @@ public class Fielder
 
 	private float GetDistanceRun(int frame, int fielderNum)
 	{
-		return (float)frame * this.GetFielderSpeed(fielderNum);
+		return frame * this.GetFielderSpeed(fielderNum);
 	}
 
 	/// <summary>
@@ -4824,7 +4815,7 @@ public class Fielder
 	/// </summary>
 	public void SetFielderPos(int part)
 	{
-		if ((bool)(UnityEngine.Object)this.m_stFielder[part].fielderPrefab)
+		if (this.m_stFielder[part].fielderPrefab)
 		{
 			this.m_stFielder[part].pos.y = BallPark.GetBottomHeight(this.m_stFielder[part].pos) + 0.05f;
 			if (!this.m_stFielder[part].fam.IsAutoMoveCurrnetAni())
@@ -4872,16 +4863,16 @@ public class Fielder
 		RunStep result = RunStep.None;
 		if (this.m_stFielder[part].fam.CurrentAniType() == FielderAniType.Run)
 		{
-			float num = this.m_stFielder[part].fam.CurrentAni(FielderAniType.Run);
-			num -= 0.5f;
-			this.PlayAnimRun(num, part);
-			float num2 = this.GetFielderSpeed(part) * (num / 15f);
+			float runSpeed = this.m_stFielder[part].fam.CurrentAni(FielderAniType.Run);
+			runSpeed -= 0.5f;
+			this.PlayAnimRun(runSpeed, part);
+			float step = this.GetFielderSpeed(part) * (runSpeed / 15f);
 			UnityEngine.Vector3 pos = this.m_stFielder[part].pos;
-			pos.x += Common.Cos(this.m_stFielder[part].angle) * num2;
-			pos.z += Common.Sin(this.m_stFielder[part].angle) * num2;
+			pos.x += Common.Cos(this.m_stFielder[part].angle) * step;
+			pos.z += Common.Sin(this.m_stFielder[part].angle) * step;
 			this.m_stFielder[part].pos = pos;
 			result = RunStep.Breaking;
-			if (num <= 0f)
+			if (runSpeed <= 0f)
 			{
 				this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
 				result = RunStep.StandPlay;
@@ -4903,24 +4894,24 @@ public class Fielder
 		RunStep result = RunStep.None;
 		if (this.m_stFielder[part].fam.CurrentAniType() == FielderAniType.Run)
 		{
-			float num = Common.DistanceXZ(target, this.m_stFielder[part].pos);
-			float num2 = this.m_stFielder[part].fam.CurrentAni(FielderAniType.Run);
-			if (num < 1f)
+			float distance = Common.DistanceXZ(target, this.m_stFielder[part].pos);
+			float runSpeed = this.m_stFielder[part].fam.CurrentAni(FielderAniType.Run);
+			if (distance < 1f)
 			{
 			}
-			else if (num < 2f)
+			else if (distance < 2f)
 			{
-				num2 -= 0.1f;
+				runSpeed -= 0.1f;
 			}
-			else if (num < 3f)
+			else if (distance < 3f)
 			{
-				num2 -= 0.2f;
+				runSpeed -= 0.2f;
 			}
-			this.PlayAnimRun(num2, part);
-			float speed = this.GetFielderSpeed(part) * (num2 / 15f);
+			this.PlayAnimRun(runSpeed, part);
+			float speed = this.GetFielderSpeed(part) * (runSpeed / 15f);
 			this.MovingProc(part, target, speed);
 			result = RunStep.Breaking;
-			if (num < 0.05f)
+			if (distance < 0.05f)
 			{
 				this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
 				result = RunStep.StandPlay;
@@ -4936,9 +4927,9 @@ public class Fielder
 
 	private RunStep WalkingProc(int part, UnityEngine.Vector3 target)
 	{
-		float num = Common.DistanceXZ(this.m_stFielder[part].pos, target);
+		float distance = Common.DistanceXZ(this.m_stFielder[part].pos, target);
 		RunStep result = RunStep.Standing;
-		if (num <= 0.1f)
+		if (distance <= 0.1f)
 		{
 			result = RunStep.StandPlay;
 			this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
@@ -4955,9 +4946,9 @@ public class Fielder
 
 	private RunStep SlowRunningProc(int part, UnityEngine.Vector3 target)
 	{
-		float num = Common.DistanceXZ(this.m_stFielder[part].pos, target);
+		float distance = Common.DistanceXZ(this.m_stFielder[part].pos, target);
 		RunStep result = RunStep.Standing;
-		if (num <= 0.1f)
+		if (distance <= 0.1f)
 		{
 			result = RunStep.StandPlay;
 			this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
@@ -4976,8 +4967,8 @@ public class Fielder
 	{
 		RunStep result;
 		int nowAngle = (int)this.m_stFielder[part].angle;
-		int num = (int)Common.Angle(target.x - this.m_stFielder[part].pos.x, target.z - this.m_stFielder[part].pos.z);
-		float num2 = Common.DiffAngle(nowAngle, num);
+		int targetAngle = (int)Common.Angle(target.x - this.m_stFielder[part].pos.x, target.z - this.m_stFielder[part].pos.z);
+		float angleDiff = Common.DiffAngle(nowAngle, targetAngle);
 		if (this.m_stFielder[part].pos.x == target.x && this.m_stFielder[part].pos.z == target.z)
 		{
 			result = RunStep.Standing;
@@ -4987,7 +4978,7 @@ public class Fielder
 		{
 			result = RunStep.Walking;
 			this.SetAngleBall(part);
-			if (num2 > 0f)
+			if (angleDiff > 0f)
 			{
 				this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
 			}
@@ -5011,11 +5002,11 @@ public class Fielder
 	/// </summary>
 	private RunStep RunningProc(int part, UnityEngine.Vector3 target, float speed, bool breakingFlag)
 	{
-		float num = Common.DistanceXZ(this.m_stFielder[part].pos, target);
+		float distance = Common.DistanceXZ(this.m_stFielder[part].pos, target);
 		RunStep result = RunStep.Standing;
 		if (breakingFlag)
 		{
-			if (num <= 0.1f)
+			if (distance <= 0.1f)
 			{
 				result = RunStep.StandPlay;
 				this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
@@ -5026,7 +5017,7 @@ public class Fielder
 				{
 					this.SetTargetAngle(target, part);
 				}
-				if (num < 3f)
+				if (distance < 3f)
 				{
 					if (this.m_stFielder[part].runningFrame < 10)
 					{
@@ -5053,7 +5044,7 @@ public class Fielder
 			{
 				this.SetTargetAngle(target, part);
 			}
-			if (num <= 0.1f)
+			if (distance <= 0.1f)
 			{
 				result = RunStep.StandPlay;
 				this.PlayAnimIdle(FielderIdleType.Stand, part, 0f);
