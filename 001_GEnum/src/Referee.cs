@@ -26,9 +26,9 @@ public class Referee : MonoBehaviour {
 	}
 
 	// ポジションのセット
-	public void SetPosition (Vector3 vec) {
-		m_trans.position = vec;
-		m_position = vec;
+	public void SetPosition (Vector3 pos) {
+		m_trans.position = pos;
+		m_position = pos;
 	}
 
 

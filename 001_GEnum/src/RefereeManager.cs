@@ -112,7 +112,7 @@ public class RefereeManager : MonoBehaviour {
 	public int GetBaseReferee(Base b) {
 
 		// Any value other than the three bases falls back to 0, the plate umpire.
-		int referee_id = 0;
+		int referee_id = (int)REFEREETYPE.CENTER;
 
 		if (b == Base.Base1) {
 			referee_id = (int)REFEREETYPE.BASE1;

@@ -156,11 +156,11 @@ public class Runner
         {
             Vector3 currentPos = m_stRunner[r].runnerPrefab.position;
             Vector3 aimedPos = m_stRunner[r].pos;
-            Vector3 beforPos = m_stRunner[r].prePos;
+            Vector3 prevPos = m_stRunner[r].prePos;
 
             if (currentPos != aimedPos)
             {
-                m_stRunner[r].runnerPrefab.position = currentPos + (aimedPos - beforPos) * Time.timeScale;
+                m_stRunner[r].runnerPrefab.position = currentPos + (aimedPos - prevPos) * Time.timeScale;
             }
         }
     }
@@ -228,11 +228,11 @@ public class Runner
                 {
                     if(m_stRunner[r].ram.CurrentAniType() == RunnerAniType.TurnToRun)
                     {
-                        float spds = m_stRunner[r].ram.m_anim.GetFloat("TurnSpeed");
+                        float turnSpeed = m_stRunner[r].ram.m_anim.GetFloat("TurnSpeed");
                         // The turn lasts 31 frames at turn speed 0, down to 19 at turn speed 1.
                         // Only after that does the return run start.
-                        int wf = 31 - (int)(12 * spds);
-                        if (m_stRunner[r].frame > wf)
+                        int turnFrames = 31 - (int)(12 * turnSpeed);
+                        if (m_stRunner[r].frame > turnFrames)
                         {
                             SetRunnerState(State.OverRunReturnBase,r);
                         }
@@ -240,19 +240,19 @@ public class Runner
                     }
                     else 
                     {
-                        float dist = 0.0F;
+                        float turnSpeed = 0.0F;
                         float dis = Common.DistanceXZ(RunnerBasePos(m_stRunner[r].currentBase), m_stRunner[r].pos);
                         if (dis > 10)
                         {
-                            dist = 0;
+                            turnSpeed = 0;
                         }
                         else
                         {
                             // The closer the runner is to the base when the turn begins, the
                             // higher the turn blend: 0 at 10 or more units, 1 when on the base.
-                            dist = (10-dis) * 0.1F;
+                            turnSpeed = (10-dis) * 0.1F;
                         }     
-                        PlayAnimation(RunnerAniType.TurnToRun, dist, r);
+                        PlayAnimation(RunnerAniType.TurnToRun, turnSpeed, r);
                     }
                 }
                 break;
@@ -560,25 +560,25 @@ public class Runner
                 break;
             case State.None:
                 {
-                    Transform tmpTransform = null;
+                    Transform lookTarget = null;
                     if (DefenceManager.GetInstance().m_fielder.m_ballWho != 10)
                     {
-                        tmpTransform = DefenceManager.GetInstance().m_fielder.m_stFielder[DefenceManager.GetInstance().m_fielder.m_ballWho].fielderPrefab;
+                        lookTarget = DefenceManager.GetInstance().m_fielder.m_stFielder[DefenceManager.GetInstance().m_fielder.m_ballWho].fielderPrefab;
                     }
                     else
                     {
-                        tmpTransform = ball.m_ballObj;
+                        lookTarget = ball.m_ballObj;
                     }
 
                     // The facing is re-aimed every third frame, and only when off by more than 45
                     // degrees, to avoid jitter while watching the ball.
                     if (m_stRunner[r].frame % 3 == 0)
                     {
-                        int diffAngle = (int)Common.Angle(tmpTransform.position.x - m_stRunner[r].pos.x, tmpTransform.position.z - m_stRunner[r].pos.z);
-                        float dang = Common.DiffAngle(m_stRunner[r].angle, diffAngle);
-                        if (Mathf.Abs(dang) > 45.0f)
+                        int targetAngle = (int)Common.Angle(lookTarget.position.x - m_stRunner[r].pos.x, lookTarget.position.z - m_stRunner[r].pos.z);
+                        float diffAngle = Common.DiffAngle(m_stRunner[r].angle, targetAngle);
+                        if (Mathf.Abs(diffAngle) > 45.0f)
                         {
-                            SetAngle(diffAngle, r);
+                            SetAngle(targetAngle, r);
                         }
                         PlayAnimation(RunnerAniType.Idle, 0.0f, r);
                     }
@@ -697,23 +697,23 @@ public class Runner
         }
         else if (DefenceManager.GetInstance().m_status == DefenceManager.Status.Hitting)
         {
-            int numNext = CheckingFullBase(r);
+            int liveRunnerCount = CheckingFullBase(r);
             if (m_stRunner[r].nextBase == 3 && m_stRunner[r].currentBase == 4)
             {
                 m_stRunner[r].bPosOut = true;
                 return;
             }
-            else if (m_stRunner[r].nextBase == 2 && m_stRunner[r].currentBase == 3 && numNext > 1)
+            else if (m_stRunner[r].nextBase == 2 && m_stRunner[r].currentBase == 3 && liveRunnerCount > 1)
             {
                 m_stRunner[r].bPosOut = true;
                 return;
             }
-            else if (m_stRunner[r].nextBase == 1 && m_stRunner[r].currentBase == 2 && numNext > 2)
+            else if (m_stRunner[r].nextBase == 1 && m_stRunner[r].currentBase == 2 && liveRunnerCount > 2)
             {
                 m_stRunner[r].bPosOut = true;
                 return;
             }
-            else if (m_stRunner[r].nextBase == 0 && m_stRunner[r].currentBase == 1 && numNext > 3)
+            else if (m_stRunner[r].nextBase == 0 && m_stRunner[r].currentBase == 1 && liveRunnerCount > 3)
             {
                 m_stRunner[r].bPosOut = true;
                 return;
@@ -729,15 +729,15 @@ public class Runner
     /// </summary>
     int CheckingFullBase(int r)
     {
-        int num = 0;
+        int count = 0;
         for(int i = r;i < m_runnerNum;i++)
         {
             if(!m_stRunner[i].outFlag && !m_stRunner[i].deleteFlag)
             {
-                num++;
+                count++;
             }
         }
-        return num;
+        return count;
     }
 
     /// <summary>
@@ -759,9 +759,7 @@ public class Runner
 
     public float GetRunnerSpeed(int n)
     {
-        float spd = 0.0f;
-		spd = m_stRunner[n].speed;
-        return spd;
+        return m_stRunner[n].speed;
     }
     public void SetRunnerSpeed(int n)
     {
@@ -1027,17 +1025,17 @@ public class Runner
                                     // throw from the catch point back to his base, less 20 frames
                                     // of reaction. Example: 40 frames left and speed 0.2 gives
                                     // 40*0.2*0.7 = 5.6 units, capped at 10.
-                                    float disdis = Common.DistanceXZ(info.cbPos, RunnerBasePos(m_stRunner[i].startBase));
-                                    float cAng = DefenceManager.GetInstance().m_fielder.GetThrowBallAngleY(disdis, info.part);
-                                    float cVelocity = Common.GetArcV0(disdis, cAng, 9.8f);
-                                    int catchFrame = Common.GetFrame(cVelocity, cAng, disdis);
-                                    catchFrame -= 20;
-                                    if (catchFrame < 0)
+                                    float throwDistance = Common.DistanceXZ(info.cbPos, RunnerBasePos(m_stRunner[i].startBase));
+                                    float throwAngle = DefenceManager.GetInstance().m_fielder.GetThrowBallAngleY(throwDistance, info.part);
+                                    float throwVelocity = Common.GetArcV0(throwDistance, throwAngle, 9.8f);
+                                    int throwFrame = Common.GetFrame(throwVelocity, throwAngle, throwDistance);
+                                    throwFrame -= 20;
+                                    if (throwFrame < 0)
                                     {
-                                        catchFrame = 0;
+                                        throwFrame = 0;
                                     }
 
-                                    float dis = catchFrame * GetRunnerSpeed(i) * 0.7f;
+                                    float dis = throwFrame * GetRunnerSpeed(i) * 0.7f;
                                     if (dis > 10.0f)
                                     {
                                         dis = 10.0f;
@@ -1135,7 +1133,7 @@ public class Runner
     /// <summary>
     /// Chooses how far runner n may go this play. max is the furthest base (lowest index) allowed
     /// by the situation. Then the first base, counting from home, where the runner's arrival margin
-    /// beats the defence by more than aframe frames becomes the target. aframe is stricter when the
+    /// beats the defence by more than marginFrame frames becomes the target. marginFrame is stricter when the
     /// ball is still loose, and especially on a ball hit to fielders 6–8. It is looser when a
     /// fielder already holds the ball, and a fly out with an outfielder holding it makes tagging up
     /// from 1 or 2 harder.
@@ -1211,45 +1209,45 @@ public class Runner
         }
         for (int b = 0; b <= max; b++)
         {
-            int aframe = 0;
+            int marginFrame = 0;
             if (DefenceManager.GetInstance().m_fielder.m_ballWho == 10)
             {
-                aframe -= 5;
+                marginFrame -= 5;
 				if(info.part == 7 || info.part == 6 || info.part == 8 )
                 {
-                    aframe -= 10;
+                    marginFrame -= 10;
                 }
             }
             else
             {
-                aframe = 5;
+                marginFrame = 5;
                 if (DefenceManager.GetInstance().m_fielder.m_ballWho == 7 || DefenceManager.GetInstance().m_fielder.m_ballWho == 6 || DefenceManager.GetInstance().m_fielder.m_ballWho == 8)
                 {
-                    aframe -= 5;
+                    marginFrame -= 5;
                     if (DefenceManager.GetInstance().m_fielder.m_bFlyOut &&
                         m_stRunner[n].currentBase == 1)
                     {
-                        aframe -= 15;
+                        marginFrame -= 15;
                         
                     }
                     if (DefenceManager.GetInstance().m_fielder.m_bFlyOut &&
                         m_stRunner[n].currentBase == 2)
                     {
-                        aframe -= 10;
+                        marginFrame -= 10;
                         
                     }
                     
                 }
                 if(DefenceManager.GetInstance().m_fielder.m_relayerWho == DefenceManager.GetInstance().m_fielder.m_ballWho)
                 {
-                    aframe -= 5;
+                    marginFrame -= 5;
                 }
             }
 
             // A positive baseArriveRemindFrame means the runner beats the throw by that many
             // frames. Picking a base beyond the previous target that is not behind the runner
             // means he must pull up and turn, so the overrun return state starts.
-            if (m_stRunner[n].baseArriveRemindFrame[b] > aframe)
+            if (m_stRunner[n].baseArriveRemindFrame[b] > marginFrame)
             {
                 if (b > m_stRunner[n].targetBase && b >= m_stRunner[n].currentBase)
                 {
@@ -1460,8 +1458,7 @@ public class Runner
 
     public void DeleteRunnerAll()
     {
-        int num = m_runnerNum - 1;
-        for (int i = num; i >= 0; i--)
+        for (int i = m_runnerNum - 1; i >= 0; i--)
         {
             DeleteRunner(i);
         }
@@ -1472,8 +1469,7 @@ public class Runner
     /// </summary>
     public void DeleteRunner()
     {
-        int num = m_runnerNum - 1;
-        for (int i = num; i >= 0; i--)
+        for (int i = m_runnerNum - 1; i >= 0; i--)
         {
             if (m_stRunner[i].deleteFlag || m_stRunner[i].outFlag || m_stRunner[i].currentBase == 0 ||
                 m_stRunner[i].currentBase == 4)
@@ -1491,9 +1487,7 @@ public class Runner
         Common.Delete(m_stRunner[n].runnerPrefab);
         for (int i = n; i < m_runnerNum - 1; i++)
         {
-            STRunner tmp = new STRunner();
-            tmp = m_stRunner[i + 1];
-            m_stRunner[i] = tmp;
+            m_stRunner[i] = m_stRunner[i + 1];
             m_stRunner[i].runnerPrefab = m_stRunner[i + 1].runnerPrefab;
         }
         m_runnerNum--;
@@ -1630,7 +1624,7 @@ public class Runner
         {
             float dist = 0.0f;
             float difToTarget = 0.0f;
-            float diffFromStart = Common.DistanceXZ(curPos, targetPos);
+            float distLeft = Common.DistanceXZ(curPos, targetPos);
             float diffAngle = 0.0f;
             int frame = 20;
             if (frame < 20)
@@ -1640,11 +1634,11 @@ public class Runner
             float rat = 0.0f;
             if (frame > 150)
             {
-                rat = (Common.Sin((float)(frame - 20) * 0.65f) * -5 + 10.0f) / 10.0f;
+                rat = (Common.Sin((frame - 20) * 0.65f) * -5 + 10.0f) / 10.0f;
             }
             else
             {
-                rat = (Common.Sin((float)(frame - 150) * 0.11f + 84.5f) * -5 + 10.0f) / 10.0f;
+                rat = (Common.Sin((frame - 150) * 0.11f + 84.5f) * -5 + 10.0f) / 10.0f;
             }
 
 
@@ -1657,12 +1651,12 @@ public class Runner
                 if (diffBase.z < curPos.z)
                 {
                     dist = Common.DistanceXZ(targetPos, diffBase);
-                    if (diffFromStart > 0.0f && dist > 0.0f)
+                    if (distLeft > 0.0f && dist > 0.0f)
                     {
                         // diffAngle goes from 90 when the runner is at the last base to 0 when the
                         // distance left equals the full leg. So the cosine offset is largest
                         // mid-leg and vanishes near both ends.
-                        diffAngle = 90.0f - (diffFromStart / dist) * 90.0f;
+                        diffAngle = 90.0f - (distLeft / dist) * 90.0f;
                         difToTarget = Common.Cos(diffAngle) * 4.0f;
                     }
                 }
@@ -1677,9 +1671,9 @@ public class Runner
             else if (m_stRunner[r].currentBase == 3)
             {
                 dist = Common.DistanceXZ(targetPos, RunnerBasePos(m_stRunner[r].currentBase));
-                if (diffFromStart > 0.0f && dist > 0.0f)
+                if (distLeft > 0.0f && dist > 0.0f)
                 {
-                    diffAngle = 90.0f - (diffFromStart / dist) * 90.0f;
+                    diffAngle = 90.0f - (distLeft / dist) * 90.0f;
                     if (m_stRunner[r].startBase > m_stRunner[r].currentBase)
                     {
                         difToTarget = 25.0f - (Common.Sin(diffAngle) * (25.0f));
@@ -1695,9 +1689,9 @@ public class Runner
             else if (m_stRunner[r].currentBase == 2)
             {
                 dist = Common.DistanceXZ(targetPos, RunnerBasePos(m_stRunner[r].currentBase));
-                if (diffFromStart > 0.0f && dist > 0.0f)
+                if (distLeft > 0.0f && dist > 0.0f)
                 {
-                    diffAngle = 90.0f - (diffFromStart / dist) * 90.0f;
+                    diffAngle = 90.0f - (distLeft / dist) * 90.0f;
                     if (m_stRunner[r].startBase > m_stRunner[r].currentBase)
                     {
                         difToTarget = 15.0f - (Common.Sin(diffAngle) * (15.0f));
@@ -1713,9 +1707,9 @@ public class Runner
             else if (m_stRunner[r].currentBase == 1)
             {
                 dist = Common.DistanceXZ(targetPos, RunnerBasePos(m_stRunner[r].currentBase));
-                if (diffFromStart > 0.0f && dist > 0.0f)
+                if (distLeft > 0.0f && dist > 0.0f)
                 {
-                    diffAngle = 90.0f - (diffFromStart / dist) * 90.0f;
+                    diffAngle = 90.0f - (distLeft / dist) * 90.0f;
                     if (m_stRunner[r].startBase > m_stRunner[r].currentBase)
                     {
                         difToTarget = 10.0f - (Common.Sin(diffAngle) * (10.0f));

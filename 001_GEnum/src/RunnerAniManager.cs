@@ -67,10 +67,9 @@ public class RunnerAniManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// One slot per RunnerAniType value; -1 marks "not playing". The enum must not exceed 11
-	/// members or indexing throws.
+	/// One slot per RunnerAniType value; -1 marks "not playing".
 	/// </summary>
-	float[] currentAni = new float[11];
+	float[] currentAni = new float[(int)RunnerAniType.Max];
 	void Awake()
 	{
 		m_anim = GetComponent<Animator>();
@@ -99,8 +98,7 @@ public class RunnerAniManager : MonoBehaviour {
 	public void SetAnimSpeed() {
 		// Scales playback by the ratio of Common.t to 0.02; for example Common.t of 0.01 gives
 		// speed 0.5.
-		float v = Common.t / 0.02f;
-		SetAnimSpeed (v);
+		SetAnimSpeed (Common.t / 0.02f);
 	}
 
 	public void SetAnimSpeed(float speed)
