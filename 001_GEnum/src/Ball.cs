@@ -112,7 +112,7 @@ public class Ball : MonoBehaviour {
 	public int					m_foulCheckFrame   			= BALL_MAX_FRAME - 1;
     //軌跡を見えるか
 	bool						m_bTrail;
-	float time;
+	float m_stepTimeLeft;
 
 	GameObject m_sandEff = null;
 
@@ -129,7 +129,7 @@ public class Ball : MonoBehaviour {
 		m_frameTotal					= 0;
 		m_boundFrame					= BALL_MAX_FRAME - 1;
 		m_trans 						= transform;
-		time = Time.fixedDeltaTime;
+		m_stepTimeLeft = Time.fixedDeltaTime;
 	}
 
     //対戦モードの時に使われる
@@ -157,13 +157,13 @@ public class Ball : MonoBehaviour {
             // ボールのスピードを上げる
 			m_stateFrame+= 2;
 		//エフェクトを作成
-			Vector3 vec = m_ballObj.transform.position;
-			vec.x += UnityEngine.Random.Range(-1f, 1f);
-			vec.y += UnityEngine.Random.Range(0.5f, 1.5f);
-			vec.z += UnityEngine.Random.Range(-1f, 1f);
-			GameObject obj = (GameObject)Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("fxp_hit_100_miss"),vec,Quaternion.identity);
-			obj.transform.localScale = new Vector3(3f,3f,3f);
-			Destroy(obj,0.8f);
+			Vector3 effPos = m_ballObj.transform.position;
+			effPos.x += UnityEngine.Random.Range(-1f, 1f);
+			effPos.y += UnityEngine.Random.Range(0.5f, 1.5f);
+			effPos.z += UnityEngine.Random.Range(-1f, 1f);
+			GameObject effect = Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("fxp_hit_100_miss"),effPos,Quaternion.identity);
+			effect.transform.localScale = new Vector3(3f,3f,3f);
+			Destroy(effect,0.8f);
 		}
 	}
 
@@ -173,12 +173,12 @@ public class Ball : MonoBehaviour {
         {
             // Below normal time scale, frames advance from Update on the fixed step's time budget,
             // so slow motion still walks the same frame table.
-            time -= Time.deltaTime;
-            if (time > 0) {
+            m_stepTimeLeft -= Time.deltaTime;
+            if (m_stepTimeLeft > 0) {
                 // Between fixed steps, the drawn position blends frame m_frame−1 toward m_frame by
                 // the share of the step that has passed.
                 if (m_bBallCreate && (m_frame <= m_frameTotal) && (m_frame > 0)) {
-                    Vector3 pos = Vector3.Lerp(m_position[m_frame - 1], m_position[m_frame], (Time.fixedDeltaTime - time) / Time.fixedDeltaTime);
+                    Vector3 pos = Vector3.Lerp(m_position[m_frame - 1], m_position[m_frame], (Time.fixedDeltaTime - m_stepTimeLeft) / Time.fixedDeltaTime);
                     m_ballPrefab.position = new Vector3(pos.x, pos.y + 0.15f, pos.z);
                     //陰を設定
                     float bottomHeight = BallPark.GetBottomHeight(pos);
@@ -187,7 +187,7 @@ public class Ball : MonoBehaviour {
                 }
                 return;
             }
-            time += Time.fixedDeltaTime;
+            m_stepTimeLeft += Time.fixedDeltaTime;
             m_frame++;
             // The frame counters stop at 100000 so they cannot overflow.
             if (m_frame >= 100000) { m_frame = 100000; }
@@ -253,10 +253,10 @@ public class Ball : MonoBehaviour {
             {
 				m_preBoundEffectFrame = m_frame;
                 //バウンドのエフェクト
-				Vector3 vec = m_position[m_frame];
-				vec.y += 0.15f;
-				UnityEngine.Object obj = Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("fxp_ballbounce_103"),vec,Quaternion.identity);
-				Destroy(obj,0.8f);
+				Vector3 effPos = m_position[m_frame];
+				effPos.y += 0.15f;
+				UnityEngine.Object effect = Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("fxp_ballbounce_103"),effPos,Quaternion.identity);
+				Destroy(effect,0.8f);
                 //ボックスの条件
 				if(m_frame == m_boundFrame && m_boundFrame != m_fenceHitFrame && m_ballCheckResult != FENCERELSULT.FoulOver && m_ballCheckResult != FENCERELSULT.HomeRun && m_bFoulAngle == false && m_hitFlag ) {
 					if(m_hitFlag ==true && DefenceManager.GetInstance().m_fielder.m_stun == false && DefenceManager.GetInstance().m_fielder.m_catchMiss == false) {
@@ -357,7 +357,6 @@ public class Ball : MonoBehaviour {
 		float		posX					= startPosition.x;
 		float		posY					= startPosition.y;
 		float		posZ					= startPosition.z;
-		float		gra						= GRAVITY;
 		//フレームの時間
 		float		t						= Common.t;
 		//ファウルの時に使われる座標
@@ -408,7 +407,7 @@ public class Ball : MonoBehaviour {
 			posZ = position.z + v * Common.Cos( angleY ) * dt * Common.Sin( angleX );
             // Y is the full arc from position.y at time t (y = v·sinθ·t − g·t²/2), not a step from
             // the previous frame.
-            posY = position.y + v * Common.Sin(angleY) * t - (gra * t * t * 0.5f);
+            posY = position.y + v * Common.Sin(angleY) * t - (GRAVITY * t * t * 0.5f);
 
 			//塀のフラグを初期化
 			m_bFenceTrigger = false;
@@ -426,19 +425,19 @@ public class Ball : MonoBehaviour {
 						fenceHomeRun = true;
 					}else {
 						//塀の座標データ
-						float x1 = BallPark.m_fencePoint[fenceId].z - BallPark.m_fencePoint[fenceId + 1].z;
-						float y1 = BallPark.m_fencePoint[fenceId].x - BallPark.m_fencePoint[fenceId + 1].x;
+						float fenceDz = BallPark.m_fencePoint[fenceId].z - BallPark.m_fencePoint[fenceId + 1].z;
+						float fenceDx = BallPark.m_fencePoint[fenceId].x - BallPark.m_fencePoint[fenceId + 1].x;
 
-						fenceLinear = x1 / y1;
+						fenceLinear = fenceDz / fenceDx;
 						float ballLinear = 0;
 						//オブジェクト塁の中心線
 						if( posX != 0f ){
 							ballLinear = posZ / posX;
 						}
 					//塀と中心線の間の交点を求める
-						Vector2 p = Common.GetIntersection(fenceLinear, new Vector2(BallPark.m_fencePoint[fenceId].x, BallPark.m_fencePoint[fenceId].z), ballLinear, new Vector2(posX, posZ));
-						fenceHitPointX = p.x;
-						fenceHitPointZ = p.y;
+						Vector2 hitPoint = Common.GetIntersection(fenceLinear, new Vector2(BallPark.m_fencePoint[fenceId].x, BallPark.m_fencePoint[fenceId].z), ballLinear, new Vector2(posX, posZ));
+						fenceHitPointX = hitPoint.x;
+						fenceHitPointZ = hitPoint.y;
 					}
 				}
 			}
@@ -492,14 +491,12 @@ public class Ball : MonoBehaviour {
 
 				if(m_ballCheckResult == FENCERELSULT.FenceHit) {
 					//跳ね返る処理
-					float o = 0;
 					// The slope of the last frame's travel is reflected off the fence slope to
 					// turn angleX.
 					float ballLinear = ( posZ - m_position[i-1].z ) / ( posX - m_position[i-1].x );
 					//塀の方向の角度
-					o = fenceLinear;
 					//反射角度を計算して、ボールの軌跡も修正する
-					angleX  += Common.AngleReflection(o , ballLinear);
+					angleX  += Common.AngleReflection(fenceLinear , ballLinear);
 
 					//ボールの速度を減衰
 					v *= VELOCITY_CHANGE_FENCEFRONT;
@@ -604,10 +601,10 @@ public class Ball : MonoBehaviour {
 					// The contact point is moved back along the last step to where the path
 					// crosses the ground, in proportion to the heights above and below it, so the
 					// bounce does not start below the ground.
-					Vector3 set = before + ((after - before) * before.y / (Mathf.Abs(after.y) + before.y ) );
+					Vector3 contactPoint = before + ((after - before) * before.y / (Mathf.Abs(after.y) + before.y ) );
 
-					posX = set.x;
-					posZ = set.z;
+					posX = contactPoint.x;
+					posZ = contactPoint.z;
 				}else if (missBall) {
 					// A ball from a base deflection rebounds at most every 5 frames after the last
 					// bounce.
@@ -824,25 +821,25 @@ public class Ball : MonoBehaviour {
 		Vector3 effPos = m_position[m_boundFrame];
 		effPos.y = 0.5f;
 
-		string name = string.Empty;
+		string effectName = string.Empty;
 
 		int rand = UnityEngine.Random.Range(0,100);
 
 		// Each of the five sand effects has a 20% chance.
 		if(rand < 20){
-			name = "fxp_mata_sand_casting_01";
+			effectName = "fxp_mata_sand_casting_01";
 		}else if(rand < 40){
-			name = "fxp_mata_sand_catch_01";
+			effectName = "fxp_mata_sand_catch_01";
 		}else if(rand < 60){
-			name = "fxp_mata_sand_drop_01";
+			effectName = "fxp_mata_sand_drop_01";
 		}else if(rand < 80){
-			name = "fxp_mata_sand_hit_01";
+			effectName = "fxp_mata_sand_hit_01";
 		}else if(rand < 100){
-			name = "fxp_mata_sand_ball_01";
+			effectName = "fxp_mata_sand_ball_01";
 		}
 			
 			
-		m_sandEff = (GameObject)Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/"+name),effPos,Quaternion.identity);
+		m_sandEff = Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/"+effectName),effPos,Quaternion.identity);
 		DefenceManager.GetInstance().m_fieldViewCameraCtl.SetTarget( m_ballObj , Vector3.zero, 30f);
 		if(DefenceManager.GetInstance()!=null){
 			DefenceManager.GetInstance().m_fielder.BallBoxing();

@@ -35,17 +35,17 @@ public class BallPark
     {
     }
 
-    void SetFencePoint(GameObject obj)
+    void SetFencePoint(GameObject fenceObj)
     {
         // Throws if the object has no StadiumFence component. The returned points are the fence
         // polyline checked by Fence_check.
-        m_fencePoint = obj.GetComponent<StadiumFence>().Get_Pathpos();
+        m_fencePoint = fenceObj.GetComponent<StadiumFence>().Get_Pathpos();
     }
 
 
     public void SetBallPark( GEnum.STADIUM ballpark )
     {
-        // Depends on an object named "FenceNode" existing in the loaded scene. Without it, obj is
+        // Depends on an object named "FenceNode" existing in the loaded scene. Without it, fenceObj is
         // null and SetFencePoint throws.
         GameObject fenceObj = GameObject.Find("FenceNode");
         SetFencePoint(fenceObj);
@@ -92,7 +92,7 @@ public class BallPark
     /// </summary>
     public static float GetBottomHeight( Vector3 vec )
     {
-        float hiVal = BALLPARK_BOTTOM_H;
+        float height = BALLPARK_BOTTOM_H;
         if ( vec.x >= -MOUND_CIR && vec.x <= MOUND_CIR && vec.z >= (MOUND_DISTANCE - MOUND_CIR) && vec.z <= (MOUND_DISTANCE + MOUND_CIR) )
         {
             float distance;
@@ -100,9 +100,9 @@ public class BallPark
             // Example: at the mound centre, distance 0 gives Sin(90) so the height is 0.15. At the
             // rim, distance 2.545 gives Sin(0) so the height is 0. Square corners lie beyond the
             // radius and give a small negative value.
-            hiVal    = MOUND_HEIGHT*Common.Sin( ( (MOUND_CIR-distance) / MOUND_CIR)*90);
+            height   = MOUND_HEIGHT*Common.Sin( ( (MOUND_CIR-distance) / MOUND_CIR)*90);
         }
-        return hiVal;
+        return height;
     }
 
 
@@ -163,14 +163,14 @@ public class BallPark
         float c = p1_x * p0_y - p0_x * p1_y;
         float ans1 = a * x + b * y + c;
 
-        Vector2 vector2 = new Vector2( p1_x - p0_x, p1_y - p0_y );
-        vector2.Normalize();
+        Vector2 direction = new Vector2( p1_x - p0_x, p1_y - p0_y );
+        direction.Normalize();
 
-        Vector2 vector1  = new Vector2( -(p1_y - p0_y), p1_x - p0_x );
-        vector1.Normalize();
+        Vector2 normal  = new Vector2( -(p1_y - p0_y), p1_x - p0_x );
+        normal.Normalize();
 
-        float d   = vector1.x + p0_x;
-        float d01 = vector1.y + p0_y;
+        float d   = normal.x + p0_x;
+        float d01 = normal.y + p0_y;
         a = d01 - p0_y;
         b = p0_x - d;
         c = d * p0_y - p0_x * d01;
@@ -179,11 +179,11 @@ public class BallPark
 
         // The far boundary is pushed 6 units past p1 along the segment, so fast balls near a joint
         // still register.
-        p1_x += vector2.x * 6f;
-        p1_y += vector2.y * 6f;
+        p1_x += direction.x * 6f;
+        p1_y += direction.y * 6f;
 
-        float d2 = vector1.x + p1_x;
-        float d3 = vector1.y + p1_y;
+        float d2 = normal.x + p1_x;
+        float d3 = normal.y + p1_y;
         a = p1_y - d3;
         b = d2 - p1_x;
         c = p1_x * d3 - d2 * p1_y;

@@ -203,14 +203,14 @@ public class DefenceManager : MonoBehaviour
         }
     }
 
-    public void SetTestCamera(bool flag)
+    public void SetTestCamera(bool screenSwap)
     {
         Camera smallCamera	= m_defenceUI.RunnerScreen.GetComponent<RunnerScreen>().RunnerCamera;
         Camera bigCamera	= UnityEngine.Camera.main;
 
-		// flag true puts the main camera into the runner screen's render texture at a narrow FOV
+		// screenSwap true puts the main camera into the runner screen's render texture at a narrow FOV
 		// and renders the small camera full screen. false restores the reverse.
-		if ( flag )
+		if ( screenSwap )
 		{
             smallCamera.orthographic         = false;
             smallCamera.fieldOfView          = 50f;
@@ -284,13 +284,13 @@ public class DefenceManager : MonoBehaviour
             // at left or right, and the rest follow the ball from the current spot.
             if ( m_hittingBall.m_startAngleX > 70 && m_hittingBall.m_startAngleX < 110 )
             {
-                int n = GetRandomValue( 0, 100 );
-                if ( n < 30 )
+                int rand = GetRandomValue( 0, 100 );
+                if ( rand < 30 )
                 {
                     m_fieldViewCameraCtl.SetCameraPosition( new Vector3( -40f, 20f, 40f ) );
                     m_fieldViewCameraCtl.CameraSetting( FieldViewCameraControl.VIEW_TYPE.EFFECT_FIXED );
                 }
-                else if ( n < 60 )
+                else if ( rand < 60 )
                 {
                     m_fieldViewCameraCtl.SetCameraPosition( new Vector3( 40f, 20f, 40f ) );
                     m_fieldViewCameraCtl.CameraSetting( FieldViewCameraControl.VIEW_TYPE.EFFECT_FIXED );
@@ -316,16 +316,12 @@ public class DefenceManager : MonoBehaviour
         {
             return;
         }
-           
-        bool checkFlag = false;
     }
 
 
     public bool CheckBaseSteal(Base b)
     {
-        bool bRet = false;
-
-        return bRet;
+        return false;
     }
 
 
@@ -335,11 +331,6 @@ public class DefenceManager : MonoBehaviour
         {
             return;
         }
-        int iBase       = (int)b;
-        bool bChekStab  = CheckBaseSteal( b );
-
-       
-        bool checkFlag = false;
     }
 
     public void Steal()
@@ -431,18 +422,18 @@ public class DefenceManager : MonoBehaviour
     {
         InitRandomValue();
 
-        int tmpValue = randomValue[(int)randomValueCnt];
+        int value = randomValue[randomValueCnt];
 
         // max equal to min divides by zero, giving infinity and a result of min.
         float divVal = 65535f / ( max-min );
 
-        tmpValue     = (int)(tmpValue / divVal) + min;
+        value        = (int)(value / divVal) + min;
 
         if ( (++randomValueCnt) >= randomValue.Length )
         {
             randomValueCnt = 0;
         }
-        return tmpValue;
+        return value;
     }
 
     public static bool GetRandomRatio(int ratio)

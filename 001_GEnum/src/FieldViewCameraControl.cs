@@ -24,7 +24,7 @@ public class FieldViewCameraControl : MonoBehaviour
 	const float MIN_CAMERA_Z = -30.0f;
 	const float DEFAULT_NEAR = 5.0f;
 
-	float m_firstValue;
+	float m_orbitStartAngle;
 	float m_cameraActionTime;
 
 	float m_cameraDis;
@@ -79,23 +79,23 @@ public class FieldViewCameraControl : MonoBehaviour
 
 		// Pitch from horizontal distance and height difference, negated to match Unity's X
 		// rotation sign.
-		float math_y = Common.Angle(distanceXZ, (target.y - m_cameraPos.y)) * -1.0f;
-		float math_x = Common.Angle(target.x - m_cameraPos.x, target.z - m_cameraPos.z) * -1.0f + 90.0f;
+		float pitch = Common.Angle(distanceXZ, (target.y - m_cameraPos.y)) * -1.0f;
+		float yaw = Common.Angle(target.x - m_cameraPos.x, target.z - m_cameraPos.z) * -1.0f + 90.0f;
 
 		// Keeps the yaw within 180 degrees of the current one so Lerp turns the short way.
-		if(Mathf.Abs(math_x - m_cameraRotation.y) > 180)
+		if(Mathf.Abs(yaw - m_cameraRotation.y) > 180)
 		{
-			if(math_x < 0)
+			if(yaw < 0)
 			{
-				math_x += 360;
+				yaw += 360;
 			}
-			else if(math_x > 0)
+			else if(yaw > 0)
 			{
-				math_x -= 360;
+				yaw -= 360;
 			}
 		}
 
-		SetCameraRotation(Vector3.Lerp(m_cameraRotation, new Vector3(math_y, math_x, 0), lerp));
+		SetCameraRotation(Vector3.Lerp(m_cameraRotation, new Vector3(pitch, yaw, 0), lerp));
 	}
 
 	public void RotateTarget(float x, float y, float z, float lerp)
@@ -105,20 +105,17 @@ public class FieldViewCameraControl : MonoBehaviour
 
 	public void MoveTargetPos(Vector3 target, float lerp)
 	{
-		Vector3 v = Vector3.Lerp(m_cameraPos, target, lerp);
-		SetCameraPosition(v);
+		SetCameraPosition(Vector3.Lerp(m_cameraPos, target, lerp));
 	}
 
 	public void MoveTargetPos(float x, float y, float z, float lerp)
 	{
-		Vector3 v = Vector3.Lerp(m_cameraPos, new Vector3(x, y, z), lerp);
-		SetCameraPosition(v);
+		SetCameraPosition(Vector3.Lerp(m_cameraPos, new Vector3(x, y, z), lerp));
 	}
 
-	public void MoveTargetPos2(float x, float y, float z, float slerp)
+	public void MoveTargetPos2(float x, float y, float z, float maxDistanceDelta)
 	{
-		Vector3 v = Vector3.MoveTowards(m_cameraPos, new Vector3(x, y, z), slerp);
-		SetCameraPosition(v);
+		SetCameraPosition(Vector3.MoveTowards(m_cameraPos, new Vector3(x, y, z), maxDistanceDelta));
 	}
 
 	public void SetCameraPosition(Vector3 pos)
@@ -164,7 +161,7 @@ public class FieldViewCameraControl : MonoBehaviour
 
 		m_cameraDis = DEFAULT_CAMERADIS;
 		Ball ball = DefenceManager.GetInstance().m_hittingBall;
-		float mh = Common.GetArcMaxHeight(ball.m_startHitV, ball.m_startHitAngleY, 9.8f);
+		float mh = Common.GetArcMaxHeight(ball.m_startHitV, ball.m_startHitAngleY, Ball.GRAVITY);
 		// Ball apex height is capped at m_cameraMaxH and passed through Common.Sin; the result
 		// scales the camera height between min and max.
 		mh = Common.Sin(mh > m_cameraMaxH ? m_cameraMaxH : mh);
@@ -195,7 +192,7 @@ public class FieldViewCameraControl : MonoBehaviour
 
 		m_cameraDis = DEFAULT_CAMERADIS;
 		Ball ball = DefenceManager.GetInstance().m_hittingBall;
-		float mh = Common.GetArcMaxHeight(ball.m_startHitV, ball.m_startHitAngleY, 9.8f);
+		float mh = Common.GetArcMaxHeight(ball.m_startHitV, ball.m_startHitAngleY, Ball.GRAVITY);
 		mh = Common.Sin(mh > m_cameraMaxH ? m_cameraMaxH : mh);
 		m_cameraH = m_cameraMinH + mh * (m_cameraMaxH - m_cameraMinH);
 
@@ -224,7 +221,7 @@ public class FieldViewCameraControl : MonoBehaviour
 			TimeScaleManager.SetTimeScaleType(TimeScaleManager.SCALETYPE.DEFENCECAMERA);
 			TimeScaleManager.SetTimeScaleValue(TimeScaleManager.SCALETYPE.DEFENCECAMERA, 0);
 			// Start angle of the orbit, measured from the target to the camera in XZ.
-			m_firstValue = Common.Angle(m_cameraPos.x - m_targetTransform.position.x, m_cameraPos.z - m_targetTransform.position.z);
+			m_orbitStartAngle = Common.Angle(m_cameraPos.x - m_targetTransform.position.x, m_cameraPos.z - m_targetTransform.position.z);
 		}
 		else
 		{
@@ -239,7 +236,6 @@ public class FieldViewCameraControl : MonoBehaviour
 		{
 			return;
 		}
-		Fielder f = DefenceManager.GetInstance().m_fielder;
 
 		transform.GetComponent<Camera>().fieldOfView = Mathf.Lerp(transform.GetComponent<Camera>().fieldOfView, m_targetFov, 0.05f);
 		Vector3 center;
@@ -254,8 +250,8 @@ public class FieldViewCameraControl : MonoBehaviour
 			{
 				rotate = 180;
 			}
-			float x = m_targetTransform.position.x + Common.Cos(m_firstValue + rotate) * m_cameraDis;
-			float z = m_targetTransform.position.z + Common.Sin(m_firstValue + rotate) * m_cameraDis;
+			float x = m_targetTransform.position.x + Common.Cos(m_orbitStartAngle + rotate) * m_cameraDis;
+			float z = m_targetTransform.position.z + Common.Sin(m_orbitStartAngle + rotate) * m_cameraDis;
 			set = new Vector3(x, m_cameraH, z);
 			MoveTargetPos(set, 1);
 			CameraRotate(m_targetTransform.position, 1);

@@ -43,10 +43,10 @@ public class FielderAniManager : MonoBehaviour
 	/// One slot per FielderAniType; -1 means that type is not playing, and at most one slot is set
 	/// at a time.
 	/// </summary>
-	float[] m_currentAni = new float[10];
+	float[] m_currentAni = new float[(int)FielderAniType.Max];
 
 	bool bCatcherMovePos_Flag;
-	private static int m_IdleState = Animator.StringToHash("Base Layer.Idle");
+	private static int IdleState = Animator.StringToHash("Base Layer.Idle");
 	private static int CatcherIdleState = Animator.StringToHash("Catcher Layer.Idle_Catcher");
 	private static int CatcherState = Animator.StringToHash("Catcher Layer.CatchingBefore");
 	private static int CatcherMoveLeftState = Animator.StringToHash("Catcher Layer.MoveLeft");
@@ -347,13 +347,13 @@ public class FielderAniManager : MonoBehaviour
 		m_anim.SetFloat("DefencePosition", (int)m_defPos);
 	}
 
-	public void SetCatchPosY(float f)
+	public void SetCatchPosY(float posY)
 	{
-		m_anim.SetFloat("CatchPosY", f);
+		m_anim.SetFloat("CatchPosY", posY);
 	}
-	public void SetCatchToThrowAngleDiff(float f)
+	public void SetCatchToThrowAngleDiff(float angleDiff)
 	{
-		m_anim.SetFloat("CatchToThrowAngleDiff", f);
+		m_anim.SetFloat("CatchToThrowAngleDiff", angleDiff);
 	}
 
 	/**
@@ -575,7 +575,7 @@ public class FielderAniManager : MonoBehaviour
 	public int GetAniPreFrame(FielderCatchingType type)
 	{
 		// Results stay 0 until SetAnimSpeed has run, since the factors start at zero.
-		return (int)((float)catchAniFrame[(int)type * 2] * catchAniFramePerFixedframe);
+		return (int)(catchAniFrame[(int)type * 2] * catchAniFramePerFixedframe);
 	}
 
 	/**
@@ -585,7 +585,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniTotFrame(FielderCatchingType type)
 	{
-		return (int)((float)catchAniFrame[(int)type * 2 + 1] * catchAniFramePerFixedframe);
+		return (int)(catchAniFrame[(int)type * 2 + 1] * catchAniFramePerFixedframe);
 	}
 
 	/**
@@ -597,7 +597,7 @@ public class FielderAniManager : MonoBehaviour
 	{
 		// After-input frames are total minus pre; for catch type 1 at factor 1.4 that is
 		// (30-20)*1.4 = 14 steps.
-		return (int)((float)(catchAniFrame[(int)type * 2 + 1] - catchAniFrame[(int)type * 2]) * catchAniFramePerFixedframe);
+		return (int)((catchAniFrame[(int)type * 2 + 1] - catchAniFrame[(int)type * 2]) * catchAniFramePerFixedframe);
 	}
 
 	/**
@@ -607,7 +607,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniPreFrame(FielderThrowType type)
 	{
-		return (int)((float)throwAniFrame[(int)type * 2] * throwAniFramePerFixedframe);
+		return (int)(throwAniFrame[(int)type * 2] * throwAniFramePerFixedframe);
 	}
 
 	/**
@@ -617,7 +617,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniTotFrame(FielderThrowType type)
 	{
-		return (int)((float)throwAniFrame[(int)type * 2 + 1] * throwAniFramePerFixedframe);
+		return (int)(throwAniFrame[(int)type * 2 + 1] * throwAniFramePerFixedframe);
 	}
 
 	/**
@@ -627,7 +627,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniAfterFrame(FielderThrowType type)
 	{
-		return (int)((float)(throwAniFrame[(int)type * 2 + 1] - throwAniFrame[(int)type * 2]) * throwAniFramePerFixedframe);
+		return (int)((throwAniFrame[(int)type * 2 + 1] - throwAniFrame[(int)type * 2]) * throwAniFramePerFixedframe);
 	}
 
 	/**
@@ -637,7 +637,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniPreFrame(FielderAniTagType type)
 	{
-		return (int)((float)tagAniFrame[((int)type) * 2] * tagAniFramePerFixedframe);
+		return (int)(tagAniFrame[(int)type * 2] * tagAniFramePerFixedframe);
 	}
 
 	/**
@@ -647,7 +647,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniAfterFrame(FielderAniTagType type)
 	{
-		return (int)((float)(tagAniFrame[(int)type * 2 + 1] - tagAniFrame[(int)type * 2]) * tagAniFramePerFixedframe);
+		return (int)((tagAniFrame[(int)type * 2 + 1] - tagAniFrame[(int)type * 2]) * tagAniFramePerFixedframe);
 	}
 
 	/**
@@ -657,7 +657,7 @@ public class FielderAniManager : MonoBehaviour
 	 */
 	public int GetAniTotFrame(FielderAniTagType type)
 	{
-		return (int)((float)tagAniFrame[((int)type) * 2 + 1] * tagAniFramePerFixedframe);
+		return (int)(tagAniFrame[(int)type * 2 + 1] * tagAniFramePerFixedframe);
 	}
 	
 	/**
