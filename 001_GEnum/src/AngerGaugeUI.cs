@@ -55,9 +55,9 @@ public class AngerGaugeUI : MonoBehaviour
 
 		// Scale = min(aspect, 0.7) / (9/16): a 1080x1920 screen (0.5625) gives 1.0, a 0.7 or wider
 		// aspect caps at about 1.244.
-		var _Hrange = (float)Screen.width / (float)Screen.height;
-		var _scale = (_Hrange > 0.7f ? 0.7f : _Hrange) / (9f / 16f);
-		transform.localScale = new Vector3(_scale, _scale, 1f);
+		var aspect = (float)Screen.width / Screen.height;
+		var scale = (aspect > 0.7f ? 0.7f : aspect) / (9f / 16f);
+		transform.localScale = new Vector3(scale, scale, 1f);
 	}
 
 	/// <summary>
@@ -89,14 +89,12 @@ public class AngerGaugeUI : MonoBehaviour
 		if (MataAbleChecker())
 		{
 			m_powerIcon.SetActive(true);
-			var color = m_skillGaugeSprite.GetComponent<TweenColor>();
-			color.enabled = true;
+			m_skillGaugeSprite.GetComponent<TweenColor>().enabled = true;
 		}
 		else
 		{
 			m_powerIcon.SetActive(false);
-			var color = m_skillGaugeSprite.GetComponent<TweenColor>();
-			color.enabled = false;
+			m_skillGaugeSprite.GetComponent<TweenColor>().enabled = false;
 		}
 	}
 
@@ -134,7 +132,6 @@ public class AngerGaugeUI : MonoBehaviour
 	/// </summary>
 	public void SetProgressGauge(int _toValue, int _double = 1)
 	{
-		var temp = m_skillGaugeSprite.fillAmount;
 		if (_toValue > 0)
 		{
 			m_angerGauge_bIsAdd = true;
@@ -220,8 +217,7 @@ public class AngerGaugeUI : MonoBehaviour
 				m_skillGaugeCurrentLabel.text = string.Format("{0}", (int)m_angerGauge_ValueNumber);
 			}
 			var percent = Common.GetPercent(m_skillGaugeSprite.fillAmount, 1f);
-			var width = m_skillGaugeSprite.width;
-			var posx = Common.GetPercentage(percent, width);
+			var posx = Common.GetPercentage(percent, m_skillGaugeSprite.width);
 			m_skillGaugeFx.transform.localPosition = new Vector3(posx, 0f, -1f);
 			m_skillGaugeBallUI.transform.localPosition = new Vector3(posx, 0f, 0f);
 			m_angerGauge_ProgressFrameCurrent++;

@@ -23,39 +23,39 @@ public class HitterIndicator : MonoBehaviour
 	{
 		if (this.m_bPlay)
 		{
-			float z = TootaManager.GetInstance().m_pitcherTrans.position.z;
-			float num = 3f;
-			float num2 = z - num;
-			float z2 = TootaManager.GetInstance().m_tootaBallTrans.position.z;
-			float num3 = 1f;
-			float num4 = 0.35f;
+			float pitcherZ = TootaManager.GetInstance().m_pitcherTrans.position.z;
+			float margin = 3f;
+			float pathLength = pitcherZ - margin;
+			float ballZ = TootaManager.GetInstance().m_tootaBallTrans.position.z;
+			float maxScale = 1f;
+			float minScale = 0.35f;
 			// Share of the path from 3 units in front of the pitcher down to z = 3 that the ball
 			// has covered, capped at 100. Example: pitcher at z 18, ball at z 10.5, gives
 			// (15-7.5)/15 = 50%.
-			float num5 = Common.GetPercent(num2 - (z2 - num), num2);
-			num5 = ((num5 < 100f) ? num5 : 100f);
+			float percent = Common.GetPercent(pathLength - (ballZ - margin), pathLength);
+			percent = ((percent < 100f) ? percent : 100f);
 			// The outer ring shrinks from scale 1 to 0.35 as that share goes from 0 to 100; at 50%
 			// it is 0.35 + 0.325 = 0.675.
-			float num6 = num3 - num4 - Common.GetPercentage(num5, num3 - num4);
-			if (z2 >= num)
+			float extraScale = maxScale - minScale - Common.GetPercentage(percent, maxScale - minScale);
+			if (ballZ >= margin)
 			{
-				this.m_outside.localScale = new Vector3(num4 + num6, num4 + num6, num4 + num6);
+				this.m_outside.localScale = new Vector3(minScale + extraScale, minScale + extraScale, minScale + extraScale);
 			}
 			else
 			{
-				this.m_outside.localScale = new Vector3(num4, num4, num4);
+				this.m_outside.localScale = new Vector3(minScale, minScale, minScale);
 			}
 			// Red only while the ball is between z 0 and 3; before and past that it is
 			// half-transparent white.
-			if (z2 > num)
+			if (ballZ > margin)
 			{
 				this.m_inside.GetComponent<UISprite>().color = new Color(1f, 1f, 1f, 0.5f);
 			}
-			else if (z2 <= num && z2 >= 0f)
+			else if (ballZ <= margin && ballZ >= 0f)
 			{
 				this.m_inside.GetComponent<UISprite>().color = new Color(1f, 0f, 0f, 1f);
 			}
-			else if (z2 < 0f)
+			else if (ballZ < 0f)
 			{
 				this.m_inside.GetComponent<UISprite>().color = new Color(1f, 1f, 1f, 0.5f);
 			}
@@ -90,11 +90,10 @@ public class HitterIndicator : MonoBehaviour
 	/// </summary>
 	public static Vector3 GetUIPos(Vector3 vec)
 	{
-		Vector3 position = Camera.main.WorldToScreenPoint(vec);
-		Vector3 zero = Vector3.zero;
-		zero = UICamera.mainCamera.ScreenToWorldPoint(position);
-		zero.z = 0f;
-		return zero;
+		Vector3 screenPos = Camera.main.WorldToScreenPoint(vec);
+		Vector3 uiPos = UICamera.mainCamera.ScreenToWorldPoint(screenPos);
+		uiPos.z = 0f;
+		return uiPos;
 	}
 
 	public void ShowIndicator()

@@ -45,9 +45,9 @@ public class InGameCatchTimmingUI : MonoBehaviour {
 		SetStep(Step.TouchDelay);
 	}
 	
-	void SetStep(Step s){
+	void SetStep(Step step){
 		m_time = 0f;
-		switch(s){
+		switch(step){
 		case Step.TouchDelay:
 			m_perfectCir.localScale = new Vector3(m_perfectSize, m_perfectSize,1f);
 			m_goodCir.localScale = new Vector3(m_goodSize, m_goodSize, 1f);
@@ -60,19 +60,19 @@ public class InGameCatchTimmingUI : MonoBehaviour {
 			m_TouchText.SetActive(false);
 			m_TimeOutText.SetActive(false);
 			m_resultText.SetActive(true);
-			UILabel text = m_resultText.GetComponent<UILabel>();
+			UILabel label = m_resultText.GetComponent<UILabel>();
 			if (m_result == Result.Bad || m_result == Result.TimeOver)
 			{
-				text.text = m_result.ToString() + "...";
-				text.color = Color.red;
+				label.text = m_result.ToString() + "...";
+				label.color = Color.red;
 			}else if (m_result == Result.Good)
 			{
-				text.text = "Good~";
-				text.color = Color.yellow;
+				label.text = "Good~";
+				label.color = Color.yellow;
 			}else if (m_result == Result.Perfect)
 			{
-				text.text = "Perfect!!";
-				text.color = Color.blue;
+				label.text = "Perfect!!";
+				label.color = Color.blue;
 			}
 			break;
 		case Step.End:
@@ -85,7 +85,7 @@ public class InGameCatchTimmingUI : MonoBehaviour {
 			}
 			break;
 		}
-		m_step = s;
+		m_step = step;
 	}
 
 	public void OnTouchScreen()
@@ -164,14 +164,14 @@ public class InGameCatchTimmingUI : MonoBehaviour {
 	/// <summary>
 	/// Always shows one decimal place; for example 4 becomes "4.0".
 	/// </summary>
-	string FloatAddDotZero(float v)
+	string FloatAddDotZero(float value)
 	{
-		string r = Common.Floor(v, 1).ToString();
-		string[] spritDot = r.Split('.');
-		if (spritDot.Length < 2)
+		string formatted = Common.Floor(value, 1).ToString();
+		string[] parts = formatted.Split('.');
+		if (parts.Length < 2)
 		{
-			r = r + ".0";
+			formatted = formatted + ".0";
 		}
-		return r;
+		return formatted;
 	}
 }

@@ -15,8 +15,7 @@ public class InGameLineupUI : MonoBehaviour {
 	float					baseX;
 	
 	void Start () {
-		Vector3 pos = this.transform.localPosition;
-		baseX = pos.x;
+		baseX = this.transform.localPosition.x;
 
 		// The scroll view is centred with a clip rectangle twice the distance from the panel to
 		// the origin.
@@ -33,7 +32,7 @@ public class InGameLineupUI : MonoBehaviour {
 			m_inGameLineUp = new GameObject[9];
 			for (int i = 0; i < 9; ++i)
 			{
-				GameObject thumbnail = (GameObject)Instantiate(m_thumbnail);
+				GameObject thumbnail = Instantiate(m_thumbnail);
 				thumbnail.transform.parent = m_list;
 				m_inGameLineUp[i] = thumbnail;
 				m_inGameLineUp[i].name = "" + i;
@@ -54,11 +53,11 @@ public class InGameLineupUI : MonoBehaviour {
 		yield return 0;
 		var gm = GameManager.GetInstance();
 
-		Vector3 vec = transform.localPosition;
+		Vector3 localPos = transform.localPosition;
 		// The layout is rebuilt if the panel was moved since the last setup.
-		if (vec.x != baseX)
+		if (localPos.x != baseX)
 		{
-			baseX = vec.x;
+			baseX = localPos.x;
 			m_scroll.transform.localPosition = new Vector3(Mathf.Abs(baseX), 130, 0);
 			m_scroll.GetComponent<UIPanel>().SetRect(0, 0, Mathf.Abs(baseX) * 2, 300);
 			m_scroll.GetComponent<UIPanel>().clipOffset = new Vector2(0,0);
@@ -102,14 +101,14 @@ public class InGameLineupUI : MonoBehaviour {
 		{
 			// 92 is the width of a normal slot; the position is clamped so the view never scrolls
 			// beyond the last thumbnail.
-			float roolScrollPos = gm.GetNowHitterIndex() * 92;
+			float scrollPos = gm.GetNowHitterIndex() * 92;
 				
 			if (Mathf.Abs(baseX) > x)
 			{
-				roolScrollPos = 0;
-			}else if(roolScrollPos > x - Mathf.Abs(baseX))
+				scrollPos = 0;
+			}else if(scrollPos > x - Mathf.Abs(baseX))
 			{
-				roolScrollPos = x - Mathf.Abs(baseX);
+				scrollPos = x - Mathf.Abs(baseX);
 			}
 
 			SpringPanel springPanel = m_scroll.GetComponent<SpringPanel>();
@@ -117,7 +116,7 @@ public class InGameLineupUI : MonoBehaviour {
 				springPanel =  m_scroll.gameObject.AddComponent<SpringPanel>();
 			}
 			springPanel.enabled = true;
-			springPanel.target = new Vector3(Mathf.Abs(baseX) - (roolScrollPos), 130, 0);
+			springPanel.target = new Vector3(Mathf.Abs(baseX) - (scrollPos), 130, 0);
 		}
 		currentHomeAway = gm.GetHomeAwayAttack();
 	}

@@ -26,12 +26,12 @@ public class InningSelectUI : MonoBehaviour {
 	/// </summary>
 	public void OnClickInning(GameObject obj){
 		// Convert.ToInt16 throws FormatException if the object name is not a number.
-		int num = System.Convert.ToInt16(obj.name);
-		if (num == selectInning)
+		int index = System.Convert.ToInt16(obj.name);
+		if (index == selectInning)
 		{
 			selectInning = -1;
 		}else{
-			selectInning = num;
+			selectInning = index;
 		}
 		inningBtn[0].color = new Color(1f, 1f, 1f, 1f);
 		inningBtn[1].color = new Color(1f, 1f, 1f, 1f);
@@ -43,12 +43,12 @@ public class InningSelectUI : MonoBehaviour {
 	}
 
 	public void OnClickPitcher(GameObject obj){
-		int num = System.Convert.ToInt16(obj.name);
-		if (num == selectPitcher)
+		int index = System.Convert.ToInt16(obj.name);
+		if (index == selectPitcher)
 		{
 			selectPitcher = -1;
 		}else{
-			selectPitcher = num;
+			selectPitcher = index;
 		}
 		pitcherBtn[0].color = new Color(1f, 1f, 1f, 1f);
 		pitcherBtn[1].color = new Color(1f, 1f, 1f, 1f);

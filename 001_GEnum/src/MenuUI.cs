@@ -171,7 +171,7 @@ public class MenuUI : UIMainContainer
 
                 // Only the count label of the bought item in the open slot list is refreshed. The
                 // other labels keep the values written by SelectEquip.
-                m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (m_iItemSelect + 1)).transform.Find("back_count").GetComponent<UILabel>().text = ClientData.EquipData[m_iSubSelect * 5 + m_iItemSelect].ToString();
+                m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (m_iItemSelect + 1)).transform.Find("back_count").GetComponent<UILabel>().text = ClientData.EquipData[m_iSubSelect * 5 + m_iItemSelect].ToString();
 
                 UpdateMoney();
 
@@ -217,7 +217,7 @@ public class MenuUI : UIMainContainer
         {
             // The batter's yaw follows forTrans's x position at -50 degrees per unit, so x = -2.4
             // gives a yaw of 120.
-            cha_x = ((Component)forTrans).transform.position.x * -50.0f;
+            cha_x = forTrans.transform.position.x * -50.0f;
             //기존 데이터 갱신..
             oldTrans = newTrans;
 
@@ -271,18 +271,16 @@ public class MenuUI : UIMainContainer
         //캐릭터 회전..
         if (GameObject.Find("CH_Batter") == null)
         {
-            GameObject obj = null;
-
             // The batter is created only when no object named "CH_Batter" exists, so reopening the
             // menu reuses the same one. The name must stay exactly "CH_Batter" for the Find below
             // to work.
-            obj = PlayerSettingManager.CreateMenuPlayer(PlayerSettingManager.PLAYERTYPE.TOOTA_BATTER, 1);
-            obj.name = "CH_Batter";
-            obj.transform.rotation = Quaternion.Euler(new Vector3(0, 120, 0));
-            obj.transform.position = new Vector3(3.20f, 0.0f, 0.0f);
-            obj.GetComponent<PlayerSettingManager>().ChangeCharUniform(PlayerSettingManager.PLAYERTYPE.TOOTA_BATTER, 1, 1, 1, 1, 1);
+            GameObject batter = PlayerSettingManager.CreateMenuPlayer(PlayerSettingManager.PLAYERTYPE.TOOTA_BATTER, 1);
+            batter.name = "CH_Batter";
+            batter.transform.rotation = Quaternion.Euler(new Vector3(0, 120, 0));
+            batter.transform.position = new Vector3(3.20f, 0.0f, 0.0f);
+            batter.GetComponent<PlayerSettingManager>().ChangeCharUniform(PlayerSettingManager.PLAYERTYPE.TOOTA_BATTER, 1, 1, 1, 1, 1);
 
-            m_hitterTrans = obj.transform;
+            m_hitterTrans = batter.transform;
         }
 
         // This finds the batter again in both cases, so m_hitterTrans is always set to the scene
@@ -308,15 +306,14 @@ public class MenuUI : UIMainContainer
 
         if (m_type == MENU_TYPE.RECORD)
         {
-            // Index 4 is MENU_TYPE.RECORD.
-            m_menuType[4].transform.Find("diagram").transform.Find("rank").GetComponent<TweenPosition>().ResetToBeginning();
-            m_menuType[4].transform.Find("diagram").transform.Find("rank").GetComponent<TweenPosition>().PlayForward();
-            m_menuType[4].transform.Find("diagram").transform.Find("name").GetComponent<TweenPosition>().ResetToBeginning();
-            m_menuType[4].transform.Find("diagram").transform.Find("name").GetComponent<TweenPosition>().PlayForward();
-            m_menuType[4].transform.Find("diagram").transform.Find("record").GetComponent<TweenPosition>().ResetToBeginning();
-            m_menuType[4].transform.Find("diagram").transform.Find("record").GetComponent<TweenPosition>().PlayForward();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").transform.Find("rank").GetComponent<TweenPosition>().ResetToBeginning();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").transform.Find("rank").GetComponent<TweenPosition>().PlayForward();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").transform.Find("name").GetComponent<TweenPosition>().ResetToBeginning();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").transform.Find("name").GetComponent<TweenPosition>().PlayForward();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").transform.Find("record").GetComponent<TweenPosition>().ResetToBeginning();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").transform.Find("record").GetComponent<TweenPosition>().PlayForward();
 
-            m_menuType[4].transform.Find("diagram").GetComponent<MenuRecordUI>().SetRecordInfo();
+            m_menuType[(int)MENU_TYPE.RECORD].transform.Find("diagram").GetComponent<MenuRecordUI>().SetRecordInfo();
         }
         else if (m_type == MENU_TYPE.SETTING)
         {
@@ -683,8 +680,8 @@ public class MenuUI : UIMainContainer
             // Equipping changes InventoryData at once. It is saved only when Back is pressed from
             // SETTING.
             ClientData.InventoryData[m_iSubSelect] = m_iItemSelect;
-            m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("t_pow").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetPower() * 5.0f;
-            m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("t_con").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetContact() * 5.0f;
+            m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("t_pow").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetPower() * 5.0f;
+            m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("t_con").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetContact() * 5.0f;
 
             m_hitterTrans.transform.GetComponent<PlayerSettingManager>().ChangeCharEquip(m_iSubSelect, m_iItemSelect);
         }
@@ -692,36 +689,36 @@ public class MenuUI : UIMainContainer
 
     public void SelectEquip(int index)
     {
-        m_menuType[3].transform.Find("diagram1").transform.Find("back").GetComponent<TweenPosition>().ResetToBeginning();
-        m_menuType[3].transform.Find("diagram1").transform.Find("back").GetComponent<TweenPosition>().PlayForward();
-        m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("t_pow").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetPower() * 5.0f;
-        m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("t_con").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetContact() * 5.0f;
+        m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").GetComponent<TweenPosition>().ResetToBeginning();
+        m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").GetComponent<TweenPosition>().PlayForward();
+        m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("t_pow").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetPower() * 5.0f;
+        m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("t_con").transform.Find("gauge").transform.Find("gauge1").GetComponent<UISprite>().fillAmount = ClientData.GetContact() * 5.0f;
 
         for (int i = 0; i < 5; i++)
         {
             // The sprite for item i uses the slot number, not the equipped item, so all five items
             // of the slot are listed.
-            m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_item1").GetComponent<UISprite>().spriteName = "tem" + (index + 1) + "_" + (i + 1);
+            m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_item1").GetComponent<UISprite>().spriteName = "tem" + (index + 1) + "_" + (i + 1);
 
-            m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text1").GetComponent<UILabel>().text = ViewText(index, i, 0);
-            m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text2").GetComponent<UILabel>().text = ViewText(index, i, 1);
-            m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text3").GetComponent<UILabel>().text = ViewText(index, i, 2);
+            m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text1").GetComponent<UILabel>().text = ViewText(index, i, 0);
+            m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text2").GetComponent<UILabel>().text = ViewText(index, i, 1);
+            m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text3").GetComponent<UILabel>().text = ViewText(index, i, 2);
 
             // Item 0 is free and has no count, so both its price and count are left blank.
             if (i > 0)
             {
-                m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text4").GetComponent<UILabel>().text = nEquipGold[index * 5 + i].ToString() + " Gold";
-                m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_count").GetComponent<UILabel>().text = ClientData.EquipData[index * 5 + i].ToString();
+                m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text4").GetComponent<UILabel>().text = nEquipGold[index * 5 + i].ToString() + " Gold";
+                m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_count").GetComponent<UILabel>().text = ClientData.EquipData[index * 5 + i].ToString();
             }
             else
             {
-                m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text4").GetComponent<UILabel>().text = string.Empty;
-                m_menuType[3].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_count").GetComponent<UILabel>().text = string.Empty;
+                m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_text4").GetComponent<UILabel>().text = string.Empty;
+                m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").transform.Find("back").transform.Find("back" + (i + 1)).transform.Find("back_count").GetComponent<UILabel>().text = string.Empty;
             }
         }
 
-        m_menuType[3].transform.Find("diagram1").gameObject.SetActive(true);
-        m_menuType[3].transform.Find("diagram").gameObject.SetActive(false);
+        m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram1").gameObject.SetActive(true);
+        m_menuType[(int)MENU_TYPE.SETTING].transform.Find("diagram").gameObject.SetActive(false);
 
         // The slot is stored last, so buy and equip calls made from the list read it.
         m_iSubSelect = index;
@@ -731,13 +728,9 @@ public class MenuUI : UIMainContainer
 
     string ViewText(int index, int item, int label)
     {
-        string str = string.Empty;
-
         // The label column is item*3 + label. For example, item 2 label 1 reads column 7, "Power
         // +3%" in row 0.
-        str = item_text[index, item * 3 + label];
-
-        return str;
+        return item_text[index, item * 3 + label];
     }
 
     public void SetVibrationOn()

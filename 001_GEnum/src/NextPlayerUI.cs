@@ -18,7 +18,7 @@ public class NextPlayerUI : MonoBehaviour {
 		{
 			// The scale follows the aspect ratio compared with 9:16 (0.5625), with the ratio
 			// capped at 0.7.
-			float rate = (float)Screen.width / (float)Screen.height;
+			float rate = (float)Screen.width / Screen.height;
 			if (rate > 0.7f) rate = 0.7f;
 			float resize = rate / 0.5625f;
 
@@ -53,12 +53,12 @@ public class NextPlayerUI : MonoBehaviour {
 		int hitterNum = GameManager.GetInstance().m_currentBatterIndex[(int)GameManager.GetInstance().GetHomeAwayDefence()];
 		for (int i = 0; i < 3; ++i)
 		{
-			int num = hitterNum + i;
-			if (num > 8)
+			int batterIndex = hitterNum + i;
+			if (batterIndex > 8)
 			{
-				num -= 9;
+				batterIndex -= 9;
 			}
-			m_hitterNum[i].text = num + 1 + "";
+			m_hitterNum[i].text = batterIndex + 1 + "";
 		}
 		
 		m_tween.ResetToBeginning();

@@ -20,8 +20,7 @@ public class OptionManager : UIMainContainer
 	#region 버튼 이벤트
 	public override void OnClickButton(GameObject go, int index)
 	{
-		string goName = go.name;
-		switch (goName)
+		switch (go.name)
 		{
 		}
 

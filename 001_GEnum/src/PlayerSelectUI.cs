@@ -56,8 +56,8 @@ public class PlayerSelectUI : MonoBehaviour {
 	/// allowed.
 	/// </summary>
 	public void OnClickBtn(GameObject obj){
-		int num = System.Convert.ToInt16(obj.name);
-		if(!bCheck[num]){
+		int index = System.Convert.ToInt16(obj.name);
+		if(!bCheck[index]){
 			int count = 0;
 			for(int i = 0;i<bCheck.Length;i++){
 				if (bCheck[i])
@@ -69,7 +69,7 @@ public class PlayerSelectUI : MonoBehaviour {
 				return;
 			}
 		}
-		bCheck[num] = !bCheck[num];
+		bCheck[index] = !bCheck[index];
 		for(int i = 0;i<bCheck.Length;i++){
 			if (bCheck[i])
 			{
@@ -88,10 +88,10 @@ public class PlayerSelectUI : MonoBehaviour {
 	/// becomes -1 here.
 	/// </summary>
 	public void OnClickInning(GameObject obj){
-		int num = System.Convert.ToInt16(obj.name);
-		if (num != selectInning)
+		int index = System.Convert.ToInt16(obj.name);
+		if (index != selectInning)
 		{
-			selectInning = num;
+			selectInning = index;
 		}
 		inningBtn[0].color = new Color(0.5f, 0.5f, 0.5f, 1f);
 		inningBtn[1].color = new Color(0.5f, 0.5f, 0.5f, 1f);
@@ -103,12 +103,12 @@ public class PlayerSelectUI : MonoBehaviour {
 	}
 
 	public void OnClickPitcher(GameObject obj){
-		int num = System.Convert.ToInt16(obj.name);
-		if (num == selectPitcher)
+		int index = System.Convert.ToInt16(obj.name);
+		if (index == selectPitcher)
 		{
 			selectPitcher = -1;
 		}else{
-			selectPitcher = num;
+			selectPitcher = index;
 		}
 		pitcherBtn[0].color = new Color(0.5f, 0.5f, 0.5f, 1f);
 		pitcherBtn[1].color = new Color(0.5f, 0.5f, 0.5f, 1f);

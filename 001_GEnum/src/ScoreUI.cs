@@ -21,7 +21,7 @@ public class ScoreUI : MonoBehaviour {
         Init();
 		// Scales by aspect ratio, with 0.5625 (9:16 portrait) as the base and the ratio capped at
 		// 0.7. For example, 0.7/0.5625 gives a scale of about 1.24.
-		float rate = ((float)Screen.width/ (float)Screen.height);
+		float rate = ((float)Screen.width/ Screen.height);
 		float scale = (rate > 0.7f ? 0.7f : rate) / 0.5625f;
 		transform.localScale = new Vector3(scale,scale,1f);
 		

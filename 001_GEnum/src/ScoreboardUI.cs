@@ -73,11 +73,10 @@ public class ScoreboardUI : MonoBehaviour {
 
         //スコア表示
         int start = (int)GameManager.GetInstance().m_startInning;
-        int end = (int)GameManager.GetInstance().m_endInning;
 
         // m_score holds two halves per inning, away first. Start inning 7 gives index (7-1)*2 = 12
         // for the away top of the 7th.
-        int awayCount = (start - 1) * 2;
+        int scoreIndex = (start - 1) * 2;
         // Only innings 7 to 9 have columns; slot i-7 maps inning 7 to 0, inning 8 to 1 and inning
         // 9 to 2.
         for (int i = 7; i <= 9; ++i)
@@ -88,11 +87,11 @@ public class ScoreboardUI : MonoBehaviour {
 
 				// Halves not yet reached are hidden. The half now being played is shown in red
 				// once it has scored.
-				if (awayCount <= GameManager.GetInstance().m_rotationCount) {
+				if (scoreIndex <= GameManager.GetInstance().m_rotationCount) {
                     
 					m_AwayScore[i-7].gameObject.SetActive(true);
-					m_AwayScore [i - 7].text = (GameManager.GetInstance ().m_score [awayCount]).ToString ();
-					if (awayCount == GameManager.GetInstance ().m_rotationCount && GameManager.GetInstance ().m_score [awayCount] > 0) {
+					m_AwayScore [i - 7].text = (GameManager.GetInstance ().m_score [scoreIndex]).ToString ();
+					if (scoreIndex == GameManager.GetInstance ().m_rotationCount && GameManager.GetInstance ().m_score [scoreIndex] > 0) {
 						m_AwayScore [i - 7].color = Color.red;
 					} else {
 						m_AwayScore [i - 7].color = new Color32 (70, 73, 98, 255);
@@ -102,15 +101,15 @@ public class ScoreboardUI : MonoBehaviour {
 					m_AwayScore[i-7].gameObject.SetActive(false);
 					m_AwayScore [i - 7].text = string.Empty;
 				}
-				// awayCount moves on to the home half of the same inning, and after the second
+				// scoreIndex moves on to the home half of the same inning, and after the second
 				// increment to the next inning's away half.
-				awayCount++;
+				scoreIndex++;
 
-				if (awayCount <= GameManager.GetInstance ().m_rotationCount) {
+				if (scoreIndex <= GameManager.GetInstance ().m_rotationCount) {
                     
 					m_HomeScore[i-7].gameObject.SetActive(true);
-					m_HomeScore [i - 7].text = (GameManager.GetInstance ().m_score [awayCount]).ToString ();
-					if (awayCount == GameManager.GetInstance ().m_rotationCount && GameManager.GetInstance ().m_score [awayCount] > 0) {
+					m_HomeScore [i - 7].text = (GameManager.GetInstance ().m_score [scoreIndex]).ToString ();
+					if (scoreIndex == GameManager.GetInstance ().m_rotationCount && GameManager.GetInstance ().m_score [scoreIndex] > 0) {
 						m_HomeScore [i - 7].color = Color.red;
 					} else {
 						m_HomeScore [i - 7].color = new Color32 (70, 73, 98, 255);
@@ -120,7 +119,7 @@ public class ScoreboardUI : MonoBehaviour {
 					m_HomeScore [i - 7].text = string.Empty;
 				}
 
-				awayCount++;
+				scoreIndex++;
 
             }
             else

@@ -299,8 +299,8 @@ public class TootaUIManager : UIMainContainer
 		Vector3 vResultScreen = vCurrentScreen-vStartScreen;
 
 		// 논리적으로 MoveBatCursor()에서 Camera.main이므로 배팅커서의 포지션을 카메라를 기준으로 변형해준다.
-		Vector3 NewVector = Camera.main.WorldToScreenPoint(this.m_tootaMgr.m_hitCourseBasePos) + vResultScreen;
-		Vector3 vResult = Camera.main.ScreenToWorldPoint(NewVector);
+		Vector3 vCursorScreen = Camera.main.WorldToScreenPoint(this.m_tootaMgr.m_hitCourseBasePos) + vResultScreen;
+		Vector3 vResult = Camera.main.ScreenToWorldPoint(vCursorScreen);
 		// Screen-to-world gives a depth that depends on the screen z. Pinning z to the base keeps
 		// the cursor on its plane.
 		vResult.z = this.m_tootaMgr.m_hitCourseBasePos.z;

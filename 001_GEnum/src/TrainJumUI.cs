@@ -14,10 +14,10 @@ public class TrainJumUI : MonoBehaviour {
 	
 	}
 
-    public void SetDistance(float bDis)
+    public void SetDistance(float distance)
     {
         GameManager gm = GameManager.GetInstance();
-        TrainScore.text =  "+ "+bDis+" 点";
+        TrainScore.text =  "+ "+distance+" 点";
 
     }
 }
