@@ -192,7 +192,7 @@ public class GameManager : JSingleton<GameManager>
         }
         else
         {
-            TootaManager.GetInstance().m_tootaUIMgr.m_inGameOut.SetOutCount(45);
+            TootaManager.GetInstance().m_tootaUIMgr.m_inGameOut.SetOutCount(TIME_MAX);
         }
          
         
@@ -544,7 +544,7 @@ public class GameManager : JSingleton<GameManager>
     /// <summary>
     /// Both parameters are ignored; the scores are always read again.
     /// </summary>
-    public bool IsEndGameAtAddScore(int homeScore, int AwayScore)
+    public bool IsEndGameAtAddScore(int awayScore, int homeScore)
     {
 
         if (GetHomeAwayAttack() == GEnum.HOMEAWAY.HOME)
@@ -669,11 +669,11 @@ public class GameManager : JSingleton<GameManager>
 
     //交代登録
     //投手交代
-    public void ExchangePitcher(GEnum.HOMEAWAY homeAway, int dst, int m_runnerNum)
+    public void ExchangePitcher(GEnum.HOMEAWAY homeAway, int dst, int baseRunnerCount)
     {
         var exChangeInfo = new stExchangePitcher();
         exChangeInfo.index = (byte)dst;
-        exChangeInfo.startBaseRunnerCnt = (byte)m_runnerNum;
+        exChangeInfo.startBaseRunnerCnt = (byte)baseRunnerCount;
         exChangeInfo.startScore = new ushort[2];
         // Both team totals are stored as they stand before the change. The values are narrowed to
         // ushort.

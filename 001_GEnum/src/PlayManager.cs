@@ -71,8 +71,8 @@ public class PlayManager : MonoBehaviour
 	/// </summary>
 	public IEnumerator LoadStadiumResource(string _name)
 	{
-		UnityEngine.AsyncOperation asnc = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(_name, UnityEngine.SceneManagement.LoadSceneMode.Additive);
-		while (!asnc.isDone)
+		UnityEngine.AsyncOperation loadOperation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(_name, UnityEngine.SceneManagement.LoadSceneMode.Additive);
+		while (!loadOperation.isDone)
 		{
 			yield return null;
 		}
@@ -105,41 +105,41 @@ public class PlayManager : MonoBehaviour
 	private void MakeGameTarget()
 	{
 		var prefab = Resources.Load("Data/UI/Prefabs/Etc/GameTarget") as GameObject;
-		var gotarget = (GameObject)Instantiate(prefab);
+		var gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(-60f, 7f, 95f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, 125f, 0f);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(-45f, 7f, 110f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, 150f, 0f);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(-25f, 7f, 120f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, 160f, 0f);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(25f, 7f, 120f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, -160f, 0f);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(45f, 7f, 110f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, -150f, 0f);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(60f, 7f, 95f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, -125f, 0f);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(0f, 4f, 80f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, 180f, 0f);
 		gotarget.GetComponent<CheckTarget>().SetScore(1);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(-30f, 4f, 60f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, 140f, 0f);
 		gotarget.GetComponent<CheckTarget>().SetScore(1);
 
-		gotarget = (GameObject)Instantiate(prefab);
+		gotarget = Instantiate(prefab);
 		gotarget.transform.localPosition = new Vector3(30f, 4f, 60f);
 		gotarget.transform.localRotation = Quaternion.Euler(90f, -140f, 0f);
 		gotarget.GetComponent<CheckTarget>().SetScore(1);
@@ -151,13 +151,13 @@ public class PlayManager : MonoBehaviour
 	/// </summary>
 	public void GameStart()
 	{
-		var ControlPlayer = new bool[9] { true, true, true, true, true, true, true, true, true };
+		var controlPlayer = new bool[9] { true, true, true, true, true, true, true, true, true };
 
 		// 유저는 AWAY
 		GameManager.GetInstance().m_myHomeAway = GEnum.HOMEAWAY.AWAY;
 
 		m_tootaMgr.m_tootaUIMgr.playerSelectUI.gameObject.SetActive(false);
-		GameManager.GetInstance().SetControlPlayer(ControlPlayer);
+		GameManager.GetInstance().SetControlPlayer(controlPlayer);
 		m_tootaMgr.m_pitchingControlType = GEnum.PITCHING_CONTROLTYPE.TYPE_NEW;
 
 		ClientData.UseItem();
@@ -243,8 +243,7 @@ public class PlayManager : MonoBehaviour
 	/// </summary>
 	public void SetCheckAISetting()
 	{
-		var ret = !GameManager.GetInstance().IsControllPlayer();
-		m_tootaMgr.m_aIPlay = ret;
+		m_tootaMgr.m_aIPlay = !GameManager.GetInstance().IsControllPlayer();
 		if (m_tootaMgr.m_aIPlay)
 		{
 			TimeScaleManager.SetGameSpeedScale(1f);

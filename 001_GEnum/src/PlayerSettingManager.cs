@@ -167,8 +167,7 @@ public class PlayerSettingManager : BaseContainer {
 		    Animator animator = playerGo.GetComponent<Animator>();
 
             path = GetAniControlPath(_type, _key);
-            RuntimeAnimatorController pController = BaseSingleton<LoadingManager>.GetInstance().LoadAtPath(path) as RuntimeAnimatorController;
-            animator.runtimeAnimatorController = pController;
+            animator.runtimeAnimatorController = BaseSingleton<LoadingManager>.GetInstance().LoadAtPath(path) as RuntimeAnimatorController;
 
             if (IsAvatarChange(_type))
 		    {
@@ -183,7 +182,7 @@ public class PlayerSettingManager : BaseContainer {
 		    // The first four EQUIP_PARTS values, starting at GLOVE, each get an empty one-slot
 		    // renderer array to fill later. This assumes GLOVE is value 0.
 		    comp.m_attachMesh.currentMesh.Clear();
-            for (GEnum.EQUIP_PARTS i = GEnum.EQUIP_PARTS.GLOVE; (int)i < 4; i++)
+            for (GEnum.EQUIP_PARTS i = GEnum.EQUIP_PARTS.GLOVE; i < GEnum.EQUIP_PARTS.EQUIP_MAX; i++)
 		    {
 			    comp.m_attachMesh.Set(i.ToString(), new Renderer[1]);
 		    }
@@ -192,22 +191,17 @@ public class PlayerSettingManager : BaseContainer {
 
 		    // These components are added only if the prefab lacks them, so a prefab's own
 		    // configured copy is kept.
-		    FxController fxComp = playerGo.GetComponent<FxController>();
-		    if (fxComp == null)
+		    if (playerGo.GetComponent<FxController>() == null)
 		    {
 			    playerGo.AddComponent<FxController>();
 		    }
 
-		    CameraAnimationEvent aniComp = playerGo.GetComponent<CameraAnimationEvent>();
-
-		    if (aniComp == null)
+		    if (playerGo.GetComponent<CameraAnimationEvent>() == null)
 		    {
 			    playerGo.AddComponent<CameraAnimationEvent>();
 		    }
 
-		    TimeScaleTool timeScaleComp = playerGo.GetComponent<TimeScaleTool>();
-
-		    if (timeScaleComp == null)
+		    if (playerGo.GetComponent<TimeScaleTool>() == null)
 		    {
 			    playerGo.AddComponent<TimeScaleTool>();
 		    }
@@ -244,8 +238,7 @@ public class PlayerSettingManager : BaseContainer {
 		    // set animator
 		    Animator animator = playerGo.GetComponent<Animator>();
 		    path = GetAniControlPath(_type, _key);
-		    RuntimeAnimatorController pController = BaseSingleton<LoadingManager>.GetInstance().LoadAtPath(path) as RuntimeAnimatorController;
-            animator.runtimeAnimatorController = pController;
+            animator.runtimeAnimatorController = BaseSingleton<LoadingManager>.GetInstance().LoadAtPath(path) as RuntimeAnimatorController;
             
 		    var comp = playerGo.AddComponent<PlayerSettingManager>();
 		    comp.SetCharEquipment(_type);
@@ -725,11 +718,9 @@ public class PlayerSettingManager : BaseContainer {
         switch (boneType)
         {
             case BONETYPE.HAND_LEFT: 
-                string equipParentName = "DCver2 L Ball Bone";
-                return equipParentName;
+                return "DCver2 L Ball Bone";
             case BONETYPE.HAND_RIGHT: 
-                equipParentName = "DCver2 R Ball Bone";
-                return equipParentName;
+                return "DCver2 R Ball Bone";
         }
 
         return null;

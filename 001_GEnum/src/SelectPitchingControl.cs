@@ -386,8 +386,7 @@ public class SelectPitchingControl : UIButtonEvent
 	/// </summary>
 	public static Vector3 GetUIPos( Vector3 vec)
 	{		
-		Vector3 tmp = Camera.main.WorldToScreenPoint(vec);
-		Vector3 dest = UICamera.mainCamera.ScreenToWorldPoint(tmp);		
+		Vector3 dest = UICamera.mainCamera.ScreenToWorldPoint(Camera.main.WorldToScreenPoint(vec));		
 		
 		dest.z = 0;
 		

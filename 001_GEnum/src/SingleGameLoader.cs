@@ -35,8 +35,8 @@ public class SingleGameLoader : GameLoad
 		// PlayManager lives in the in-game scene; the stadium is loaded into it additively.
 		if (PlayManager.GetInstance() == null)
 		{
-			AsyncOperation asnc = SceneManager.LoadSceneAsync(INGAME_SCENE, LoadSceneMode.Additive);
-			while (!asnc.isDone)
+			AsyncOperation loadOperation = SceneManager.LoadSceneAsync(INGAME_SCENE, LoadSceneMode.Additive);
+			while (!loadOperation.isDone)
 			{
 				yield return null;
 			}

@@ -99,7 +99,7 @@ public class TootaBallControl : MonoBehaviour
 
 	public void MakeBallEffect()
 	{
-		m_ballEffect = (GameObject)Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/fxp_magu_ball_01"), transform.position, Quaternion.identity);
+		m_ballEffect = Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect("InGame/Effect_Character/fxp_magu_ball_01"), transform.position, Quaternion.identity);
 		m_ballEffect.transform.parent = transform;
 	}
 

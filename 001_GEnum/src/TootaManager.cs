@@ -477,7 +477,7 @@ public class TootaManager : MonoBehaviour
 	public void SetEffect_Hit(EFFECT_HITTYPE _type, Vector3 _pos, float _scale)
 	{
 		HideEffect_Hit();
-		m_hitEffect = (GameObject)Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect(m_hitEffectName[(int)_type]), _pos, Quaternion.identity);
+		m_hitEffect = Instantiate(BaseSingleton<LoadingManager>.GetInstance().LoadEffect(m_hitEffectName[(int)_type]), _pos, Quaternion.identity);
 		m_hitEffect.transform.localScale = Vector3.one * _scale;
 	}
 
