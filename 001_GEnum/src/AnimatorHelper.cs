@@ -6,8 +6,7 @@ public static class AnimatorHelper{
     /// </summary>
     public static AnimationClip[] GetClips(Animator anim_)
     {
-        RuntimeAnimatorController _controller = anim_.runtimeAnimatorController;
-        return _controller.animationClips;
+        return anim_.runtimeAnimatorController.animationClips;
     }
 
 	/// <summary>

@@ -175,8 +175,7 @@ public static class ArrayExtensions
     {
         // Picks one element at random. The upper bound is exclusive, so the last index can be
         // chosen and Length cannot.
-        int idx = Random.Range(0, source.Length);
-        return source[idx];
+        return source[Random.Range(0, source.Length)];
     }
     #endregion
 }

@@ -183,7 +183,7 @@ public static class Common
 
 	public static GameObject LoadResource(GameObject prefab, Vector3 pos)
 	{
-		return (GameObject)Object.Instantiate(prefab, pos, Quaternion.identity);
+		return Object.Instantiate(prefab, pos, Quaternion.identity);
 	}
 
 	// min inclusive, max exclusive.

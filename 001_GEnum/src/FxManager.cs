@@ -61,8 +61,7 @@ public class FxManager : MonoBehaviour
                 GameObject loadData = BaseSingleton<LoadingManager>.GetInstance().LoadAtPath(ResourcePath[i] + key) as GameObject;
                 if (loadData != null)
                 {
-                    FxListData listData = new FxListData(1, loadData);
-                    m_fxInfoList.Add(key, listData);
+                    m_fxInfoList.Add(key, new FxListData(1, loadData));
                     // A pool is created only on the first successful load; repeat adds just raise
                     // the count.
                     JPoolManager.AddPool(key, loadData, 1);
@@ -124,8 +123,7 @@ public class FxManager : MonoBehaviour
     {
         GameObject loadData = null;
         // Split always returns at least one element, so this check never rejects a prefab path.
-        string[] tempStr = fx.m_prefab.Split('/');
-        if (tempStr.Length == 0)
+        if (fx.m_prefab.Split('/').Length == 0)
         {
             return null;
         }

@@ -22,7 +22,7 @@ public class IngameEffect : MonoBehaviour
 
 	private Vector3 m_effectPosition = Vector3.zero;
 
-	private Vector3 m_effectRotation = Vector3.zero;
+	private Vector3 m_effectLookTarget = Vector3.zero;
 
 	/// <summary>
 	/// The last instance to wake becomes the shared one; GetInstance returns null before any Awake.
@@ -71,14 +71,14 @@ public class IngameEffect : MonoBehaviour
 		{
 			this.m_maxFrame = 40;
 		}
-		// Must run before SetEffectMaterials, which sets up only the replay angles.
+		// Must run before PlayReplayAngle, which sets up only the replay angles.
 		if (this.m_cameraType >= IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_END)
 		{
 			this.SetCameraPosition(this.m_cameraType);
 			this.EndHomerunEffect();
 			return;
 		}
-		this.SetEffectMaterials();
+		this.PlayReplayAngle();
 		this.m_tootaMgr.Set_ShakeScreen();
 	}
 
@@ -109,7 +109,7 @@ public class IngameEffect : MonoBehaviour
 	/// NONE is skipped, so the first 20 steps after InitHomerunEffect only wait before the first
 	/// angle.
 	/// </summary>
-	private void SetEffectMaterials()
+	private void PlayReplayAngle()
 	{
 		if (this.GetCameraType() == IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_NONE)
 		{
@@ -129,19 +129,19 @@ public class IngameEffect : MonoBehaviour
 		{
 		case IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_EAST:
 			this.m_effectPosition = new Vector3(2.5f, 0.55f, -3f);
-			this.m_effectRotation = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
+			this.m_effectLookTarget = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
 			break;
 		case IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_NORTH:
 			this.m_effectPosition = new Vector3(2.5f, 1.5f, 3f);
-			this.m_effectRotation = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
+			this.m_effectLookTarget = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
 			break;
 		case IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_WEST:
 			this.m_effectPosition = new Vector3(-2.5f, 0.55f, 3f);
-			this.m_effectRotation = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
+			this.m_effectLookTarget = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
 			break;
 		case IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_SOUTH:
 			this.m_effectPosition = new Vector3(0f, 0.5f, -4f);
-			this.m_effectRotation = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
+			this.m_effectLookTarget = this.m_tootaMgr.m_tootaBallControl.m_StrikeCenterPosition;
 			break;
 		// Any other value restores the normal game camera angle.
 		default:
@@ -151,7 +151,7 @@ public class IngameEffect : MonoBehaviour
 		if (_type >= IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_EAST && _type <= IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_SOUTH)
 		{
 			this.m_tootaMgr.mainCamera_MoveTargetPos(this.m_effectPosition, 1f);
-			this.m_tootaMgr.mainCamera_RotateTarget(this.m_effectRotation, 1f);
+			this.m_tootaMgr.mainCamera_RotateTarget(this.m_effectLookTarget, 1f);
 		}
 	}
 

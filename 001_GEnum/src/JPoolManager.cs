@@ -190,10 +190,9 @@ public class JPoolManager
 
         // The keys are copied first because RemovePool edits the dictionary, and editing it while
         // enumerating throws InvalidOperationException.
-        var key = poolList.Keys;
         List<string> keyList = new List<string>();
 
-        foreach (var item in key)
+        foreach (var item in poolList.Keys)
         {
             keyList.Add(item);
         }

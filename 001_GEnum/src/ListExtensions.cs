@@ -57,8 +57,7 @@ public static class ListExtensions
         for (int i = 0; i < source.Count; i++)
         {
             // Clone is called directly, so every element must be non-null.
-            T data = (T)source[i].Clone();
-            temp.Add(data);
+            temp.Add((T)source[i].Clone());
         }
 
         return temp;
@@ -68,8 +67,7 @@ public static class ListExtensions
     #region 리스트에서 랜덤하게 하나 가져옴 
     public static T Select<T>(this List<T> source)
     {
-        int idx = Random.Range(0, source.Count);
-        return source[idx];
+        return source[Random.Range(0, source.Count)];
     }
     #endregion
 

@@ -133,9 +133,8 @@ public class SoundManager : MonoBehaviour
             var loadAsset = Resources.Load(audioFilePath);
             if (loadAsset == null)
                 return;
-            AudioClip tempClip = loadAsset as AudioClip;
 
-            AudioController.AddToCategory(audioCategory, tempClip, bufName);
+            AudioController.AddToCategory(audioCategory, loadAsset as AudioClip, bufName);
         }
 
         // Loop and DestroyOnLoad are rewritten on every call, so the latest call decides them for
