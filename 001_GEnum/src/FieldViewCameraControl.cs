@@ -175,7 +175,7 @@ public class FieldViewCameraControl : MonoBehaviour
 		Vector3 lookAtPoint = new Vector3(0, 0.4f, 18);
 		SetCameraPosition(new Vector3(0, 1.45f, -5.6f));
 		CameraRotate(lookAtPoint, 1);
-		if(PlayManager.GetInstance().m_iGameMode == 0 || PlayManager.GetInstance().m_iGameMode == 2)
+		if(PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Normal || PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Challenge)
 		{
 			CameraSetting(VIEW_TYPE.DEFENSE);
 		}
@@ -202,7 +202,7 @@ public class FieldViewCameraControl : MonoBehaviour
 
 		SetCameraPosition(Camera.main.transform.position);
 
-		if(PlayManager.GetInstance().m_iGameMode == 0 || PlayManager.GetInstance().m_iGameMode == 2)
+		if(PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Normal || PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Challenge)
 		{
 			CameraSetting(VIEW_TYPE.DEFENSE);
 		}

@@ -1760,11 +1760,11 @@ public class Fielder
 		this.m_sceneChangeType = Fielder.SceneChangeType.None;
 		GameManager.GetInstance().SaveRunnerState();
 		// Game modes 0 and 2 end on game count; mode 1 ends on elapsed time.
-		if (GameManager.GetInstance().m_gameCount >= GameManager.GAME_MAX && (PlayManager.GetInstance().m_iGameMode == 0 || PlayManager.GetInstance().m_iGameMode == 2))
+		if (GameManager.GetInstance().m_gameCount >= GameManager.GAME_MAX && (PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Normal || PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Challenge))
 		{
 			GameManager.GetInstance().MakeGameOver();
 		}
-		else if (GameManager.GetInstance().m_time >= GameManager.TIME_MAX && PlayManager.GetInstance().m_iGameMode == 1)
+		else if (GameManager.GetInstance().m_time >= GameManager.TIME_MAX && PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Redo)
 		{
 			GameManager.GetInstance().MakeGameOver();
 		}

@@ -167,7 +167,7 @@ public class PlayManager : MonoBehaviour
 		m_tootaMgr.m_tootaUIMgr.m_menuTitle.SetActive(false);
 
 		// Game mode 2 is the only mode that places score targets.
-		if (GetInstance().m_iGameMode == 2)
+		if (GetInstance().m_iGameMode == (int)GEnum.GameMode.Challenge)
 		{
 			MakeGameTarget();
 		}

@@ -15,7 +15,7 @@ public class SingleGameLoader : GameLoad
 	readonly int	m_gameMode;
 	int				m_step;
 
-	public SingleGameLoader() : this(0)
+	public SingleGameLoader() : this((int)GEnum.GameMode.Normal)
 	{
 	}
 

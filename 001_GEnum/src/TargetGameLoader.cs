@@ -3,7 +3,7 @@
 /// </summary>
 public class TargetGameLoader : SingleGameLoader
 {
-	public TargetGameLoader() : base(2)
+	public TargetGameLoader() : base((int)GEnum.GameMode.Challenge)
 	{
 	}
 }

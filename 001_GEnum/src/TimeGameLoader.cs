@@ -3,7 +3,7 @@
 /// </summary>
 public class TimeGameLoader : SingleGameLoader
 {
-	public TimeGameLoader() : base(1)
+	public TimeGameLoader() : base((int)GEnum.GameMode.Redo)
 	{
 	}
 }

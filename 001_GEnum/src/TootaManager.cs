@@ -111,7 +111,7 @@ public class TootaManager : MonoBehaviour
 			return;
 		}
 		GameManager gm = GameManager.GetInstance();
-		if (m_playMgr.m_iGameMode == 1 && !gm.m_timepause && gm.m_time < GameManager.TIME_MAX)
+		if (m_playMgr.m_iGameMode == (int)GEnum.GameMode.Redo && !gm.m_timepause && gm.m_time < GameManager.TIME_MAX)
 		{
 			gm.m_time += Time.deltaTime;
 		}
@@ -364,11 +364,11 @@ public class TootaManager : MonoBehaviour
 			m_defenceMgr.AddBatterIdx();
 		}
 
-		if (gm.m_gameCount >= GameManager.GAME_MAX && (m_playMgr.m_iGameMode == 0 || m_playMgr.m_iGameMode == 2))
+		if (gm.m_gameCount >= GameManager.GAME_MAX && (m_playMgr.m_iGameMode == (int)GEnum.GameMode.Normal || m_playMgr.m_iGameMode == (int)GEnum.GameMode.Challenge))
 		{
 			gm.MakeGameOver();
 		}
-		else if (gm.m_time >= GameManager.TIME_MAX && m_playMgr.m_iGameMode == 1)
+		else if (gm.m_time >= GameManager.TIME_MAX && m_playMgr.m_iGameMode == (int)GEnum.GameMode.Redo)
 		{
 			gm.MakeGameOver();
 		}

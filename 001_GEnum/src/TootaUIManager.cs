@@ -234,7 +234,7 @@ public class TootaUIManager : UIMainContainer
 		}
 
 		// Game modes 0 and 2 count outs. Any other mode shows the timer instead.
-		if (PlayManager.GetInstance().m_iGameMode == 0 || PlayManager.GetInstance().m_iGameMode == 2)
+		if (PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Normal || PlayManager.GetInstance().m_iGameMode == (int)GEnum.GameMode.Challenge)
         {
             this.m_inGameOutObj.SetActive(true);
         }
