@@ -178,12 +178,12 @@ public class GameTests : AtBatTestBase
         Vector3 look = Toota.m_tootaBallControl.m_StrikeCenterPosition;
         WaitFor(() => Toota.nowState == GEnum.TOOTA_STATE.TS_HITTING && Toota.m_tootaBallControl.GetRemainTime() <= 0.09f);
         Run("click SwingButton");
-        WaitFor(replay.IsRuntimeVirtualThread);
+        WaitFor(replay.IsReplaying);
 
         string shown = "";
         var angles = new List<IngameEffect.HOMERUNEFFECTCAMERA>();
         var poses = new List<Vector3>();
-        while (replay.IsRuntimeVirtualThread())
+        while (replay.IsReplaying())
         {
             IngameEffect.HOMERUNEFFECTCAMERA angle = replay.GetCameraType();
             if (angles.Count == 0 || angles[angles.Count - 1] != angle)

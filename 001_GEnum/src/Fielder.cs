@@ -6,7 +6,7 @@ public class Fielder
 
 	private bool missBallModifyFlag;
 
-	private float t = UnityEngine.Time.fixedDeltaTime;
+	private float m_stepTimeLeft = UnityEngine.Time.fixedDeltaTime;
 
 	public int throwKeyBase = 4;
 
@@ -1529,12 +1529,12 @@ public class Fielder
 	{
 		if (UnityEngine.Time.timeScale < 1.0)
 		{
-			this.t -= UnityEngine.Time.deltaTime;
-			if (this.t > 0f)
+			this.m_stepTimeLeft -= UnityEngine.Time.deltaTime;
+			if (this.m_stepTimeLeft > 0f)
 			{
 				return;
 			}
-			this.t = UnityEngine.Time.fixedDeltaTime + this.t;
+			this.m_stepTimeLeft = UnityEngine.Time.fixedDeltaTime + this.m_stepTimeLeft;
 		}
 		if (this.m_tempState == Fielder.State.None)
 		{

@@ -302,7 +302,7 @@ public class HitterControl : PlayerCtrl
 	public void HitterBaseBallUpdate()
 	{
 		this.UpdateLookAtWeight();
-		if (IngameEffect.GetInstance().IsRuntimeVirtualThread())
+		if (IngameEffect.GetInstance().IsReplaying())
 		{
 			AnimatorStateInfo stateInfo = this.m_animator.GetCurrentAnimatorStateInfo(0);
 			if (stateInfo.normalizedTime >= 0.14f && !this.m_effectPlay)

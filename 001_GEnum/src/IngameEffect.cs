@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Home-run replay: steps through east, north, west and south camera angles, re-running the swing
-/// at each, then ends. IsRuntimeVirtualThread tells other classes a replay is running.
+/// at each, then ends. IsReplaying tells other classes a replay is running.
 /// </summary>
 public class IngameEffect : MonoBehaviour
 {
@@ -10,7 +10,7 @@ public class IngameEffect : MonoBehaviour
 
 	private TootaManager m_tootaMgr;
 
-	public bool m_virtualThread;
+	public bool m_replaying;
 
 	private Vector3 _focusPos = Vector3.zero;
 
@@ -47,14 +47,14 @@ public class IngameEffect : MonoBehaviour
 		this.UpdateHomerunEffect();
 	}
 
-	public bool IsRuntimeVirtualThread()
+	public bool IsReplaying()
 	{
-		return this.m_virtualThread;
+		return this.m_replaying;
 	}
 
 	public void InitHomerunEffect()
 	{
-		this.m_virtualThread = true;
+		this.m_replaying = true;
 		this.m_cameraType = IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_NONE;
 		this.StartHomerunEffect(false);
 	}
@@ -84,7 +84,7 @@ public class IngameEffect : MonoBehaviour
 
 	private void EndHomerunEffect()
 	{
-		this.m_virtualThread = false;
+		this.m_replaying = false;
 		this.m_currentFrame = 0;
 		this.m_maxFrame = 0;
 		this.m_cameraType = IngameEffect.HOMERUNEFFECTCAMERA.HOMERUNEFFECTCAMERA_NONE;
@@ -157,7 +157,7 @@ public class IngameEffect : MonoBehaviour
 
 	private void UpdateHomerunEffect()
 	{
-		if (!this.IsRuntimeVirtualThread())
+		if (!this.IsReplaying())
 		{
 			return;
 		}

@@ -310,7 +310,7 @@ public class TootaManager : MonoBehaviour
 	{
 		IngameEffect.GetInstance().SetFocusPos(_hitPos);
 		IngameEffect.GetInstance().InitHomerunEffect();
-		while (IngameEffect.GetInstance().IsRuntimeVirtualThread())
+		while (IngameEffect.GetInstance().IsReplaying())
 		{
 			yield return null;
 		}
