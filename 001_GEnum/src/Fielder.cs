@@ -2,7 +2,7 @@ public class Fielder
 {
 	private bool flag;
 
-	private Fielder.stCatchAniInfo catchtimmingInfo;
+	private Fielder.stCatchAniInfo catchTimingInfo;
 
 	private bool missBallModifyFlag;
 
@@ -26,7 +26,7 @@ public class Fielder
 	/// Per-fielder state, indexed by fielder number 0..8; the number 10 is used throughout as "no
 	/// fielder".
 	/// </summary>
-	public Fielder.stFielder[] m_stFielder = new Fielder.stFielder[9];
+	public Fielder.stFielder[] m_stFielder = new Fielder.stFielder[FIELDER_NUM];
 
 	public UnityEngine.Vector3[] m_baseBackUpPosition = new UnityEngine.Vector3[4];
 
@@ -399,7 +399,7 @@ public class Fielder
 
 	public void FielderLoading()
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			this.SetFielderPrefab(i);
 		}
@@ -407,7 +407,7 @@ public class Fielder
 
 	public void SetFielder()
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			this.InitFielderPos(i, true);
 			this.SetFielderPos(i);
@@ -421,7 +421,7 @@ public class Fielder
 	/// </summary>
 	public void SetFielderOff(bool onoff)
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			if (i != 0)
 			{
@@ -506,7 +506,7 @@ public class Fielder
 			{
 				if (this.ball.m_position[i].y <= CATCH_HEIGHT)
 				{
-					for (int j = 0; j < 9; j++)
+					for (int j = 0; j < FIELDER_NUM; j++)
 					{
 						if (i > this.m_stFielder[j].waitFrame && this.m_stFielder[j].job == Fielder.Job.None && j != 0 && j != 1)
 						{
@@ -572,12 +572,10 @@ public class Fielder
 		this.m_dynamicCatch.part = 10;
 		this.m_divingCatch.part = 10;
 		this.m_slidingCatch.part = 10;
-		bool[] array = new bool[9];
-		int[] array2 = new int[9];
-		int[] catchBonus = new int[9];
-		for (int i = 0; i < 9; i++)
+		bool[] canField = new bool[FIELDER_NUM];
+		int[] catchBonus = new int[FIELDER_NUM];
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
-			array2[i] = 100;
 			catchBonus[i] = 100;
 		}
 		// Frames before 5 are skipped, and only frames where the ball is no higher than the
@@ -586,9 +584,9 @@ public class Fielder
 		{
 			if (this.ball.m_position[j].y <= JUMPCATCH_HEIGHT_MAX)
 			{
-				for (int k = 0; k < 9; k++)
+				for (int k = 0; k < FIELDER_NUM; k++)
 				{
-					array[k] = false;
+					canField[k] = false;
 				}
 				// Marks which fielders may field the ball by depth zone (z) and side (x): deep
 				// balls go only to outfielders, shallow balls to infielders plus pitcher and
@@ -597,81 +595,81 @@ public class Fielder
 				{
 					if (this.ball.m_position[j].x > 0f)
 					{
-						array[8] = true;
-						array[7] = true;
+						canField[8] = true;
+						canField[7] = true;
 					}
 					else
 					{
-						array[7] = true;
-						array[6] = true;
+						canField[7] = true;
+						canField[6] = true;
 					}
 				}
 				else if (this.ball.m_position[j].z > 50f)
 				{
 					if (this.ball.m_position[j].x > 0f)
 					{
-						array[8] = true;
-						array[2] = true;
+						canField[8] = true;
+						canField[2] = true;
 					}
 					else
 					{
-						array[6] = true;
-						array[3] = true;
+						canField[6] = true;
+						canField[3] = true;
 					}
-					array[7] = true;
-					array[5] = true;
-					array[4] = true;
+					canField[7] = true;
+					canField[5] = true;
+					canField[4] = true;
 				}
 				else if (this.ball.m_position[j].z > 30f)
 				{
 					if (this.ball.m_position[j].x > 0f)
 					{
-						array[2] = true;
+						canField[2] = true;
 					}
 					else
 					{
-						array[3] = true;
+						canField[3] = true;
 					}
-					array[5] = true;
-					array[4] = true;
+					canField[5] = true;
+					canField[4] = true;
 				}
 				else if (this.ball.m_position[j].z > 0f)
 				{
 					if (this.ball.m_position[j].x > 0f)
 					{
-						array[2] = true;
+						canField[2] = true;
 					}
 					else
 					{
-						array[3] = true;
+						canField[3] = true;
 					}
-					array[5] = true;
-					array[4] = true;
-					array[0] = true;
-					array[1] = true;
+					canField[5] = true;
+					canField[4] = true;
+					canField[0] = true;
+					canField[1] = true;
 				}
 				else
 				{
 					if (this.ball.m_position[j].x > 0f)
 					{
-						array[2] = true;
+						canField[2] = true;
 					}
 					else
 					{
-						array[3] = true;
+						canField[3] = true;
 					}
-					array[1] = true;
-					array[0] = true;
+					canField[1] = true;
+					canField[0] = true;
 				}
 				// Reset per frame so the normal catcher is the closest eligible fielder at the
 				// earliest reachable frame.
 				nearestDis = 10000f;
-				for (int l = 0; l < 9; l++)
+				for (int l = 0; l < FIELDER_NUM; l++)
 				{
 					// A fielder cannot be considered before its reaction wait frame has passed.
 					if (j > this.m_stFielder[l].waitFrame)
 					{
-						if (array[l])
+						if (canField[l])
 						{
 							distance = Common.DistanceXZ(this.m_stFielder[l].pos, this.ball.m_position[j]);
 							distanceRun = this.GetDistanceRun(j - this.m_stFielder[l].waitFrame, l);
@@ -983,8 +981,8 @@ public class Fielder
 		}
 		if (this.m_slidingCatch.part != 10)
 		{
-			int ability2 = 0;
-			this.m_slidingCatch.bSuc = this.GetSlidingCatchRate(ability2, this.m_slidingCatch.part);
+			int ability = 0;
+			this.m_slidingCatch.bSuc = this.GetSlidingCatchRate(ability, this.m_slidingCatch.part);
 			this.m_slidingCatch.cbPos = this.ball.m_position[this.m_slidingCatch.cbFrame];
 			this.m_slidingCatch.caPos = this.ball.m_position[this.m_slidingCatch.cbFrame];
 			float angle = Common.Angle(this.m_slidingCatch.cbPos.x - this.m_stFielder[this.m_slidingCatch.part].pos.x, this.m_slidingCatch.cbPos.z - this.m_stFielder[this.m_slidingCatch.part].pos.z);
@@ -992,8 +990,8 @@ public class Fielder
 		}
 		if (this.m_divingCatch.part != 10)
 		{
-			int ability3 = 100;
-			this.m_divingCatch.bSuc = this.GetDivingCatchRate(ability3, this.m_divingCatch.part);
+			int ability = 100;
+			this.m_divingCatch.bSuc = this.GetDivingCatchRate(ability, this.m_divingCatch.part);
 			this.m_divingCatch.caPos.Set(this.ball.m_position[this.m_divingCatch.cbFrame].x, this.ball.m_position[this.m_divingCatch.cbFrame].y, this.ball.m_position[this.m_divingCatch.cbFrame].z);
 			this.m_divingCatch.cbPos.Set(this.ball.m_position[this.m_divingCatch.cbFrame].x, this.ball.m_position[this.m_divingCatch.cbFrame].y, this.ball.m_position[this.m_divingCatch.cbFrame].z);
 		}
@@ -1004,7 +1002,7 @@ public class Fielder
 			this.m_normalCatch.cbPos.Set(this.ball.m_position[this.ball.m_checkTotalFrame].x, this.ball.m_position[this.ball.m_checkTotalFrame].y, this.ball.m_position[this.ball.m_checkTotalFrame].z);
 			this.m_normalCatch.part = 0;
 			nearestDis = 10000f;
-			for (int m = 0; m < 9; m++)
+			for (int m = 0; m < FIELDER_NUM; m++)
 			{
 				if (this.m_stFielder[m].job == Fielder.Job.None)
 				{
@@ -1092,14 +1090,14 @@ public class Fielder
 		{
 			return true;
 		}
-		float num = 5f;
-		float num2 = 98f;
-		float num3 = 0.695f;
+		float amplitude = 5f;
+		float center = 98f;
+		float angleStep = 0.695f;
 		if (ability < 20)
 		{
 			ability = 20;
 		}
-		int ratio = Common.RoundToInt(Common.Sin((float)(ability - 20) * num3) * num + num2);
+		int ratio = Common.RoundToInt(Common.Sin((ability - 20) * angleStep) * amplitude + center);
 		return DefenceManager.GetRandomRatio(ratio);
 	}
 
@@ -1203,7 +1201,7 @@ public class Fielder
 			if (this.m_normalCatch.cbFrame <= this.ball.m_boundFrame)
 			{
 				this.m_stFielder[this.m_normalCatch.part].waitFrame -= 15;
-				if (Common.GetArcMaxHeight(this.ball.m_startV, this.ball.m_startAngleY, 9.8f) > 5f || this.ball.m_startAngleY > 25f)
+				if (Common.GetArcMaxHeight(this.ball.m_startV, this.ball.m_startAngleY, Ball.GRAVITY) > 5f || this.ball.m_startAngleY > 25f)
 				{
 					if (this.m_normalCatch.dis < -2f && this.m_normalCatch.cbPos.y > 1.2f)
 					{
@@ -1219,14 +1217,14 @@ public class Fielder
 			this.m_dynamicCatch.type = FielderCatchingType.NormalCatch;
 			if (this.m_dynamicCatch.cbPos.y < 0.5 && this.m_dynamicCatch.cbFrame > this.ball.m_boundFrame)
 			{
-				float num2 = 0f;
+				float ballSpeed = 0f;
 				if (this.m_dynamicCatch.cbFrame > this.ball.m_checkTotalFrame)
 				{
-					num2 = this.ball.m_velocity[this.ball.m_checkTotalFrame];
+					ballSpeed = this.ball.m_velocity[this.ball.m_checkTotalFrame];
 				}
 				else
 				{
-					num2 = this.ball.m_velocity[this.m_dynamicCatch.cbFrame];
+					ballSpeed = this.ball.m_velocity[this.m_dynamicCatch.cbFrame];
 				}
 				if (this.m_dynamicCatch.dis < -2f)
 				{
@@ -1400,7 +1398,7 @@ public class Fielder
 		this.m_divingCatch.bSuc = true;
 		this.m_slidingCatch.bSuc = true;
 		this.m_dynamicCatch.bSuc = true;
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			if (this.m_stFielder[i].job == Fielder.Job.NormalCatcher || this.m_stFielder[i].job == Fielder.Job.DynamicCatcher || this.m_stFielder[i].job == Fielder.Job.SlidingCatcher || this.m_stFielder[i].job == Fielder.Job.DivingCatcher || this.m_stFielder[i].job == Fielder.Job.BackUpCatcher)
 			{
@@ -1413,16 +1411,16 @@ public class Fielder
 		{
 			startFrame = this.ball.m_boundFrame + 1;
 		}
-		UnityEngine.Vector3[] startPos = new UnityEngine.Vector3[9];
-		int[] waitFrames = new int[9];
-		for (int j = 0; j < 9; j++)
+		UnityEngine.Vector3[] startPos = new UnityEngine.Vector3[FIELDER_NUM];
+		int[] waitFrames = new int[FIELDER_NUM];
+		for (int j = 0; j < FIELDER_NUM; j++)
 		{
 			startPos[j] = this.GetAniEndPos(j);
 			waitFrames[j] = this.m_stFielder[j].waitFrame;
 		}
 		for (int k = startFrame; k <= this.ball.m_checkTotalFrame; k++)
 		{
-			for (int l = 0; l < 9; l++)
+			for (int l = 0; l < FIELDER_NUM; l++)
 			{
 				if (k - this.ball.m_frame > waitFrames[l])
 				{
@@ -1482,7 +1480,7 @@ public class Fielder
 			this.m_normalCatch.part = 0;
 			float minMoveDis = 10000f;
 			float moveDis;
-			for (int m = 0; m < 9; m++)
+			for (int m = 0; m < FIELDER_NUM; m++)
 			{
 				if (this.m_stFielder[m].job == Fielder.Job.None || this.m_stFielder[m].job == Fielder.Job.BallFollower || this.m_stFielder[m].job == Fielder.Job.BallFollowerSlow)
 				{
@@ -1567,8 +1565,7 @@ public class Fielder
 			UnityEngine.Vector3 prePos = this.m_stFielder[part].prePos;
 			if (position != pos)
 			{
-				UnityEngine.Vector3 b = (pos - prePos) * UnityEngine.Time.timeScale;
-				this.m_stFielder[part].fielderPrefab.position = position + b;
+				this.m_stFielder[part].fielderPrefab.position = position + (pos - prePos) * UnityEngine.Time.timeScale;
 			}
 		}
 	}
@@ -1772,7 +1769,7 @@ public class Fielder
 
 	public void SetAllNoneJob()
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			this.m_stFielder[i].secondJob = Fielder.Job.None;
 			this.SetJob(i, Fielder.Job.None);
@@ -1824,7 +1821,7 @@ public class Fielder
 	private void CheckDirectThrow(int part)
 	{
 		int ability = 100;
-		int ratio = (int)(Common.Sin((float)(ability - 20) * 0.695f) * 50f + 50f);
+		int ratio = (int)(Common.Sin((ability - 20) * 0.695f) * 50f + 50f);
 		if (this.m_ballWho == part && DefenceManager.GetRandomRatio(ratio) && GameManager.GetInstance().m_outCount < GameManager.OUT_MAX)
 		{
 			Fielder.Job job = this.m_stFielder[part].job;
@@ -1871,9 +1868,9 @@ public class Fielder
 	/// </summary>
 	public void FielderProc(int part)
 	{
-		ref Fielder.stFielder ptr = ref this.m_stFielder[part];
-		int waitFrame = ptr.waitFrame - 1;
-		ptr.waitFrame = waitFrame;
+		ref Fielder.stFielder fielder = ref this.m_stFielder[part];
+		int waitFrame = fielder.waitFrame - 1;
+		fielder.waitFrame = waitFrame;
 		// While waiting, root-motion animations drive the position instead of logic.
 		if (waitFrame >= 0)
 		{
@@ -1972,8 +1969,8 @@ public class Fielder
 		{
 			// Maps BackUp_1B..BackUp_Home (enum 13..16) to base indices 3..0, matching
 			// m_baseBackUpPosition.
-			RunStep runStep2 = this.RunningProc(part, this.m_baseBackUpPosition[16 - (int)this.m_stFielder[part].job], true);
-			if (runStep2 == RunStep.StandPlay || runStep2 == RunStep.Standing)
+			RunStep runStep = this.RunningProc(part, this.m_baseBackUpPosition[16 - (int)this.m_stFielder[part].job], true);
+			if (runStep == RunStep.StandPlay || runStep == RunStep.Standing)
 			{
 				this.SetAngleBall(part);
 			}
@@ -2018,9 +2015,7 @@ public class Fielder
 			this.NoneJobProc(part);
 			break;
 		}
-		ptr = ref this.m_stFielder[part];
-		waitFrame = ptr.jobFrame;
-		ptr.jobFrame = waitFrame + 1;
+		this.m_stFielder[part].jobFrame++;
 		this.SetFielderPos(part);
 	}
 
@@ -2032,7 +2027,7 @@ public class Fielder
 	{
 		if (this.m_ballWho != 10)
 		{
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < FIELDER_NUM; i++)
 			{
 				if (this.m_stFielder[i].job != Fielder.Job.NormalCatcher && this.m_stFielder[i].job != Fielder.Job.DynamicCatcher && this.m_stFielder[i].job != Fielder.Job.SlidingCatcher && this.m_stFielder[i].job != Fielder.Job.DivingCatcher && this.m_stFielder[i].job != Fielder.Job.None && this.m_stFielder[i].job != Fielder.Job.Relayer && this.m_stFielder[i].job != Fielder.Job.Cover_2B && this.m_stFielder[i].job != Fielder.Job.Cover_Home)
 				{
@@ -2040,25 +2035,25 @@ public class Fielder
 				}
 			}
 		}
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
-		if (stCatchAniInfo.part >= 6)
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
+		if (catchInfo.part >= 6)
 		{
 			if (this.m_relayerWho != 10)
 			{
-				UnityEngine.Vector3 vector = this.FielderBasePos(this.m_throwBase);
+				UnityEngine.Vector3 basePos = this.FielderBasePos(this.m_throwBase);
 				if (this.m_throwBase == 0)
 				{
 					// The relay point sits 54% of the way toward the catch for home and 45.4%
 					// otherwise; throws to no base use the mound as the anchor.
-					this.m_relayerPos = vector + (stCatchAniInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.54f;
+					this.m_relayerPos = basePos + (catchInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.54f;
 				}
 				else if (this.m_throwBase != 4)
 				{
-					this.m_relayerPos = vector + (stCatchAniInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.454f;
+					this.m_relayerPos = basePos + (catchInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.454f;
 				}
 				else
 				{
-					this.m_relayerPos = BallPark.m_moundPosition + (stCatchAniInfo.cbPos - BallPark.m_moundPosition) * 0.454f;
+					this.m_relayerPos = BallPark.m_moundPosition + (catchInfo.cbPos - BallPark.m_moundPosition) * 0.454f;
 				}
 			}
 			else
@@ -2080,7 +2075,7 @@ public class Fielder
 	{
 		if (this.m_ballWho != 10)
 		{
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < FIELDER_NUM; i++)
 			{
 				if (this.m_stFielder[i].job != Fielder.Job.NormalCatcher && this.m_stFielder[i].job != Fielder.Job.DynamicCatcher && this.m_stFielder[i].job != Fielder.Job.SlidingCatcher && this.m_stFielder[i].job != Fielder.Job.DivingCatcher && this.m_stFielder[i].job != Fielder.Job.None && this.m_stFielder[i].job != Fielder.Job.Relayer && this.m_stFielder[i].job != Fielder.Job.Cover_2B && this.m_stFielder[i].job != Fielder.Job.Cover_Home)
 				{
@@ -2088,26 +2083,26 @@ public class Fielder
 				}
 			}
 		}
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
-		if (stCatchAniInfo.part < 6 && this.m_relayerWho != 10)
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
+		if (catchInfo.part < 6 && this.m_relayerWho != 10)
 		{
 			this.SetJob(this.m_relayerWho, Fielder.Job.None);
 			this.SetRelayerJob();
 		}
 		else
 		{
-			UnityEngine.Vector3 vector = this.FielderBasePos(this.m_throwBase);
+			UnityEngine.Vector3 basePos = this.FielderBasePos(this.m_throwBase);
 			if (this.m_throwBase == 0)
 			{
-				this.m_relayerPos = vector + (stCatchAniInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.54f;
+				this.m_relayerPos = basePos + (catchInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.54f;
 			}
 			else if (this.m_throwBase != 4)
 			{
-				this.m_relayerPos = vector + (stCatchAniInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.454f;
+				this.m_relayerPos = basePos + (catchInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.454f;
 			}
 			else
 			{
-				this.m_relayerPos = BallPark.m_moundPosition + (stCatchAniInfo.cbPos - BallPark.m_moundPosition) * 0.454f;
+				this.m_relayerPos = BallPark.m_moundPosition + (catchInfo.cbPos - BallPark.m_moundPosition) * 0.454f;
 			}
 		}
 		this.SetBaseCoverJob2(3);
@@ -2118,7 +2113,7 @@ public class Fielder
 	{
 		if (this.m_ballWho != 10)
 		{
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < FIELDER_NUM; i++)
 			{
 				if (this.m_stFielder[i].job != Fielder.Job.NormalCatcher && this.m_stFielder[i].job != Fielder.Job.DynamicCatcher && this.m_stFielder[i].job != Fielder.Job.SlidingCatcher && this.m_stFielder[i].job != Fielder.Job.DivingCatcher && this.m_stFielder[i].job != Fielder.Job.None && this.m_stFielder[i].job != Fielder.Job.Cover_2B && this.m_stFielder[i].job != Fielder.Job.Cover_Home)
 				{
@@ -2151,23 +2146,23 @@ public class Fielder
 
 	private void SetBaseBackUpPos(UnityEngine.Vector3 catchPos, int throwB, int dis)
 	{
-		float num = Common.Angle(this.FielderBasePos(throwB).x - catchPos.x, this.FielderBasePos(this.m_throwBase).z - catchPos.z);
-		this.m_baseBackUpPosition[throwB].x = this.FielderBasePos(throwB).x + (float)dis * Common.Cos(num);
-		this.m_baseBackUpPosition[throwB].z = this.FielderBasePos(throwB).z + (float)dis * Common.Sin(num);
+		float angle = Common.Angle(this.FielderBasePos(throwB).x - catchPos.x, this.FielderBasePos(this.m_throwBase).z - catchPos.z);
+		this.m_baseBackUpPosition[throwB].x = this.FielderBasePos(throwB).x + dis * Common.Cos(angle);
+		this.m_baseBackUpPosition[throwB].z = this.FielderBasePos(throwB).z + dis * Common.Sin(angle);
 	}
 
 	public void SetBaseCoverBackUpJob(UnityEngine.Vector3 catchPos, int throwB)
 	{
-		float num = 0f;
+		float angle = 0f;
 		if (throwB != 4)
 		{
-			num = Common.Angle(this.FielderBasePos(this.m_throwBase).x - catchPos.x, this.FielderBasePos(this.m_throwBase).z - catchPos.z);
+			angle = Common.Angle(this.FielderBasePos(this.m_throwBase).x - catchPos.x, this.FielderBasePos(this.m_throwBase).z - catchPos.z);
 		}
 		if (this.m_stFielder[0].job == Fielder.Job.None)
 		{
 			if (throwB == 3)
 			{
-				if (num < -110f && num > -150f)
+				if (angle < -110f && angle > -150f)
 				{
 					this.SetJob(GEnum.DEFENCEPOSION.P, Fielder.Job.BackUp_1B);
 					this.SetBaseBackUpPos(catchPos, throwB, 12);
@@ -2175,13 +2170,13 @@ public class Fielder
 			}
 			else if (throwB == 2)
 			{
-				if (num < -30f && num > -150f)
+				if (angle < -30f && angle > -150f)
 				{
 					this.SetJob(GEnum.DEFENCEPOSION.P, Fielder.Job.BackUp_2B);
 					this.SetBaseBackUpPos(catchPos, throwB, 15);
 				}
 			}
-			else if (throwB == 1 && num < -30f && num > -110f)
+			else if (throwB == 1 && angle < -30f && angle > -110f)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.P, Fielder.Job.BackUp_3B);
 				this.SetBaseBackUpPos(catchPos, throwB, 12);
@@ -2191,13 +2186,13 @@ public class Fielder
 		{
 			if (throwB == 2 && this.GetPartJob(Fielder.Job.BackUp_2B) == 10)
 			{
-				if (num > 90f || num < -90f)
+				if (angle > 90f || angle < -90f)
 				{
 					this.SetJob(GEnum.DEFENCEPOSION.SS, Fielder.Job.BackUp_2B);
 					this.SetBaseBackUpPos(catchPos, throwB, 12);
 				}
 			}
-			else if (throwB == 1 && this.GetPartJob(Fielder.Job.BackUp_3B) == 10 && num > 90f)
+			else if (throwB == 1 && this.GetPartJob(Fielder.Job.BackUp_3B) == 10 && angle > 90f)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.SS, Fielder.Job.BackUp_3B);
 				this.SetBaseBackUpPos(catchPos, throwB, 12);
@@ -2207,13 +2202,13 @@ public class Fielder
 		{
 			if (throwB == 2)
 			{
-				if (num < 90f && num > -90f && this.GetPartJob(Fielder.Job.BackUp_2B) == 10)
+				if (angle < 90f && angle > -90f && this.GetPartJob(Fielder.Job.BackUp_2B) == 10)
 				{
 					this.SetJob(GEnum.DEFENCEPOSION.B2, Fielder.Job.BackUp_2B);
 					this.SetBaseBackUpPos(catchPos, throwB, 12);
 				}
 			}
-			else if (throwB == 3 && num < 135f && num > 45f && this.GetPartJob(Fielder.Job.BackUp_1B) == 10)
+			else if (throwB == 3 && angle < 135f && angle > 45f && this.GetPartJob(Fielder.Job.BackUp_1B) == 10)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.B2, Fielder.Job.BackUp_1B);
 				this.SetBaseBackUpPos(catchPos, throwB, 12);
@@ -2223,13 +2218,13 @@ public class Fielder
 		{
 			if (throwB == 3)
 			{
-				if (num < -90f && num > -135f && this.GetPartJob(Fielder.Job.BackUp_1B) == 10)
+				if (angle < -90f && angle > -135f && this.GetPartJob(Fielder.Job.BackUp_1B) == 10)
 				{
 					this.SetJob(GEnum.DEFENCEPOSION.C, Fielder.Job.BackUp_1B);
 					this.SetBaseBackUpPos(catchPos, throwB, 25);
 				}
 			}
-			else if (throwB == 1 && num < -45f && num > -90f && this.GetPartJob(Fielder.Job.BackUp_3B) == 10)
+			else if (throwB == 1 && angle < -45f && angle > -90f && this.GetPartJob(Fielder.Job.BackUp_3B) == 10)
 			{
 				this.SetJob(GEnum.DEFENCEPOSION.C, Fielder.Job.BackUp_3B);
 				this.SetBaseBackUpPos(catchPos, throwB, 25);
@@ -2280,12 +2275,12 @@ public class Fielder
 	/// </summary>
 	private void SetSecondJob()
 	{
-		int baseCover = this.GetBaseCover(3);
-		int baseCover2 = this.GetBaseCover(2);
-		int baseCover3 = this.GetBaseCover(1);
-		int baseCover4 = this.GetBaseCover(0);
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
-		if (baseCover == 10)
+		int firstCover = this.GetBaseCover(3);
+		int secondCover = this.GetBaseCover(2);
+		int thirdCover = this.GetBaseCover(1);
+		int homeCover = this.GetBaseCover(0);
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
+		if (firstCover == 10)
 		{
 			if (this.m_ballWho == 2)
 			{
@@ -2296,7 +2291,7 @@ public class Fielder
                 this.m_stFielder[2].secondJob = Fielder.Job.Cover_1B;
 			}
 		}
-		if (baseCover2 == 10)
+		if (secondCover == 10)
 		{
 			if (this.m_ballWho == 4)
 			{
@@ -2306,7 +2301,7 @@ public class Fielder
 			{
                 this.m_stFielder[4].secondJob = Fielder.Job.Cover_2B;
 			}
-			else if (stCatchAniInfo.cbPos.x < 0f)
+			else if (catchInfo.cbPos.x < 0f)
 			{
                 this.m_stFielder[4].secondJob = Fielder.Job.Cover_2B;
 			}
@@ -2323,11 +2318,11 @@ public class Fielder
 	/// </summary>
 	private void SetRelayerJob()
 	{
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
 		this.m_relayerWho = 10;
-		if (stCatchAniInfo.part == 7 || stCatchAniInfo.part == 6 || stCatchAniInfo.part == 8)
+		if (catchInfo.part == 7 || catchInfo.part == 6 || catchInfo.part == 8)
 		{
-			if (stCatchAniInfo.cbPos.x < 0f)
+			if (catchInfo.cbPos.x < 0f)
 			{
 				if (this.m_dynamicCatch.part != 5 && this.m_divingCatch.part != 5 && this.m_slidingCatch.part != 5)
 				{
@@ -2340,18 +2335,18 @@ public class Fielder
 				this.SetJob(GEnum.DEFENCEPOSION.B2, Fielder.Job.Relayer);
 				this.m_relayerWho = 4;
 			}
-			UnityEngine.Vector3 vector = this.FielderBasePos(this.m_throwBase);
+			UnityEngine.Vector3 basePos = this.FielderBasePos(this.m_throwBase);
 			if (this.m_throwBase == 0)
 			{
-				this.m_relayerPos = vector + (stCatchAniInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.54f;
+				this.m_relayerPos = basePos + (catchInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.54f;
 			}
 			else if (this.m_throwBase != 4)
 			{
-				this.m_relayerPos = vector + (stCatchAniInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.454f;
+				this.m_relayerPos = basePos + (catchInfo.cbPos - this.FielderBasePos(this.m_throwBase)) * 0.454f;
 			}
 			else
 			{
-				this.m_relayerPos = BallPark.m_moundPosition + (stCatchAniInfo.cbPos - BallPark.m_moundPosition) * 0.454f;
+				this.m_relayerPos = BallPark.m_moundPosition + (catchInfo.cbPos - BallPark.m_moundPosition) * 0.454f;
 			}
 		}
 	}
@@ -2363,44 +2358,44 @@ public class Fielder
 	public void SetBaseCoverJob2(int b)
 	{
 		
-		int num = this.GetBaseCover(b);
-		if (b != 4 && num == 10)
+		int cover = this.GetBaseCover(b);
+		if (b != 4 && cover == 10)
 		{
-			float num2 = 10000f;
-			for (int i = 0; i < 9; i++)
+			float nearestDis = 10000f;
+			for (int i = 0; i < FIELDER_NUM; i++)
 			{
 				if (this.m_stFielder[i].job != Fielder.Job.NormalCatcher)
 				{
-					float num3 = Common.DistanceXZ(this.FielderBasePos(b), this.m_stFielder[i].pos);
-					if (num3 < num2)
+					float distance = Common.DistanceXZ(this.FielderBasePos(b), this.m_stFielder[i].pos);
+					if (distance < nearestDis)
 					{
-						num2 = num3;
-						num = i;
+						nearestDis = distance;
+						cover = i;
 					}
 				}
 			}
 			if (b == 3)
 			{
-				this.SetJob(num, Fielder.Job.Cover_1B);
+				this.SetJob(cover, Fielder.Job.Cover_1B);
 			}
 			else if (b == 2)
 			{
-				this.SetJob(num, Fielder.Job.Cover_2B);
+				this.SetJob(cover, Fielder.Job.Cover_2B);
 			}
 			else if (b == 1)
 			{
-				this.SetJob(num, Fielder.Job.Cover_3B);
+				this.SetJob(cover, Fielder.Job.Cover_3B);
 			}
 			else if (b == 0)
 			{
-				this.SetJob(num, Fielder.Job.Cover_Home);
+				this.SetJob(cover, Fielder.Job.Cover_Home);
 			}
 		}
 	}
 
 	private void SetBaseCoverJob()
 	{
-		Fielder.stCatchAniInfo stCatchAniInfo = this.CheckCatchInfo();
+		Fielder.stCatchAniInfo catchInfo = this.CheckCatchInfo();
 		int baseCover = this.GetBaseCover(3);
 		if (baseCover == 10)
 		{
@@ -2416,7 +2411,7 @@ public class Fielder
 		baseCover = this.GetBaseCover(2);
 		if (baseCover == 10)
 		{
-			if (stCatchAniInfo.cbPos.x < 0f)
+			if (catchInfo.cbPos.x < 0f)
 			{
 				if (this.m_normalCatch.part != 4 && this.m_dynamicCatch.part != 4 && this.m_divingCatch.part != 4 && this.m_slidingCatch.part != 4)
 				{
@@ -2444,12 +2439,12 @@ public class Fielder
 				this.SetJob(GEnum.DEFENCEPOSION.B3, Fielder.Job.Cover_3B);
 			}
 		}
-		bool flag = true;
+		bool coverHome = true;
 		if (DefenceManager.GetInstance().m_status == DefenceManager.Status.Hitting && this.ball.m_startAngleX > 180f)
 		{
-			flag = false;
+			coverHome = false;
 		}
-		if (flag)
+		if (coverHome)
 		{
 			baseCover = this.GetBaseCover(0);
 		}
@@ -2474,12 +2469,12 @@ public class Fielder
 		short[] relayFrames = new short[4];
 		bool[] baseTags = new bool[4];
 		bool[] skipRelay = new bool[4];
-		int num3 = 100;
+		int ability = 100;
 		if (this.throwKeyBase != 4)
 		{
 			this.SetBaseCoverJob2(this.throwKeyBase);
 		}
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			this.m_stFielder[i].tInfo.luckFlag = false;
 		}
@@ -2529,7 +2524,7 @@ public class Fielder
 				float toRelayDis = Common.DistanceXZ(this.m_stFielder[info.part].pos, relayPositions[b]);
 				float relayToBaseDis = Common.DistanceXZ(relayPositions[b], this.FielderBasePos(b));
 				// Random threshold 60 plus up to 12 units.
-				float relayMinDis = (float)(60 + DefenceManager.GetRandomValue(0, num3 / 50 + 10));
+				float relayMinDis = 60 + DefenceManager.GetRandomValue(0, ability / 50 + 10);
 				// The relay is skipped when it is near the base, the holder is close, or the
 				// detour exceeds 20% over the direct distance.
 				if (relayToBaseDis < 20f || throwDis < relayMinDis || toRelayDis + relayToBaseDis > throwDis * 1.2f)
@@ -2593,7 +2588,7 @@ public class Fielder
 				{
 					this.SetSceneChange(Fielder.SceneChangeType.None, 35);
 				}
-				for (int j = 0; j < 9; j++)
+				for (int j = 0; j < FIELDER_NUM; j++)
 				{
 					if (this.m_stFielder[j].job != Fielder.Job.DockOut)
 					{
@@ -2754,7 +2749,7 @@ public class Fielder
 			{
 				this.SetSceneChange(Fielder.SceneChangeType.None, 35);
 			}
-			for (int j = 0; j < 9; j++)
+			for (int j = 0; j < FIELDER_NUM; j++)
 			{
 				if (this.m_stFielder[j].job != Fielder.Job.DockOut)
 				{
@@ -2957,7 +2952,7 @@ public class Fielder
 						DefenceManager.GetInstance().m_defenceUI.inGameCatchTimmingUI.transform.localPosition = UnityEngine.Vector3.zero;
 						DefenceManager.GetInstance().m_defenceUI.inGameCatchTimmingUI.Set();
 						DefenceManager.GetInstance().m_defenceUI.inGameCatchTimmingUI.onResult = new InGameCatchTimmingUI.OnResult(this.CatchTimmingResult);
-						this.catchtimmingInfo = info;
+						this.catchTimingInfo = info;
 						this.m_catchMiss = true;
 					}
 				}
@@ -3112,19 +3107,19 @@ public class Fielder
 		{
 			success = true;
 		}
-		if (this.catchtimmingInfo.Equals(this.m_divingCatch))
+		if (this.catchTimingInfo.Equals(this.m_divingCatch))
 		{
 			this.m_divingCatch.bSuc = success;
 		}
-		else if (this.catchtimmingInfo.Equals(this.m_dynamicCatch))
+		else if (this.catchTimingInfo.Equals(this.m_dynamicCatch))
 		{
 			this.m_dynamicCatch.bSuc = success;
 		}
-		else if (this.catchtimmingInfo.Equals(this.m_slidingCatch))
+		else if (this.catchTimingInfo.Equals(this.m_slidingCatch))
 		{
 			this.m_slidingCatch.bSuc = success;
 		}
-		else if (this.catchtimmingInfo.Equals(this.m_normalCatch))
+		else if (this.catchTimingInfo.Equals(this.m_normalCatch))
 		{
 			this.m_normalCatch.bSuc = success;
 		}
@@ -3137,7 +3132,7 @@ public class Fielder
 	/// </summary>
 	public void BallBoxing()
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			if (Common.DistanceXZ(this.m_stFielder[i].pos, this.ball.GetCurrPos3()) < 3f)
 			{
@@ -3167,7 +3162,7 @@ public class Fielder
 		info = new Fielder.stCatchAniInfo();
 		info.part = 10;
 		this.m_relayerWho = 10;
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			this.SetJob(i, Fielder.Job.None);
 			if (this.m_stFielder[i].fam.CurrentAniType() == FielderAniType.CatchBefore)
@@ -3236,7 +3231,7 @@ public class Fielder
 						{
 							this.SetSceneChange(Fielder.SceneChangeType.None, 35);
 						}
-						for (int i = 0; i < 9; i++)
+						for (int i = 0; i < FIELDER_NUM; i++)
 						{
 							if (this.m_stFielder[i].job != Fielder.Job.DockOut)
 							{
@@ -3821,30 +3816,30 @@ public class Fielder
 	{
 		if (this.m_state == Fielder.State.Catching)
 		{
-			UnityEngine.Vector3 back = UnityEngine.Vector3.zero;
+			UnityEngine.Vector3 followPos = UnityEngine.Vector3.zero;
 			if (this.ball.m_bBound && this.ball.m_bFoulAngle)
 			{
-				back = this.ball.m_position[this.ball.m_boundFrame];
+				followPos = this.ball.m_position[this.ball.m_boundFrame];
 			}
 			else if (this.m_normalCatch.part != 10)
 			{
-				back = this.m_normalCatch.cbPos;
+				followPos = this.m_normalCatch.cbPos;
 			}
 			else
 			{
-				back = this.ball.m_position[this.ball.m_checkTotalFrame];
+				followPos = this.ball.m_position[this.ball.m_checkTotalFrame];
 			}
-			if (this.m_stFielder[part].cInfo.cbPos != back)
+			if (this.m_stFielder[part].cInfo.cbPos != followPos)
 			{
-				this.m_stFielder[part].cInfo.cbPos = back;
-				this.SetTargetAngle(back, part);
+				this.m_stFielder[part].cInfo.cbPos = followPos;
+				this.SetTargetAngle(followPos, part);
 			}
-			if (Common.DistanceXZ(this.m_stFielder[part].pos, back) < 8f)
+			if (Common.DistanceXZ(this.m_stFielder[part].pos, followPos) < 8f)
 			{
 				this.SetJob(part, Fielder.Job.None);
 				return;
 			}
-			this.RunningProc(part, back, true);
+			this.RunningProc(part, followPos, true);
 		}
 	}
 
@@ -3856,40 +3851,40 @@ public class Fielder
 	{
 		if (this.m_state == Fielder.State.Catching)
 		{
-			UnityEngine.Vector3 back = UnityEngine.Vector3.zero;
+			UnityEngine.Vector3 followPos = UnityEngine.Vector3.zero;
 			if (this.ball.m_bBound && this.ball.m_bFoulAngle)
 			{
-				back = this.ball.m_position[this.ball.m_boundFrame];
+				followPos = this.ball.m_position[this.ball.m_boundFrame];
 			}
 			else if (this.m_normalCatch.part != 10)
 			{
-				back = this.m_normalCatch.cbPos;
+				followPos = this.m_normalCatch.cbPos;
 			}
 			else
 			{
-				back = this.ball.m_position[this.ball.m_checkTotalFrame];
+				followPos = this.ball.m_position[this.ball.m_checkTotalFrame];
 			}
-			if (this.m_stFielder[part].cInfo.cbPos != back)
+			if (this.m_stFielder[part].cInfo.cbPos != followPos)
 			{
-				this.m_stFielder[part].cInfo.cbPos = back;
-				this.SetTargetAngle(back, part);
+				this.m_stFielder[part].cInfo.cbPos = followPos;
+				this.SetTargetAngle(followPos, part);
 			}
-			if (Common.DistanceXZ(this.m_stFielder[part].pos, back) < 8f)
+			if (Common.DistanceXZ(this.m_stFielder[part].pos, followPos) < 8f)
 			{
 				this.SetJob(part, Fielder.Job.None);
 				return;
 			}
 			if (this.ball.m_fenceOverFrame - 25 < this.ball.m_frame)
             {
-				this.WalkingProc(part, back);
+				this.WalkingProc(part, followPos);
 				return;
 			}
 			if (this.ball.m_fenceOverFrame - 70 < this.ball.m_frame)
             {
-				this.SlowRunningProc(part, back);
+				this.SlowRunningProc(part, followPos);
 				return;
 			}
-			this.RunningProc(part, back, false);
+			this.RunningProc(part, followPos, false);
 		}
 	}
 
@@ -3903,8 +3898,6 @@ public class Fielder
 		this.m_ballTakerTemp = taker;
 		this.SetJob(thrower, Fielder.Job.Thrower);
 		float distance = 0f;
-		int num2 = -1;
-		float num3 = Common.Angle(targetPos.x - startPos.x, targetPos.z - startPos.z);
 		distance = Common.DistanceXZ(startPos, targetPos);
 		if (this.m_stFielder[taker].job == Fielder.Job.Cover_Home)
 		{
@@ -4142,18 +4135,18 @@ public class Fielder
 			flag = true;
 			if (flag)
 			{
-				UnityEngine.Vector3 b = UnityEngine.Vector3.zero;
-				float num3 = Common.DiffAngle(this.m_stFielder[part].angle, Common.Angle(b.x - this.m_stFielder[part].pos.x, b.z - this.m_stFielder[part].pos.z));
+				UnityEngine.Vector3 homePos = UnityEngine.Vector3.zero;
+				float angleDiff = Common.DiffAngle(this.m_stFielder[part].angle, Common.Angle(homePos.x - this.m_stFielder[part].pos.x, homePos.z - this.m_stFielder[part].pos.z));
 				if (this.m_stFielder[part].fam.m_bThrowLeftHand)
 				{
-					num3 *= -1f;
+					angleDiff *= -1f;
 				}
-				if (num3 > 0f)
+				if (angleDiff > 0f)
 				{
-					this.SetCatchToThrowAngleDiff(num3, part);
+					this.SetCatchToThrowAngleDiff(angleDiff, part);
 					return;
 				}
-				if (num3 < -120f)
+				if (angleDiff < -120f)
 				{
 					this.SetCatchToThrowAngleDiff(180f, part);
 					return;
@@ -4230,7 +4223,7 @@ public class Fielder
 		this.InitFielderPos(2, true);
 		this.InitFielderPos(4, true);
 		this.InitFielderPos(5, true);
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			if (i == 0)
 			{
@@ -4261,7 +4254,7 @@ public class Fielder
 
 	public void SetWarmingUp()
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			if (i != 0 && i != 1)
 			{
@@ -4272,7 +4265,7 @@ public class Fielder
 
 	public void FielderReady()
     {
-		for (int i = 2; i < 9; i++)
+		for (int i = 2; i < FIELDER_NUM; i++)
 		{
 			this.m_stFielder[i].fam.SetParameter("bPitching", true);
 		}
@@ -4318,7 +4311,7 @@ public class Fielder
 
 	public void InitPos()
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			this.InitFielderPos(i, true);
 		}
@@ -4367,7 +4360,7 @@ public class Fielder
 	{
 		if (this.m_bBunt)
 		{
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < FIELDER_NUM; i++)
 			{
 				this.m_stFielder[i].waitFrame = 0;
 			}
@@ -4376,7 +4369,7 @@ public class Fielder
 		}
 		else
 		{
-			for (int j = 0; j < 9; j++)
+			for (int j = 0; j < FIELDER_NUM; j++)
 			{
 				this.m_stFielder[j].waitFrame = GameManager.GetInstance().GetFielderWaitFrame(j);
 			}
@@ -4389,7 +4382,7 @@ public class Fielder
 			}
 			else if (DefenceManager.GetInstance().m_status == DefenceManager.Status.PickOff)
 			{
-				for (int k = 0; k < 9; k++)
+				for (int k = 0; k < FIELDER_NUM; k++)
 				{
 					this.m_stFielder[k].waitFrame = 0;
 				}
@@ -4525,7 +4518,7 @@ public class Fielder
 
 	private void SetTagType(int tager)
 	{
-		float num = Common.DistanceXZ(this.m_stFielder[tager].pos, this.m_tagPos);
+		float tagDistance = Common.DistanceXZ(this.m_stFielder[tager].pos, this.m_tagPos);
 	}
 
 	/// <summary>
@@ -4583,11 +4576,11 @@ public class Fielder
 		else if (this.m_state != Fielder.State.Catching)
 		{
 
-			float num2 = Common.DistanceXZ(this.ball.m_position[this.ball.m_frame], this.ball.m_position[this.ball.m_frame - 1]);
-			float startAngleY = Common.Angle(num2, this.ball.m_position[this.ball.m_frame].y - this.ball.m_position[this.ball.m_frame - 1].y);
-			float num3 = Common.Angle(this.ball.m_position[this.ball.m_frame].x - this.ball.m_position[this.ball.m_frame - 1].x, this.ball.m_position[this.ball.m_frame].z - this.ball.m_position[this.ball.m_frame - 1].z);
+			float stepDistance = Common.DistanceXZ(this.ball.m_position[this.ball.m_frame], this.ball.m_position[this.ball.m_frame - 1]);
+			float startAngleY = Common.Angle(stepDistance, this.ball.m_position[this.ball.m_frame].y - this.ball.m_position[this.ball.m_frame - 1].y);
+			float startAngleX = Common.Angle(this.ball.m_position[this.ball.m_frame].x - this.ball.m_position[this.ball.m_frame - 1].x, this.ball.m_position[this.ball.m_frame].z - this.ball.m_position[this.ball.m_frame - 1].z);
 			this.missBallModifyFlag = true;
-			this.ball.SetBall(num3, startAngleY, this.ball.m_velocity[this.ball.m_frame], this.ball.m_position[this.ball.m_frame], false, false, true);
+			this.ball.SetBall(startAngleX, startAngleY, this.ball.m_velocity[this.ball.m_frame], this.ball.m_position[this.ball.m_frame], false, false, true);
 			this.ball.CreateBall(0,0);
 			this.m_stFielder[info.part].waitFrame += 5;
 		}
@@ -4631,43 +4624,43 @@ public class Fielder
 	/// </summary>
 	public int GetBallFrameDetail(UnityEngine.Vector3 throwingPos, UnityEngine.Vector3 ballTakePos)
 	{
-		float num = Common.DistanceXZ(throwingPos, this.ball.m_position[this.ball.m_boundFrame]);
-		float num2 = Common.DistanceXZ(throwingPos, ballTakePos);
-		float num3 = Common.Angle(ballTakePos.x - throwingPos.x, ballTakePos.z - throwingPos.z);
-		int num4 = this.ball.m_checkTotalFrame;
-		bool flag = false;
-		if (num < num2)
+		float boundDis = Common.DistanceXZ(throwingPos, this.ball.m_position[this.ball.m_boundFrame]);
+		float takeDis = Common.DistanceXZ(throwingPos, ballTakePos);
+		float throwAngle = Common.Angle(ballTakePos.x - throwingPos.x, ballTakePos.z - throwingPos.z);
+		int takeFrame = this.ball.m_checkTotalFrame;
+		bool crossed = false;
+		if (boundDis < takeDis)
 		{
 			for (int i = this.ball.m_boundFrame; i < this.ball.m_checkTotalFrame; i++)
 			{
-				if (UnityEngine.Mathf.Abs(num3) >= 45f && UnityEngine.Mathf.Abs(num3) < 135f)
+				if (UnityEngine.Mathf.Abs(throwAngle) >= 45f && UnityEngine.Mathf.Abs(throwAngle) < 135f)
 				{
 					if (throwingPos.y <= ballTakePos.y)
 					{
 						if (this.ball.m_position[i].y >= ballTakePos.y - 1f)
 						{
-							flag = true;
+							crossed = true;
 						}
 					}
 					else if (this.ball.m_position[i].y <= ballTakePos.y + 1f)
 					{
-						flag = true;
+						crossed = true;
 					}
 				}
 				else if (throwingPos.x < ballTakePos.x)
 				{
 					if (this.ball.m_position[i].x >= ballTakePos.x - 1f)
 					{
-						flag = true;
+						crossed = true;
 					}
 				}
 				else if (this.ball.m_position[i].x <= ballTakePos.x + 1f)
 				{
-					flag = true;
+					crossed = true;
 				}
-				if (flag)
+				if (crossed)
 				{
-					num4 = i;
+					takeFrame = i;
 					break;
 				}
 			}
@@ -4676,39 +4669,39 @@ public class Fielder
 		{
 			for (int j = this.ball.m_boundFrame; j >= 0; j--)
 			{
-				if (UnityEngine.Mathf.Abs(num3) >= 45f && UnityEngine.Mathf.Abs(num3) < 135f)
+				if (UnityEngine.Mathf.Abs(throwAngle) >= 45f && UnityEngine.Mathf.Abs(throwAngle) < 135f)
 				{
 					if (throwingPos.y <= ballTakePos.y)
 					{
 						if (this.ball.m_position[j].y <= ballTakePos.y - 1f)
 						{
-							flag = true;
+							crossed = true;
 						}
 					}
 					else if (this.ball.m_position[j].y >= ballTakePos.y + 1f)
 					{
-						flag = true;
+						crossed = true;
 					}
 				}
 				else if (throwingPos.x < ballTakePos.x)
 				{
 					if (this.ball.m_position[j].x <= ballTakePos.x - 1f)
 					{
-						flag = true;
+						crossed = true;
 					}
 				}
 				else if (this.ball.m_position[j].x >= ballTakePos.x + 1f)
 				{
-					flag = true;
+					crossed = true;
 				}
-				if (flag)
+				if (crossed)
 				{
-					num4 = j;
+					takeFrame = j;
 					break;
 				}
 			}
 		}
-		return num4;
+		return takeFrame;
 	}
 
 	/// <summary>
@@ -4717,15 +4710,15 @@ public class Fielder
 	/// </summary>
 	public void SetTagAni(int bAngle, int coverBase, int part)
 	{
-		int num = (int)this.m_stFielder[part].angle;
-		int num2 = (this.m_tagAngle + 180) % 360;
-		if (num2 > 180)
+		int nowAngle = (int)this.m_stFielder[part].angle;
+		int reverseTagAngle = (this.m_tagAngle + 180) % 360;
+		if (reverseTagAngle > 180)
 		{
-			num2 -= 360;
+			reverseTagAngle -= 360;
 		}
-		float num3 = Common.DiffAngle(num, num2);
+		float angleDiff = Common.DiffAngle(nowAngle, reverseTagAngle);
 		FielderAniTagType type;
-		if (num3 > 0f)
+		if (angleDiff > 0f)
 		{
 			if (this.m_stFielder[part].fam.m_bThrowLeftHand)
 			{
@@ -4744,17 +4737,17 @@ public class Fielder
 		{
 			type = FielderAniTagType.TagLeft;
 		}
-		if (UnityEngine.Mathf.Abs(num3) <= 90f)
+		if (UnityEngine.Mathf.Abs(angleDiff) <= 90f)
 		{
-			this.m_tagAngle = (short)num;
+			this.m_tagAngle = (short)nowAngle;
         }
-        else if (num3 > 0f)
+        else if (angleDiff > 0f)
         {
-			this.m_tagAngle = (short)(num2 - 90);
+			this.m_tagAngle = (short)(reverseTagAngle - 90);
 		}
-        else if (num3 < 0f)
+        else if (angleDiff < 0f)
         {
-			this.m_tagAngle = (short)(num2 + 90);
+			this.m_tagAngle = (short)(reverseTagAngle + 90);
         }
 		this.SetAngle(this.m_tagAngle, part);
 		this.PlayAnimTag(type, part);
@@ -4785,25 +4778,25 @@ public class Fielder
 		{
 			return this.m_realCatchInfo;
 		}
-		int num = 100000;
-		if (this.m_normalCatch.part != 10 && this.m_normalCatch.cbFrame < num && this.ball.m_frame < this.m_normalCatch.cbFrame)
+		int earliestFrame = 100000;
+		if (this.m_normalCatch.part != 10 && this.m_normalCatch.cbFrame < earliestFrame && this.ball.m_frame < this.m_normalCatch.cbFrame)
 		{
-			num = this.m_normalCatch.cbFrame;
+			earliestFrame = this.m_normalCatch.cbFrame;
 			this.m_realCatchInfo = this.m_normalCatch;
 		}
-		if (this.m_dynamicCatch.part != 10 && this.m_dynamicCatch.cbFrame < num && this.ball.m_frame < this.m_dynamicCatch.cbFrame)
+		if (this.m_dynamicCatch.part != 10 && this.m_dynamicCatch.cbFrame < earliestFrame && this.ball.m_frame < this.m_dynamicCatch.cbFrame)
 		{
-			num = this.m_dynamicCatch.cbFrame;
+			earliestFrame = this.m_dynamicCatch.cbFrame;
 			this.m_realCatchInfo = this.m_dynamicCatch;
 		}
-		if (this.m_slidingCatch.part != 10 && this.m_slidingCatch.cbFrame < num && this.ball.m_frame < this.m_slidingCatch.cbFrame)
+		if (this.m_slidingCatch.part != 10 && this.m_slidingCatch.cbFrame < earliestFrame && this.ball.m_frame < this.m_slidingCatch.cbFrame)
 		{
-			num = this.m_slidingCatch.cbFrame;
+			earliestFrame = this.m_slidingCatch.cbFrame;
 			this.m_realCatchInfo = this.m_slidingCatch;
 		}
-		if (this.m_divingCatch.part != 10 && this.m_divingCatch.cbFrame < num && this.ball.m_frame < this.m_divingCatch.cbFrame)
+		if (this.m_divingCatch.part != 10 && this.m_divingCatch.cbFrame < earliestFrame && this.ball.m_frame < this.m_divingCatch.cbFrame)
 		{
-			num = this.m_divingCatch.cbFrame;
+			earliestFrame = this.m_divingCatch.cbFrame;
 			this.m_realCatchInfo = this.m_divingCatch;
 		}
 		return this.m_realCatchInfo;
@@ -4840,7 +4833,7 @@ public class Fielder
 	/// </summary>
 	private int GetPartJob(Fielder.Job job)
 	{
-		for (int i = 0; i < 9; i++)
+		for (int i = 0; i < FIELDER_NUM; i++)
 		{
 			if (this.m_stFielder[i].job == job)
 			{
@@ -5076,24 +5069,24 @@ public class Fielder
 	/// </summary>
 	public int GetBaseCover2(int b)
 	{
-		int num = this.GetBaseCover(b);
-		if (b != 4 && num == 10)
+		int cover = this.GetBaseCover(b);
+		if (b != 4 && cover == 10)
 		{
-			float num2 = 10000f;
-			for (int i = 0; i < 9; i++)
+			float nearestDis = 10000f;
+			for (int i = 0; i < FIELDER_NUM; i++)
 			{
 				if (this.m_stFielder[i].job != Fielder.Job.NormalCatcher)
 				{
-					float num3 = Common.DistanceXZ(this.FielderBasePos(b), this.m_stFielder[i].pos);
-					if (num3 < num2)
+					float distance = Common.DistanceXZ(this.FielderBasePos(b), this.m_stFielder[i].pos);
+					if (distance < nearestDis)
 					{
-						num2 = num3;
-						num = i;
+						nearestDis = distance;
+						cover = i;
 					}
 				}
 			}
 		}
-		return num;
+		return cover;
 	}
 
 	public int GetBaseCover(int b)
@@ -5140,7 +5133,7 @@ public class Fielder
 
 	public void PlayAnimThrow(FielderThrowType type, int p, float fadeValue = 0f)
 	{
-		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Throw, (float)((int)type), fadeValue);
+		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Throw, (int)type, fadeValue);
 	}
 
 	public void PlayAnimRun(float a, int p)
@@ -5155,27 +5148,27 @@ public class Fielder
 
 	public void PlayAnimCatching(FielderCatchingType type, int p)
 	{
-		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Catch, (float)((int)type), 0f);
+		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Catch, (int)type, 0f);
 	}
 
 	public void PlayAnimCatchingError(FielderCatchingType type, int p)
 	{
-		this.m_stFielder[p].fam.PlayAnim(FielderAniType.CatchError, (float)((int)type), 0f);
+		this.m_stFielder[p].fam.PlayAnim(FielderAniType.CatchError, (int)type, 0f);
 	}
 
 	public void PlayAnimCatchingBefore(FielderCatchingType type, int p, float fade = 0f)
 	{
-		this.m_stFielder[p].fam.PlayAnim(FielderAniType.CatchBefore, (float)((int)type), fade);
+		this.m_stFielder[p].fam.PlayAnim(FielderAniType.CatchBefore, (int)type, fade);
 	}
 
 	public void PlayAnimIdle(FielderIdleType type, int p, float fadeValue = 0f)
 	{
-		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Idle, (float)((int)type), fadeValue);
+		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Idle, (int)type, fadeValue);
 	}
 
 	public void PlayAnimTag(FielderAniTagType type, int p)
 	{
-		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Tag, (float)((int)type), 0f);
+		this.m_stFielder[p].fam.PlayAnim(FielderAniType.Tag, (int)type, 0f);
 	}
 
 	public bool IsRunningCatchAni(FielderCatchingType type)

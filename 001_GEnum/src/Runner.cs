@@ -214,8 +214,8 @@ public class Runner
                     RunStep step = RunningProc(r, m_stRunner[r].baseLeadingPos, true);
 					if(step == RunStep.StandPlay || step == RunStep.Standing)
                     {
-						Fielder.stCatchAniInfo info = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
-                        SetTargetAngle(info.cbPos, r);
+						Fielder.stCatchAniInfo catchInfo = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
+                        SetTargetAngle(catchInfo.cbPos, r);
 
 						if (m_stRunner[r].ram.m_aniFrame>35)
 						{
@@ -982,14 +982,14 @@ public class Runner
                     }
                 }
             }
-			Fielder.stCatchAniInfo info = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
+			Fielder.stCatchAniInfo catchInfo = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
             // A fly ball that will be caught before bouncing with fewer than two outs: runners
             // decide between leading off and returning instead of advancing.
             if(DefenceManager.GetInstance().m_fielder.m_ballWho == 10 &&
                DefenceManager.GetInstance().m_fielder.m_state == Fielder.State.None &&
                DefenceManager.GetInstance().m_status == DefenceManager.Status.Hitting &&
                GameManager.GetInstance().m_outCount < GameManager.OUT_MAX - 1 &&
-               info.part != 10  && info.cbFrame <= ball.m_boundFrame)
+               catchInfo.part != 10  && catchInfo.cbFrame <= ball.m_boundFrame)
             {
                 for(int i = 0;i < m_runnerNum;i++)
                 {
@@ -1009,11 +1009,11 @@ public class Runner
                             case Base.Base1:
                                 // decayFrame is a constant 100, so that term is always true. The
                                 // runner on this base goes back to tag up on a deep outfield catch
-                                // (negative info.dis, fielder 6 or higher), on any foul fly, or
+                                // (negative catchInfo.dis, fielder 6 or higher), on any foul fly, or
                                 // when the catcher makes the catch.
-                                if ((info.dis < -5.0f && info.part >= 6 && decayFrame > 60)
+                                if ((catchInfo.dis < -5.0f && catchInfo.part >= 6 && decayFrame > 60)
                                     || ball.m_bFoulAngle
-                                    || DefenceManager.GetInstance().m_fielder.m_stFielder[info.part].job == Fielder.Job.NormalCatcher )
+                                    || DefenceManager.GetInstance().m_fielder.m_stFielder[catchInfo.part].job == Fielder.Job.NormalCatcher )
                                 {
                                     SetRunnerState(State.FlyOutReturnBase, i);
                                     m_stRunner[i].targetBase = m_stRunner[i].startBase;
@@ -1025,9 +1025,9 @@ public class Runner
                                     // throw from the catch point back to his base, less 20 frames
                                     // of reaction. Example: 40 frames left and speed 0.2 gives
                                     // 40*0.2*0.7 = 5.6 units, capped at 10.
-                                    float throwDistance = Common.DistanceXZ(info.cbPos, RunnerBasePos(m_stRunner[i].startBase));
-                                    float throwAngle = DefenceManager.GetInstance().m_fielder.GetThrowBallAngleY(throwDistance, info.part);
-                                    float throwVelocity = Common.GetArcV0(throwDistance, throwAngle, 9.8f);
+                                    float throwDistance = Common.DistanceXZ(catchInfo.cbPos, RunnerBasePos(m_stRunner[i].startBase));
+                                    float throwAngle = DefenceManager.GetInstance().m_fielder.GetThrowBallAngleY(throwDistance, catchInfo.part);
+                                    float throwVelocity = Common.GetArcV0(throwDistance, throwAngle, Ball.GRAVITY);
                                     int throwFrame = Common.GetFrame(throwVelocity, throwAngle, throwDistance);
                                     throwFrame -= 20;
                                     if (throwFrame < 0)
@@ -1140,7 +1140,7 @@ public class Runner
     /// </summary>
     public void SetTargetBase(int n, float speed)
     {
-		Fielder.stCatchAniInfo info = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
+		Fielder.stCatchAniInfo catchInfo = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
         int max = 4;
         if (m_stRunner[n].startBase < 4)
         {
@@ -1182,8 +1182,8 @@ public class Runner
             {
                 // On a ball the infielder at index 4 can catch before it bounces, runners at 2 or
                 // closer to home are held one base short of their current base.
-                if (info.part == 4 && 
-                    info.cbFrame <= ball.m_boundFrame &&
+                if (catchInfo.part == 4 && 
+                    catchInfo.cbFrame <= ball.m_boundFrame &&
                     m_stRunner[n].currentBase <= 2)
                 {
                     max = m_stRunner[n].currentBase - 1;
@@ -1213,7 +1213,7 @@ public class Runner
             if (DefenceManager.GetInstance().m_fielder.m_ballWho == 10)
             {
                 marginFrame -= 5;
-				if(info.part == 7 || info.part == 6 || info.part == 8 )
+				if(catchInfo.part == 7 || catchInfo.part == 6 || catchInfo.part == 8 )
                 {
                     marginFrame -= 10;
                 }
@@ -2116,9 +2116,9 @@ public class Runner
     }
     public bool IsHitRun()
     {
-		Fielder.stCatchAniInfo info = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
+		Fielder.stCatchAniInfo catchInfo = DefenceManager.GetInstance().m_fielder.CheckCatchInfo();
         if ((ball.m_bFoulAngle &&
-            info.cbFrame <= ball.m_foulCheckFrame &&
+            catchInfo.cbFrame <= ball.m_foulCheckFrame &&
             ball.m_startHitAngleX >= 40.0f && ball.m_startHitAngleX <= 140.0f) ||
             (ball.m_bFoulAngle == false ||
             (ball.m_startHitAngleX >= 45.0f && ball.m_startHitAngleX <= 135.0f)))
